@@ -1,0 +1,6 @@
+namespace Tools
+{
+	public class AppVersion
+	{
+	}
+}

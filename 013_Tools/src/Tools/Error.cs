@@ -1,0 +1,39 @@
+namespace Tools
+{
+	public class Error
+	{
+		private string title;
+		private string message;
+		private ErrorType type;
+
+		public enum ErrorType
+		{
+			Warning,
+			Fatal
+		}
+
+		public ErrorType Type
+		{
+			get { return type; }
+			set { type = value; }
+		}
+		public string Title
+		{
+			get { return title; }
+			set { title = value; }
+		}
+		public string Message
+		{
+			get { return message; }
+			set { message = value; }
+		}
+
+		public Error() { }
+		public Error(string source, string msg, ErrorType type)
+		{
+			this.title = source;
+			this.message = msg;
+			this.type = type;
+		}
+	}
+}

@@ -1,0 +1,515 @@
+using System;
+using System.Security;
+using System.Diagnostics;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Net;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+
+namespace b
+{
+    internal partial class Module1 
+    {
+        [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = true)]
+        [SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        [SecurityCritical]
+        public static unsafe extern void* DecodePointer(void* Ptr);
+
+        [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
+        [SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        [SecurityCritical]
+        public static unsafe extern void* _encoded_null();
+
+        [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = true)]
+        [SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        [SecurityCritical]
+        public static unsafe extern void* EncodePointer(void* Ptr);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strcpy_s", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strlen", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern uint strlen(sbyte* p0);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="??3@YAXPAX@Z", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void delete(void* p0);
+        
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="??2@YAPAXI@Z", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void* @new(uint p0);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_CxxThrowException", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="memset", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void* memset(void* p0, int p1, uint p2);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="memcpy", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void* memcpy(void* p0, void* p1, uint p2);
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strcmp", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern int strcmp(sbyte* p0, sbyte* p1);
+
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+        internal static unsafe extern void* _getFiberPtrId();
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_amsg_exit", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void _amsg_exit(int p0);
+
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+        internal static unsafe extern void __security_init_cookie();
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("KERNEL32.dll", EntryPoint="Sleep", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void Sleep(uint p0);
+
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_cexit", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void _cexit();
+
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="terminate", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern void terminate();
+
+        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="__FrameUnwindFilter", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
+        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
+        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        internal static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+        
+        internal static unsafe SyveNorDateTime* ConstructDateTime(SyveNorDateTime* d)
+        { *(sbyte*) d = 1; return d; }
+
+        internal static unsafe SyveNorDateTime* ConstructDateTime(SyveNorDateTime* d, SyveNorDateTime* other)
+        { CopyDateTime(d, other); return d; }
+
+        internal static unsafe SyveNorDateTime* ConstructDateTime(SyveNorDateTime* g, ushort y, byte m, byte d)
+        { *(sbyte*) g = (sbyte)(((y == 0) && ((m == 0) && (d == 0))) ? 1 : 0); *(ushort*) (((sbyte*) g) + 2) = y; *(byte*) (((sbyte*) g) + 4) = m; *(byte*) (((sbyte*) g) + 5) = d; return g; }
+
+        internal static unsafe void DestroyDateTime(SyveNorDateTime* d)
+        {}
+        internal static unsafe void CopyDateTime(SyveNorDateTime* d, SyveNorDateTime* other)
+        { *(byte*) d = *(byte*) other; *(ushort*) (((sbyte*) d) + 2) = *(ushort*) (((sbyte*) other) + 2); *(byte*) (((sbyte*) d) + 4) = *(byte*) (((sbyte*) other) + 4); *(byte*) (((sbyte*) d) + 5) = *(byte*) (((sbyte*) other) + 5); *(int*) (((sbyte*) d) + 8) = *(int*) (((sbyte*) other) + 8); *(int*) (((sbyte*) d) + 12) = *(int*) (((sbyte*) other) + 12); *(int*) (((sbyte*) d) + 16) = *(int*) (((sbyte*) other) + 16); }
+
+        internal static unsafe EUserContractCollection* ConstructUserContractCollection(EUserContractCollection* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
+
+        internal static unsafe EUserContractCollection* ConstructUserContractCollection(EUserContractCollection* d, EUserContractCollection* other)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; ck(d, other); return d; }
+
+        internal static unsafe void DestroyUserContractCollection(EUserContractCollection* d)
+        { EUserContract* g = *((EUserContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cm(g, ((uint)(3))); else m = ((void*)(0)); }
+
+        internal static unsafe EUserContract* GetUserContract(EUserContractCollection* d, uint pos)
+        { EUserContract* g = ((EUserContract*)(((sbyte*)(*((EUserContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(20))))))); return g; }
+
+        internal static unsafe EFileContractCollection* ConstructFileContractCollection(EFileContractCollection* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
+
+        internal static unsafe EFileContractCollection* ConstructFileContractCollection(EFileContractCollection* d, EFileContractCollection* other)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; cq(d, other); return d; }
+
+        internal static unsafe void DestroyFileContractCollection(EFileContractCollection* d)
+        { EFileContract* g = *((EFileContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cs(g, ((uint)(3))); else m = ((void*)(0)); }
+
+        internal static unsafe EFileContract* GetFileContract(EFileContractCollection* d, uint pos)
+        { EFileContract* g = ((EFileContract*)(((sbyte*)(*((EFileContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(8))))))); return g; }
+
+        internal static unsafe EDocumentContractCollection* ConstructDocumentContractCollection(EDocumentContractCollection* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
+
+        internal static unsafe EDocumentContractCollection* ConstructDocumentContractCollection(EDocumentContractCollection* d, EDocumentContractCollection* other)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; cw(d, other); return d; }
+
+        internal static unsafe void DestroyDocumentContractCollection(EDocumentContractCollection* d)
+        { EDocumentContract* g = *((EDocumentContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cy(g, ((uint)(3))); else m = ((void*)(0)); }
+
+        internal static unsafe EDocumentContract* GetDocumentContract(EDocumentContractCollection* d, uint pos)
+        { EDocumentContract* g = ((EDocumentContract*)(((sbyte*)(*((EDocumentContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(44))))))); return g; }
+
+        internal static unsafe EStringCollection* ConstructStringCollection(EStringCollection* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
+
+        internal static unsafe EStringCollection* ConstructStringCollection(EStringCollection* d, EStringCollection* other)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; dc(d, other); return d; }
+
+        internal static unsafe EApplicationInfo* ConstructApplicationInfo(EApplicationInfo* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((int*)(((sbyte*) d) + 24)) = 0; *((int*)(((sbyte*) d) + 28)) = 0; return d; }
+
+        internal static unsafe void DestroyApplicationInfo(EApplicationInfo* d)
+        { delete(*((void**)(((sbyte*) d) + 0))); delete(*((void**)(((sbyte*) d) + 8))); delete(*((void**)(((sbyte*) d) + 12))); delete(*((void**)(((sbyte*) d) + 16))); delete(*((void**)(((sbyte*) d) + 20))); delete(*((void**)(((sbyte*) d) + 24))); delete(*((void**)(((sbyte*) d) + 28))); }
+
+        internal static unsafe EApplicationInfo* ConstructApplicationInfo(EApplicationInfo* d, EApplicationInfo* g)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((int*)(((sbyte*) d) + 24)) = 0; *((int*)(((sbyte*) d) + 28)) = 0; SetShortName(d, *((sbyte**)(((sbyte*) g) + 0))); SetWebKey(d, *((sbyte**)(((sbyte*) g) + 8))); SetVersion(d, *((sbyte**)(((sbyte*) g) + 12))); SetCountryId(d, *((sbyte**)(((sbyte*) g) + 16))); SetMachineKey(d, *((sbyte**)(((sbyte*) g) + 24))); SetActivationCode(d, *((sbyte**)(((sbyte*) g) + 28))); SetLicense(d, *((int*)(((sbyte*) g) + 4))); SetLanguageId(d, *((sbyte**)(((sbyte*) g) + 20))); return d; }
+
+        internal static unsafe void SetShortName(EApplicationInfo* d, sbyte* kszShortName)
+        { CopyString(((sbyte**)(((sbyte*) d) + 0)), kszShortName); }
+
+        internal static unsafe void SetWebKey(EApplicationInfo* d, sbyte* kszWebKey)
+        { CopyString(((sbyte**)(((sbyte*) d) + 8)), kszWebKey); }
+
+        internal static unsafe void SetVersion(EApplicationInfo* d, sbyte* kszVersion)
+        { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszVersion); }
+
+        internal static unsafe void SetCountryId(EApplicationInfo* d, sbyte* kszCountryId)
+        { CopyString(((sbyte**)(((sbyte*) d) + 16)), kszCountryId); }
+
+        internal static unsafe void SetMachineKey(EApplicationInfo* d, sbyte* kszMachineKey)
+        { CopyString(((sbyte**)(((sbyte*) d) + 24)), kszMachineKey); }
+
+        internal static unsafe void SetActivationCode(EApplicationInfo* d, sbyte* kszActivationCode)
+        { CopyString(((sbyte**)(((sbyte*) d) + 28)), kszActivationCode); }
+
+        internal static unsafe void SetLicense(EApplicationInfo* d, int kszLicense)
+        { *((int*)(((sbyte*) d) + 4)) = kszLicense; }
+
+        internal static unsafe void SetLanguageId(EApplicationInfo* d, sbyte* kszLanguageId)
+        { CopyString(((sbyte**)(((sbyte*) d) + 20)), kszLanguageId); }
+
+        [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
+        internal static unsafe bool GetServiceFlag(EAuthenticatedPublishingService* d)
+        { bool g = (*((byte*)(((sbyte*) d) + 36)) != 0); return g; }
+
+        internal static unsafe sbyte* GetServiceText(EAuthenticatedPublishingService* d)
+        { sbyte* g = *((sbyte**)(((sbyte*) d) + 40)); return g; }
+
+        internal static unsafe EAuthenticationContract* GetServiceAuthentication(EAuthenticatedPublishingService* d)
+        { EAuthenticationContract* g = *((EAuthenticationContract**)(((sbyte*) d) + 32)); return g; }
+
+        internal static unsafe void SetExceptionMessage(SyveNorException* d, sbyte* kszMessage)
+        { delete(*((void**)(((sbyte*) d) + 4))); if ((kszMessage != null)) { int g = (((int)(strlen(kszMessage))) + 1); sbyte* m = ((sbyte*)(@new(((uint)(g))))); *((sbyte**)(((sbyte*) d) + 4)) = m; strcpy_s(*((sbyte**)(((sbyte*) d) + 4)), ((uint)(g)), kszMessage); } else *((int*)(((sbyte*) d) + 4)) = 0; }
+
+        internal static unsafe void* DeletePublishingServiceHolder(c* d, uint g)
+        { DestroyPublishingServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+
+        internal static unsafe void* DeleteAuthenticationContract(EAuthenticationContract* d, uint g)
+        { DestroyAuthenticationContract(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+
+        internal static unsafe c* ConstructPublishingServiceHolder(c* d, global::WSPublishing.IPublishingService t)
+        { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
+
+        [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+        [global::System.Security.SecurityCritical]
+        internal static unsafe void DestroyPublishingServiceHolder(c* d)
+        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static unsafe global::WSPublishing.IPublishingService GetPublishingService(c* d)
+        { global::WSPublishing.IPublishingService g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSPublishing.IPublishingService)(t.Target)); return g; }
+
+        internal static unsafe EAuthenticationContract* ConstructAuthenticationContract(EAuthenticationContract* d)
+        { *((int*)d) = 0; return d; }
+
+        internal static unsafe void DestroyAuthenticationContract(EAuthenticationContract* d)
+        { delete(*((void**)d)); }
+
+        internal static unsafe EAuthenticationContract* ConstructAuthenticationContract(EAuthenticationContract* d, EAuthenticationContract* g)
+        { *((int*)d) = 0; SetToken(d, *((sbyte**)g)); return d; }
+
+        internal static unsafe void SetToken(EAuthenticationContract* d, sbyte* kszToken)
+        { CopyString(((sbyte**)d), kszToken); }
+
+        internal static unsafe EAuthorizationContract* ConstructAuthorizationContract(EAuthorizationContract* d)
+        { *((sbyte*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((int*)(((sbyte*) d) + 24)) = 0; *((int*)(((sbyte*) d) + 28)) = 0; *((int*)(((sbyte*) d) + 32)) = 0; *((int*)(((sbyte*) d) + 36)) = 0; *((int*)(((sbyte*) d) + 40)) = 0; *((int*)(((sbyte*) d) + 44)) = 0; *((long*)(((sbyte*) d) + 48)) = 0; *((int*)(((sbyte*) d) + 56)) = 0; return d; }
+
+        internal static unsafe void DestroyAuthorizationContract(EAuthorizationContract* d)
+        { delete(*((void**)(((sbyte*) d) + 32))); }
+
+        internal static unsafe void SetAuthorizationMessage(EAuthorizationContract* d, sbyte* kszMessage)
+        { CopyString(((sbyte**)(((sbyte*) d) + 32)), kszMessage); }
+
+        internal static unsafe SyveNorDataDefaultProxy* ConstructDefaultProxy(SyveNorDataDefaultProxy* d)
+        { *((sbyte*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((sbyte*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((sbyte*)(((sbyte*) d) + 24)) = 0; return d; }
+
+        internal static unsafe void DestroyDefaultProxy(SyveNorDataDefaultProxy* d)
+        { delete(*((void**)(((sbyte*) d) + 4))); delete(*((void**)(((sbyte*) d) + 16))); delete(*((void**)(((sbyte*) d) + 20))); }
+        internal static unsafe SyveNorDataDefaultProxy* ConstructDefaultProxy(SyveNorDataDefaultProxy* d, SyveNorDataDefaultProxy* g)
+        { *((sbyte*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((sbyte*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((sbyte*)(((sbyte*) d) + 24)) = 0; SetProxyAddress(d, *((sbyte**)(((sbyte*) g) + 4))); *((int*)(((sbyte*) d) + 8)) = *((int*)(((sbyte*) g) + 8)); *((bool*)(((sbyte*) d) + 12)) = *((bool*)(((sbyte*) g) + 12)); SetProxyText1(d, *((sbyte**)(((sbyte*) g) + 16))); SetProxyText2(d, *((sbyte**)(((sbyte*) g) + 20))); *((bool*)(((sbyte*) d) + 24)) = *((bool*)(((sbyte*) g) + 24)); *((bool*)(((sbyte*) d))) = *((bool*)(((sbyte*) g) + 0)); return d; }
+
+        internal static unsafe void SetProxyAddress(SyveNorDataDefaultProxy* d, sbyte* kszMessage)
+        { CopyString(((sbyte**)(((sbyte*) d) + 4)), kszMessage); }
+
+        internal static unsafe void SetProxyText1(SyveNorDataDefaultProxy* d, sbyte* kszMessage)
+        { CopyString(((sbyte**)(((sbyte*) d) + 16)), kszMessage); }
+
+        internal static unsafe void SetProxyText2(SyveNorDataDefaultProxy* d, sbyte* kszMessage)
+        { CopyString(((sbyte**)(((sbyte*) d) + 20)), kszMessage); }
+
+        internal static unsafe global::WSPublishing.ApplicationInfo ToPublishingContract(EApplicationInfo* application)
+        { global::WSPublishing.ApplicationInfo d = default(global::WSPublishing.ApplicationInfo); d = new global::WSPublishing.ApplicationInfo(); d.ShortName = new global::System.String(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new global::System.String(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new global::System.String(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new global::System.String(*((sbyte**)(((sbyte*) application) + 28))); global::WSPublishing.ApplicationInfo g = default(global::WSPublishing.ApplicationInfo); g = d; return g; }
+
+        internal static unsafe global::WSPublishing.AuthenticationContract ToPublishingContract(EAuthenticationContract* authentication)
+        { global::WSPublishing.AuthenticationContract d = default(global::WSPublishing.AuthenticationContract); d = new global::WSPublishing.AuthenticationContract(); d.Token = new global::System.String(*((sbyte**)(((sbyte*) authentication) + 0))); global::WSPublishing.AuthenticationContract g = default(global::WSPublishing.AuthenticationContract); g = d; return g; }
+
+        internal static unsafe global::WSPublishing.UserContract ToPublishingContract(EUserContract* userContract)
+        { global::WSPublishing.UserContract d = default(global::WSPublishing.UserContract); d = new global::WSPublishing.UserContract(); d.FirstName = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 0))); d.IsAdmin = *((bool*)(((sbyte*) userContract) + 4)); d.LastName = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 8))); if ((*((sbyte**)(((sbyte*) userContract) + 12)) == ((void*)(0)))) d.Password = null; else d.Password = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 12))); d.Username = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 16))); global::WSPublishing.UserContract g = default(global::WSPublishing.UserContract); g = d; return g; }
+
+        internal static unsafe global::WSPublishing.FileContract ToPublishingContract(EFileContract* fileContract)
+        { global::WSPublishing.FileContract d = default(global::WSPublishing.FileContract); d = new global::WSPublishing.FileContract(); d.FileName = new global::System.String(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); global::WSPublishing.FileContract g = default(global::WSPublishing.FileContract); g = d; return g; }
+
+        internal static unsafe global::WSPublishing.FolderContract ToPublishingContract(EFolderContract* folderContract)
+        { global::WSPublishing.FolderContract d = default(global::WSPublishing.FolderContract); d = new global::WSPublishing.FolderContract(); if ((*((sbyte**)(((sbyte*) folderContract) + 0)) != ((void*)(0)))) d.Name = new global::System.String(*((sbyte**)(((sbyte*) folderContract) + 0))); global::WSPublishing.FolderContract g = default(global::WSPublishing.FolderContract); if ((((*((sbyte**)(((sbyte*) folderContract) + 4)) != ((void*)(0))) && (*((int*)(((sbyte*) folderContract) + 8)) != 0)))) { d.Picture = new byte[*((int*)(((sbyte*) folderContract) + 8))]; global::System.IntPtr m = new global::System.IntPtr(*((sbyte**)(((sbyte*) folderContract) + 4))); global::System.Runtime.InteropServices.Marshal.Copy(m, d.Picture, 0, *((int*)(((sbyte*) folderContract) + 8))); } else d.Picture = null; if (((*((int*)(((sbyte*) folderContract) + 12)) != 0))) d.PictureType = new global::System.String(*((sbyte**)(((sbyte*) folderContract) + 12))); g = d; return g; }
+
+        internal static unsafe global::System.Guid ToGuid(_GUID* d)
+        { global::System.Guid g = default(global::System.Guid); global::System.Guid m = new global::System.Guid(*((uint*)(((sbyte*) d) + 0)), *((ushort*)(((sbyte*) d) + 4)), *((ushort*)(((sbyte*) d) + 6)), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 8)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 9)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 10)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 11)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 12)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 13)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 14)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 15))))); g = m; return g; }
+
+        internal static unsafe global::WSPublishing.PublicationIdentifierContract ToPublishingContract(EPublicationIdentifierContract* publication)
+        { global::WSPublishing.PublicationIdentifierContract d = default(global::WSPublishing.PublicationIdentifierContract); d = new global::WSPublishing.PublicationIdentifierContract(); global::System.Guid g = ToGuid(((_GUID*)publication)); d.DatabaseId = g; global::System.Guid m = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); d.PublicationId = m; global::WSPublishing.PublicationIdentifierContract t = default(global::WSPublishing.PublicationIdentifierContract); t = d; return t; }
+
+        internal static unsafe global::System.DateTime ToDateTime(SyveNorDateTime* date)
+        {
+            global::System.DateTime d = default(global::System.DateTime);
+            global::System.DateTime g = new global::System.DateTime(((System.Int32)(*((ushort*)(((sbyte*) date) + 2)))), ((System.Int32)(*((byte*)(((sbyte*) date) + 4)))), ((System.Int32)(*((byte*)(((sbyte*) date) + 5)))), *((int*)(((sbyte*) date) + 8)), *((int*)(((sbyte*) date) + 12)), *((int*)(((sbyte*) date) + 16)), global::System.DateTimeKind.Utc);
+            d = g;
+            return d;
+        }
+
+        internal static unsafe byte[] ToByteArray(byte* data, uint len)
+        { byte[] d = null; byte[] g = default(byte[]); if (((data != ((void*)(0))) && (len != ((uint)(0))))) { d = new byte[((int)(len))]; global::System.IntPtr m = new global::System.IntPtr(((void*)(data))); global::System.Runtime.InteropServices.Marshal.Copy(m, d, ((int)(0)), ((int)(len))); g = d; } else g = null; return g; }
+
+        internal static unsafe global::WSUpload.ApplicationInfo ToUploadContract(EApplicationInfo* application)
+        { global::WSUpload.ApplicationInfo d = default(global::WSUpload.ApplicationInfo); d = new global::WSUpload.ApplicationInfo(); d.ShortName = new global::System.String(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new global::System.String(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new global::System.String(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new global::System.String(*((sbyte**)(((sbyte*) application) + 28))); global::WSUpload.ApplicationInfo g = default(global::WSUpload.ApplicationInfo); g = d; return g; }
+
+        internal static unsafe global::WSUpload.AuthenticationContract ToUploadContract(EAuthenticationContract* authentication)
+        { global::WSUpload.AuthenticationContract d = default(global::WSUpload.AuthenticationContract); d = new global::WSUpload.AuthenticationContract(); d.Token = new global::System.String(*((sbyte**)(((sbyte*) authentication) + 0))); global::WSUpload.AuthenticationContract g = default(global::WSUpload.AuthenticationContract); g = d; return g; }
+
+        internal static unsafe global::WSUpload.UploadFileContract ToUploadContract(EUploadFileContract* request)
+        { global::WSUpload.UploadFileContract d = default(global::WSUpload.UploadFileContract); d = new global::WSUpload.UploadFileContract(); d.DocumentName = new global::System.String(*((sbyte**)(((sbyte*) request) + 0))); d.File = ToUploadContract(((EFileContract*)(((sbyte*) request) + 4))); d.Publication = ToUploadContract(((EPublicationIdentifierContract*)(((sbyte*) request) + 12))); global::System.Guid g = ToGuid(((_GUID*)(((sbyte*) request) + 44))); d.UploadId = g; global::WSUpload.UploadFileContract m = default(global::WSUpload.UploadFileContract); m = d; return m; }
+
+        internal static unsafe global::WSUpload.FileContract ToUploadContract(EFileContract* fileContract)
+        { global::WSUpload.FileContract d = default(global::WSUpload.FileContract); d = new global::WSUpload.FileContract(); d.FileName = new global::System.String(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); global::WSUpload.FileContract g = default(global::WSUpload.FileContract); g = d; return g; }
+
+        internal static unsafe global::WSUpload.PublicationIdentifierContract ToUploadContract(EPublicationIdentifierContract* publication)
+        { global::WSUpload.PublicationIdentifierContract d = default(global::WSUpload.PublicationIdentifierContract); d = new global::WSUpload.PublicationIdentifierContract(); global::System.Guid g = ToGuid(((_GUID*)publication)); d.DatabaseId = g; global::System.Guid m = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); d.PublicationId = m; global::WSUpload.PublicationIdentifierContract t = default(global::WSUpload.PublicationIdentifierContract); t = d; return t; }
+
+        internal static unsafe global::System.ServiceModel.Channels.Binding CreateBinding(global::System.Uri uri, SyveNorDataDefaultProxy* proxyDefault)
+        {
+            global::System.ServiceModel.BasicHttpBinding d = default(global::System.ServiceModel.BasicHttpBinding);
+            if (global::System.String.Equals(uri.Scheme, "HTTP", StringComparison.InvariantCultureIgnoreCase))
+            {
+                d = new global::System.ServiceModel.BasicHttpBinding(System.ServiceModel.BasicHttpSecurityMode.None);
+            }
+            else if (global::System.String.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase))
+            {
+                d = new global::System.ServiceModel.BasicHttpBinding(BasicHttpSecurityMode.Transport);
+            }
+            else
+            {
+                throw new global::System.ArgumentException("Uri scheme not supported", "uri");
+            }
+
+            if (*((bool*)(((sbyte*) proxyDefault) + 0)))
+            {
+                d.ProxyAddress = new global::System.Uri(new global::System.String(*((sbyte**)(((sbyte*) proxyDefault) + 4))));
+                d.BypassProxyOnLocal = *((bool*)(((sbyte*) proxyDefault) + 24));
+
+                if (*((bool*)(((sbyte*) proxyDefault) + 12)))
+                {
+                    d.Security.Mode = BasicHttpSecurityMode.Transport;
+                    d.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
+                    d.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
+                    d.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
+                    d.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.Windows;
+                }
+                else
+                {
+                  d.Security.Mode = BasicHttpSecurityMode.Transport;
+                  d.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
+                  d.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
+                  d.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+                  d.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
+                  d.Security.Transport.Realm = "";
+                }
+                d.UseDefaultWebProxy = false;
+                }
+            else
+            {
+                WebRequest.DefaultWebProxy = new WebProxy();
+                d.UseDefaultWebProxy = true;
+                }
+
+            d.MaxBufferSize = 65536;
+            d.MaxBufferPoolSize = 524288;
+            d.MaxReceivedMessageSize = 65536;
+            d.MessageEncoding = global::System.ServiceModel.WSMessageEncoding.Text;
+            d.TextEncoding = global::System.Text.Encoding.UTF8;
+            d.TransferMode = global::System.ServiceModel.TransferMode.Buffered;
+            d.ReaderQuotas.MaxDepth = 32;
+            d.ReaderQuotas.MaxStringContentLength = 8192;
+            d.ReaderQuotas.MaxArrayLength = 16384;
+            d.ReaderQuotas.MaxBytesPerRead = 4096;
+            d.ReaderQuotas.MaxNameTableCharCount = 16384;
+
+            global::System.ServiceModel.Channels.Binding g = default(global::System.ServiceModel.Channels.Binding);
+            g = d;
+            return g;
+        }
+        
+        internal static unsafe void CopyString(sbyte** szDest, sbyte* kszValue)
+        { delete(*((void**)(((sbyte*) szDest) + 0))); if ((kszValue != ((void*)(0)))) { int d = (((int)(strlen(kszValue))) + 1); sbyte* g = ((sbyte*)(@new(((uint)(d))))); *((sbyte**)(((sbyte*) szDest) + 0)) = g; strcpy_s(*((sbyte**)(((sbyte*) szDest) + 0)), ((uint)(d)), kszValue); } else *((int*)(((sbyte*) szDest) + 0)) = 0; }
+
+        internal static unsafe void SetDocumentText1(EDocumentContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe void SetDocumentText2(EDocumentContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 4)), kszValue); }
+
+        internal static unsafe void SetDocumentText3(EDocumentContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 8)), kszValue); }
+
+        internal static unsafe void SetDocumentText4(EDocumentContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 36)), kszValue); }
+
+        internal static unsafe EFileContract* ConstructFileContract(EFileContract* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
+
+        internal static unsafe EFileContract* ConstructFileContract(EFileContract* d, EFileContract* g)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyFileContract(d, g); return d; }
+
+        internal static unsafe void DestroyFileContract(EFileContract* d)
+        { delete(*((void**)d)); }
+
+        internal static unsafe void CopyFileContract(EFileContract* d, EFileContract* g)
+        { SetFileName(d, *((sbyte**)(((sbyte*) g) + 0))); *((int*)(((sbyte*) d) + 4)) = *((int*)(((sbyte*) g) + 4)); }
+
+        internal static unsafe void SetFileName(EFileContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe EFolderContract* ConstructFolderContract(EFolderContract* d)
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; return d; }
+
+        internal static unsafe void DestroyFolderContract(EFolderContract* d)
+        { delete(*((void**)(((sbyte*) d) + 0))); delete(*((void**)(((sbyte*) d) + 4))); delete(*((void**)(((sbyte*) d) + 12))); }
+
+        internal static unsafe EFolderContract* ConstructFolderContract(EFolderContract* d, EFolderContract* other)
+        { CopyFolderContract(d, other); return d; }
+
+        internal static unsafe void SetFolderName(EFolderContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe void SetFolderPicture(EFolderContract* d, sbyte* kszValue, int size)
+        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new(((uint)(size))))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), ((void*)(kszValue)), ((uint)(size))); }
+
+        internal static unsafe void SetFolderPictureType(EFolderContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszValue); }
+
+        internal static unsafe void CopyFolderContract(EFolderContract* d, EFolderContract* g)
+        { SetFolderName(d, *((sbyte**)(((sbyte*) g) + 0))); *((int*)(((sbyte*) d) + 8)) = *((int*)(((sbyte*) g) + 8)); SetFolderPicture(d, *((sbyte**)(((sbyte*) g) + 4)), *((int*)(((sbyte*) d) + 8))); SetFolderPictureType(d, *((sbyte**)(((sbyte*) g) + 12))); }
+
+        internal static unsafe void SetPublicationName(EPublicationContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe void SetPublicationPicture(EPublicationContract* d, sbyte* kszValue, int size)
+        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new(((uint)(size))))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), ((void*)(kszValue)), ((uint)(size))); }
+
+        internal static unsafe void SetPublicationText1(EPublicationContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszValue); }
+
+        internal static unsafe void SetPublicationText2(EPublicationContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 16)), kszValue); }
+
+        internal static unsafe void SetPublicationText3(EPublicationContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 20)), kszValue); }
+
+        internal static unsafe void SetPublicationText4(EPublicationContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 100)), kszValue); }
+
+        internal static unsafe EPublicationIdentifierContract* ConstructPublicationIdentifier(EPublicationIdentifierContract* d)
+        { return d; }
+
+        internal static unsafe void DestroyPublicationIdentifier(EPublicationIdentifierContract* d)
+        {}
+
+        internal static unsafe ETokenContract* ConstructTokenContract(ETokenContract* d)
+        { return d; }
+
+        internal static unsafe void DestroyTokenContract(ETokenContract* d)
+        {}
+
+        internal static unsafe void SetTokenText1(ETokenContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe void SetTokenText2(ETokenContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 4)), kszValue); }
+
+        internal static unsafe void SetUploadDocumentName(EUploadFileContract* d, sbyte* kszMessage)
+        { CopyString(((sbyte**)d), kszMessage); }
+
+        internal static unsafe void* DeleteUploadServiceHolder(j* d, uint g)
+        { DestroyUploadServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+
+        internal static unsafe j* ConstructUploadServiceHolder(j* d, global::WSUpload.UploadServiceClient t)
+        { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
+
+        [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+        [global::System.Security.SecurityCritical]
+        internal static unsafe void DestroyUploadServiceHolder(j* d)
+        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static unsafe global::WSUpload.UploadServiceClient GetUploadService(j* d)
+        { global::WSUpload.UploadServiceClient g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSUpload.UploadServiceClient)(t.Target)); return g; }
+
+        internal static unsafe EUserContract* ConstructUserContract(EUserContract* d)
+        { *((int*)d) = 0; *((sbyte*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; return d; }
+
+        internal static unsafe EUserContract* ConstructUserContract(EUserContract* d, EUserContract* g)
+        { *((int*)d) = 0; *((sbyte*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); SetIsAdmin(d, *((bool*)(((sbyte*) g) + 4))); SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); return d; }
+
+        internal static unsafe void DestroyUserContract(EUserContract* d)
+        { delete(*((void**)(((sbyte*) d) + 0))); delete(*((void**)(((sbyte*) d) + 8))); delete(*((void**)(((sbyte*) d) + 12))); delete(*((void**)(((sbyte*) d) + 16))); }
+
+        internal static unsafe void AssignUserContract(EUserContract* d, EUserContract* g)
+        { if ((*((sbyte**)(((sbyte*) g) + 0)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 0)) == ((void*)(0)))) { SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 0)), *((sbyte**)(((sbyte*) g) + 0))) != 0)) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); }
+        if ((*((sbyte*)(((sbyte*) d) + 4)) != (*((sbyte*)(((sbyte*) g) + 4)))))
+            { SetIsAdmin(d, *((byte*)(((sbyte*) g) + 4)) != 0); }
+
+        if ((*((sbyte**)(((sbyte*) g) + 8)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 8)) == ((void*)(0)))) { SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 8)), *((sbyte**)(((sbyte*) g) + 8))) != 0)) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); }
+
+        if ((*((sbyte**)(((sbyte*) g) + 12)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 12)) == ((void*)(0)))) { SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 12)), *((sbyte**)(((sbyte*) g) + 12))) != 0)) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); }
+
+        if ((*((sbyte**)(((sbyte*) g) + 16)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 16)) == ((void*)(0)))) { SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 16)), *((sbyte**)(((sbyte*) g) + 16))) != 0)) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); }
+        }
+
+        internal static unsafe void SetFirstName(EUserContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)d), kszValue); }
+
+        internal static unsafe void SetIsAdmin(EUserContract* d, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool bValue)
+        { *((bool*)(((sbyte*) d) + 4)) = bValue; }
+
+        internal static unsafe void SetLastName(EUserContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 8)), kszValue); }
+
+        internal static unsafe void SetPassword(EUserContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszValue); }
+
+        internal static unsafe void SetUsername(EUserContract* d, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) d) + 16)), kszValue); }
+
+    }
+}

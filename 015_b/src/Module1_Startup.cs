@@ -1,0 +1,314 @@
+using System;
+using System.Threading;
+using global::System.Diagnostics;
+using global::System.Runtime.CompilerServices;
+using global::System.Runtime.ConstrainedExecution;
+using global::System.Reflection;
+using global::System.Runtime.InteropServices;
+using System.Security;
+
+namespace b
+{
+    internal partial class Module1
+    {
+        // Fields
+        [FixedAddressValueType]
+        internal static b.Progress.State firstProgressState; [FixedAddressValueType]
+        internal static int initialized; [FixedAddressValueType]
+        internal static int uninitialized; [FixedAddressValueType]
+        internal static bool domainFlag; [FixedAddressValueType]
+        internal static Progress.State thirdProgressState; [FixedAddressValueType]
+        internal static Progress.State secondProgressState; [FixedAddressValueType]
+        internal static Progress.State fourthProgressState; [FixedAddressValueType]
+        internal static uint __exit_list_size_app_domain; [FixedAddressValueType]
+        internal static unsafe delegate*<void>* __onexitbegin_app_domain; [FixedAddressValueType]
+        internal static unsafe delegate*<void>* __onexitend_app_domain; [FixedAddressValueType]
+        internal static unsafe void* lockHandle; [FixedAddressValueType]
+        internal static int lockCount;
+
+        // Methods
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool HasDllMainReason()
+        { int g; if ((__native_dllmain_reason == uint.MaxValue)) g = 0; else g = 1; return Convert.ToBoolean(g); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool IsDllMainAttach()
+        { return Convert.ToBoolean((__native_dllmain_reason == 1)); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool IsDllMainDetach()
+        { return Convert.ToBoolean((__native_dllmain_reason == 0)); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool HasVcclritReason()
+        { int g; if ((__native_vcclrit_reason == uint.MaxValue)) g = 0; else g = 1; return Convert.ToBoolean(g); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool IsManagedInitAllowed()
+        { int g; int m; int d; if ((__native_dllmain_reason == uint.MaxValue)) g = 0; else g = 1; if (Convert.ToBoolean(g) == false) return true; if ((__native_vcclrit_reason == uint.MaxValue)) m = 0; else m = 1; if (Convert.ToBoolean(m)) return true; if ((!Convert.ToBoolean((__native_dllmain_reason == 1)) && !Convert.ToBoolean((__native_dllmain_reason == 0)))) d = 1; else d = 0; return Convert.ToBoolean(d); }
+
+        internal static void ThrowNestedLoadException(Exception innerException, Exception nestedException)
+        { throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException); }
+
+        internal static void ThrowLoadException(string errorMessage)
+        { throw new ModuleLoadException(errorMessage); }
+
+        internal static void ThrowLoadException(string errorMessage, Exception innerException)
+        { throw new ModuleLoadException(errorMessage, innerException); }
+
+        internal static void RegisterUnloadHandler(EventHandler handler)
+        { ModuleUninitializer._ModuleUninitializer.AddHandler(handler); }
+
+        [SecuritySafeCritical]
+        internal static unsafe Guid ToManagedGuid(_GUID* guid)
+        { Guid d = default(Guid); d = new Guid(*((uint*)(((sbyte*) guid) + 0)), *((ushort*)(((sbyte*) guid) + 4)), *((ushort*)(((sbyte*) guid) + 6)), *((byte*)(((sbyte*) guid) + 8)), *((byte*)(((sbyte*) guid) + 9)), *((byte*)(((sbyte*) guid) + 10)), *((byte*)(((sbyte*) guid) + 11)), *((byte*)(((sbyte*) guid) + 12)), *((byte*)(((sbyte*) guid) + 13)), *((byte*)(((sbyte*) guid) + 14)), *((byte*)(((sbyte*) guid) + 15))); return d; }
+
+        [SecuritySafeCritical]
+        internal static unsafe int KeepAliveCallback(void* cookie)
+        { GC.KeepAlive(int.MaxValue); return 0; }
+
+        [SecuritySafeCritical]
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool NeedsInitialization()
+        { int num; if ((hn() && !bh)) num = 1; else if ((ho() && (!bj && ((int) __native_startup_state == 0)))) num = 1; else num = 0; return Convert.ToBoolean(num); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool GetModuleFlag()
+        { return bi; }
+
+        internal static void ResetInitialized()
+        { initialized = 0; }
+
+        internal static void ResetUninitialized()
+        { uninitialized = 0; }
+
+        internal static void ResetDomainFlag()
+        { domainFlag = false; }
+
+        internal static void ResetThirdProgressState()
+        { thirdProgressState = ((Progress.State)(0)); }
+
+        internal static void ResetSecondProgressState()
+        { secondProgressState = ((Progress.State)(0)); }
+
+        internal static void ResetFourthProgressState()
+        { fourthProgressState = ((Progress.State)(0)); }
+
+        internal static void ResetFirstProgressState()
+        { firstProgressState = ((Progress.State)(0)); }
+
+        [SecurityCritical]
+        internal static unsafe void InitializeDefaultDomain(LanguageSupport* d)
+        { SetHolderMessage(((o*)d), "The C++ module failed to load while attempting to initialize the default appdomain.\n"); hr(); }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static unsafe void InitializeUnloadEvents(LanguageSupport* d)
+        { SetHolderMessage(((o*)d), "The C++ module failed to load during registration for the unload events.\n"); RegisterUnloadHandler(new EventHandler(OnDomainUnload)); }
+
+        [SecurityCritical]
+        internal static void CallAppExitCallback()
+        { _app_exit_callback(); }
+
+        [SecurityCritical]
+        internal static unsafe int ExitCallback(void* cookie)
+        { _exit_callback(); bh = false; if (bs) { _cexit(); __native_startup_state = ((__enative_startup_state) 0); bs = false; } bj = false; return 0; }
+
+        [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        [PrePrepareMethod]
+        [SecurityCritical]
+        internal static void OnDomainUnload(object source, EventArgs arguments)
+        { if (((initialized != 0) && (Interlocked.Exchange(ref uninitialized, 1) == 0))) { bool num = Interlocked.Decrement(ref bk) == 0; CallAppExitCallback(); if (num) ij(); } }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        internal static unsafe void CleanupAfterFailure(LanguageSupport* d, Exception innerException)
+        { try { bool num = (System.Threading.Interlocked.Decrement(ref bk) == 0); CallAppExitCallback(); if (num) ij(); }
+        catch (Exception exception)
+        { ThrowNestedLoadException(innerException, exception); } catch
+        { ThrowNestedLoadException(innerException, null); } }
+
+        [SecurityCritical]
+        internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* d)
+        { ConstructMessageHolder(((o*)d)); return d; }
+
+        [SecurityCritical]
+        internal static unsafe void DestroyLanguageSupport(LanguageSupport* d)
+        { DestroyMessageHolder(((o*)d)); }
+
+        [SecurityCritical]
+        [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+        [DebuggerStepThrough]
+        internal static unsafe void InitializeLanguageSupport(LanguageSupport* d)
+        {
+            bool flag = false;
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            { SetHolderMessage(((o*)d), "The C++ module failed to load.\n");
+                RuntimeHelpers.PrepareConstrainedRegions();
+                try
+                { }
+                finally
+                { System.Threading.Interlocked.Increment(ref bk); flag = true; }
+                    ig(d);
+            }
+            catch (Exception exception)
+            { if (flag) CleanupAfterFailure(d, exception); ThrowLoadException(GetHolderMessage(((o*)d)), exception); }
+
+            catch
+            { if (flag) CleanupAfterFailure(d, null); ThrowLoadException(GetHolderMessage(((o*)d)), null); }
+        }
+
+        [SecuritySafeCritical]
+        [DebuggerStepThrough]
+        internal static unsafe o* ConstructMessageHolder(o* d)
+        { global::System.IntPtr g = ((global::System.IntPtr)(GCHandle.Alloc(null))); *((void**)d) = ((void*)(g)); return d; }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static unsafe void DestroyMessageHolder(o* d)
+        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static unsafe o* SetHolderMessage(o* d, string t)
+        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Target = t; return d; }
+
+        [SecuritySafeCritical]
+        internal static unsafe string GetHolderMessage(o* d)
+        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); return ((string)(m.Target)); }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static unsafe System.ValueType GetLockHandle()
+        {
+            if ((lockHandle != ((void*)(0)))) return ((global::System.ValueType)(global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(lockHandle)))); return null;
+        }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static unsafe void SetLockObject(object value)
+        { lockHandle = null; iy(value); }
+
+        [DebuggerStepThrough]
+        [SecuritySafeCritical]
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool IsLockAvailable()
+        { int num; if ((iz() == null)) num = 0; else num = 1; return Convert.ToBoolean(num); }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static void AddLockReference()
+        { if (!IsLockAvailable()) { SetLockObject(new object()); lockCount = 0; } lockCount = (lockCount + 1); }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static void RemoveLockReference()
+        { lockCount = (lockCount - 1); if ((lockCount == 0)) ja(); }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static void EnterLock()
+        { System.Threading.Monitor.Enter(iz()); }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static void ExitLock()
+        { System.Threading.Monitor.Exit(iz()); }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool TryEnterLock()
+        { bool flag = false; if (IsLockAvailable()) { EnterLock(); flag = true; } return flag; }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool TryExitLock()
+        { bool flag = false; if (IsLockAvailable()) { ExitLock(); flag = true; } return flag; }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        [return: MarshalAs(UnmanagedType.U1)]
+        internal static bool InitializeLock()
+        { AddLockReference(); return IsLockAvailable(); }
+
+        [SecurityCritical]
+        [DebuggerStepThrough]
+        internal static void ReleaseLock()
+        { RemoveLockReference(); }
+
+        [SecurityCritical]
+        internal static unsafe int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
+        {
+            bool kl = true;
+            delegate*<void> added = null;
+            if (func == null) return -1;
+            if (TryEnterLock() == kl)
+            {
+                try
+                {
+                    try
+                    {
+                        delegate*<void>* begin = (delegate*<void>*)DecodePointer(*__ponexitbegin_e);
+                        delegate*<void>* end = (delegate*<void>*)DecodePointer(*__ponexitend_e);
+                        int used = (int)((nint)end - (nint)begin);
+                        if ((*__pexit_list_size - 1) < ((uint)used >> 2))
+                        {
+                            try
+                            {
+                                uint bytes = *__pexit_list_size * 4;
+                                uint growth = bytes < 2048 ? bytes : 2048;
+                                IntPtr block = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(bytes + growth)));
+                                end = (delegate*<void>*)(((sbyte*)block.ToPointer()) + used);
+                                begin = (delegate*<void>*)block.ToPointer();
+                                uint size = *__pexit_list_size;
+                                *__pexit_list_size = size + (512 < size ? 512 : size);
+                            }
+                            catch (OutOfMemoryException)
+                            {
+                                IntPtr block = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
+                                end = (delegate*<void>*)(((sbyte*)block.ToPointer()) + used);
+                                begin = (delegate*<void>*)block.ToPointer();
+                                *__pexit_list_size += 4;
+                            }
+                        }
+                        *end = func;
+                        end = (delegate*<void>*)(((sbyte*)end) + 4);
+                        added = func;
+                        *__ponexitbegin_e = (delegate*<void>*)EncodePointer(begin);
+                        *__ponexitend_e = (delegate*<void>*)EncodePointer(end);
+                    }
+                    catch (OutOfMemoryException)
+                    { }
+                }
+                finally
+                { TryExitLock(); }
+
+                if (added != null) return 0;
+            }
+            return -1;
+        }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static unsafe int _initatexit_m()
+        { bool kl = true; int num = 0; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); bx = ((delegate*<void>*)(EncodePointer(((void*)(g))))); bz = bx; bw = ((uint)(32)); num = 1; } return num; }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static unsafe int _initatexit_app_domain()
+        { bool kl = true; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer(((void*)(g))))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = ((uint)(32)); } return 1; }
+
+        [DebuggerStepThrough]
+        internal static global::System.ModuleHandle GetThisModuleHandle()
+        { return typeof(ThisModule).Module.ModuleHandle; }
+
+        [DebuggerStepThrough]
+        [SecurityCritical]
+        internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+        { global::System.RuntimeMethodHandle g; global::System.IntPtr d; global::System.ModuleHandle m = GetThisModuleHandle(); g = m.ResolveMethodHandle((int)(nint)methodToken); d = g.GetFunctionPointer(); return ((delegate*<void*>)(d.ToPointer())); }
+    }
+}
