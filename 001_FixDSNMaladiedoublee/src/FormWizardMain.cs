@@ -332,7 +332,8 @@ namespace FixDSN_Maladie_doublee
       buttonReport.Enabled = false;
       await Task.Run(() =>
       {
-        return System.Diagnostics.Process.Start(Report);
+        // Mono's shell execute gives up before it reaches xdg-open, so there xdg-open is named.
+        return Type.GetType("Mono.Runtime") == null ? System.Diagnostics.Process.Start(Report) : System.Diagnostics.Process.Start("xdg-open", "\"" + Report + "\"");
       });
       buttonReport.Enabled = true;
       UseWaitCursor = false;

@@ -140,7 +140,7 @@ namespace FixDSN_Maladie_doublee.Engine
 					var matchingCotisation = MatchingCotisation( targetBase, c075, diffAssiette, 0.0m );
 					if ( matchingCotisation == null )
 					{
-						matchingCotisation = targetBase.AddCotisation( c075.Code, c075.IdOPS, diffAssiette );
+						matchingCotisation = targetBase.AddCotisation( c075.Code, c075.IdOPS, diffAssiette, 0.0m );
 
 						var log5 = new FixLogActionSetCotisation( be3, matchingCotisation, diffAssiette );
 						log.Add( log5 );

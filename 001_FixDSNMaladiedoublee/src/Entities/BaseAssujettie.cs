@@ -139,7 +139,7 @@ namespace FixDSN_Maladie_doublee.Entities
 
         public bool IsMatching(XSchema.XBaseAssujettie other, decimal montant)
         {
-            return IsMatching(other) && Montant == other.Montant;
+            return IsMatching(other) && Montant == montant;
         }
 
         public bool IsMatching(string code, string contrat, DateTime? begin, DateTime? end)

@@ -55,8 +55,7 @@ namespace FixDSN_Maladie_doublee.Folders
 
     /// <summary>
     /// For ...\Paye.2020\Bases NEODeS\DSN Mensuelle\x.neodesebp this gives
-    /// ...\Paye.2020\Déclarations\DSN Mensuelle\x.dsn. The name is lower-case because DSNPaths
-    /// lowercases every path.
+    /// ...\Paye.2020\Déclarations\DSN Mensuelle\x.dsn.
     /// </summary>
     public string TargetDeclaredPath => Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(TargetDSNPath))), "Déclarations", "DSN Mensuelle", Path.ChangeExtension(Path.GetFileNameWithoutExtension(TargetDSNPath), ".dsn"));
 
@@ -68,7 +67,7 @@ namespace FixDSN_Maladie_doublee.Folders
     /// </summary>
     public XDSN[] RectifiableDSNs => DSNPaths.Select((d) => new { p = d, x = XDSN.Load(d) }).Where((a) => !(a.x?.IsSameFile(TargetDSN) ?? true)).Select((a) => a.x).ToArray();
 
-    static string DSNMensuelleDir(string exerciceDir) => string.IsNullOrWhiteSpace(exerciceDir) ? null : Path.Combine(exerciceDir, $@"Bases NEODeS\DSN Mensuelle");
+    static string DSNMensuelleDir(string exerciceDir) => string.IsNullOrWhiteSpace(exerciceDir) ? null : Path.Combine(exerciceDir, "Bases NEODeS", "DSN Mensuelle");
 
     public string[] DSNPaths
     {
@@ -77,18 +76,19 @@ namespace FixDSN_Maladie_doublee.Folders
         var dsnListDir = DSNMensuelleDir(LastExercice);
         if (!string.IsNullOrWhiteSpace(dsnListDir) && Directory.Exists(dsnListDir))
         {
-          // Lowercasing makes the "_remplace" test and the later ordering ignore case.
-          var _paths = Directory.GetFiles(dsnListDir, "*.neodesebp", SearchOption.TopDirectoryOnly).Select((f) => f.ToLower()).ToList();
+          // The "_remplace" test and the later ordering ignore case; the paths keep theirs, so they
+          // still name the files on a case-sensitive file system.
+          var _paths = Directory.GetFiles(dsnListDir, "*.neodesebp", SearchOption.TopDirectoryOnly).ToList();
 
           for (var k = _paths.Count - 1; k >= 0; k--)
           {
-            var fileName = Path.GetFileNameWithoutExtension(_paths[k]);
+            var fileName = Path.GetFileNameWithoutExtension(_paths[k]).ToLower();
             if (fileName.Contains("_remplace"))
             {
               // Every other file whose name contains this file's first nine characters is removed.
               // For example, "dsn202003_remplace" removes "dsn202003".
               var dsnName = fileName.Substring(0, 9);
-              var otherfiles = _paths.Where((f) => Path.GetFileNameWithoutExtension(f).Contains(dsnName) && Path.GetFileNameWithoutExtension(f) != fileName).ToArray();
+              var otherfiles = _paths.Where((f) => Path.GetFileNameWithoutExtension(f).ToLower().Contains(dsnName) && Path.GetFileNameWithoutExtension(f).ToLower() != fileName).ToArray();
               if (otherfiles.Any())
               {
                 foreach (var other in otherfiles)
@@ -101,7 +101,7 @@ namespace FixDSN_Maladie_doublee.Folders
           }
 
           // Sorted by full path so that the last entry is the target declaration.
-          return _paths.OrderBy((f) => f).ToArray();
+          return _paths.OrderBy((f) => f.ToLower()).ToArray();
         }
         else
           return new string[] { };
