@@ -17,7 +17,7 @@ namespace Tools.Scripts
             get
             {
                 Assembly entryAssembly = Assembly.GetExecutingAssembly();
-                string dossierScripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"PRIVIVAN\Paye\" + AppDomain.CurrentDomain.FriendlyName + entryAssembly.GetName().Version + @"\N4DS\");
+                string dossierScripts = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "PRIVIVAN", "Paye", AppDomain.CurrentDomain.FriendlyName + entryAssembly.GetName().Version, "N4DS");
 
                 if (!Directory.Exists(dossierScripts))
                     Directory.CreateDirectory(dossierScripts);

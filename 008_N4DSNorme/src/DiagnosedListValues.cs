@@ -17,9 +17,14 @@ namespace N4DS.Norme
                 return string.Compare(x, y, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase | CompareOptions.IgnoreNonSpace) == 0;
             }
 
+            // Equal strings must hash alike: the hash ignores case and accents as Equals does.
             public int GetHashCode(string obj)
             {
-                return obj.GetHashCode();
+                var plain = new System.Text.StringBuilder();
+                foreach (char c in obj.Normalize(System.Text.NormalizationForm.FormD))
+                    if (CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark)
+                        plain.Append(c);
+                return plain.ToString().ToUpperInvariant().GetHashCode();
             }
         }
 

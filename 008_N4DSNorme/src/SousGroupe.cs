@@ -3,7 +3,6 @@ namespace N4DS.Norme
     using System;
     using System.Collections.Generic;
     using System.Xml.Serialization;
-    using Script = Tools.Scripts.Script;
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
     [System.SerializableAttribute()]
@@ -385,8 +384,8 @@ namespace N4DS.Norme
         /// <summary>Get all scripts to act in this group and in sub groups.</summary>
         /// <param name="pathname">Main script pathname</param>
         /// <returns>List of scripts</returns>
-        internal List<Script> GetScripts(string pathname) {
-            List<Script> ret = new List<Script>();
+        internal List<Tools.Scripts.Script> GetScripts(string pathname) {
+            List<Tools.Scripts.Script> ret = new List<Tools.Scripts.Script>();
             if (Rubriques != null)
                 foreach (Rubrique r in Rubriques)
                     ret.AddRange(r.GetScripts(pathname));

@@ -69,7 +69,7 @@ namespace N4DS.Norme.Documentation
 
             // Recherche du programme associé à cahier
             string fileName;
-            uint result = Tools.Win32Imports.FindExecutable(Cahier, null, out fileName);
+            ulong result = Tools.Win32Imports.FindExecutable(Cahier, null, out fileName);
             // fileName contient le programme associé au .pdf
             if (result < 32)
                 return;

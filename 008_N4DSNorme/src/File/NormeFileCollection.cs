@@ -100,6 +100,7 @@ namespace N4DS.Norme.File
                 } catch (System.IO.IOException) {
                 } catch (System.InvalidOperationException) {
                 } catch (System.Xml.XmlException) {
+                } catch (NormeException) {
                 }
             }
         }

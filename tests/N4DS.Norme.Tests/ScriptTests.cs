@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using N4DS.Norme.ModeleStimul;
+using Tools.Scripts;
+using N4DS.Norme;
+using Xunit;
+
+namespace NormeTests
+{
+  public class ScriptTests
+  {
+    class Values : IObject
+    {
+      public Dictionary<string, string> Headings = new Dictionary<string, string>();
+      public string GetHeadingValue(string headingCode) => Headings.TryGetValue(headingCode, out var v) ? v : null;
+      public decimal GetHeadingAmount(string headingCode) => 0m;
+      public void SetHeadingValue(string headingCode, string value) => Headings[headingCode] = value;
+      public int GetHeadingCount(Regex regex, bool countEmptyValue, bool countDelayed) => 0;
+      public int GetGroupCount(Regex regex) => 0;
+      public IEnumerable<IObject> Groups(string headingCode) => new IObject[0];
+    }
+
+    [Fact]
+    public void TheNormesScriptsCompileAndRunAsCalculationAndConstraint()
+    {
+      var normeFile = Sample.P20V01;
+      normeFile.PrepareAssembly();
+      var context = new Context();
+      var values = new Values();
+
+      values.Headings["S10.G00.01.001"] = "732829320";
+      var calc = normeFile.Norme.GetRubrique("S21.G00.06.001").GetCalcProcessor(context, normeFile.Scripts, values);
+      Assert.Equal("732829320", calc.Apply());
+      var constraint = normeFile.Norme.GetRubrique("S10.G00.01.001").GetConstraintProcessors(context, normeFile.Scripts, values).Single();
+      Assert.Null(constraint.Apply());
+
+      values.Headings["S10.G00.01.001"] = "732829321";
+      Assert.Equal("Le SIREN n'est pas valide", constraint.Apply());
+    }
+
+    [Fact]
+    public void TheReportModelsBesideANormeAreListedWithTheirDescriptions()
+    {
+      var dir = Sample.CopyNormes();
+      var models = Directory.CreateDirectory(Path.Combine(dir, ModeleStimulCollection.FolderName)).FullName;
+      File.WriteAllText(Path.Combine(models, "Accueil.mrt"), "");
+      File.WriteAllText(Path.Combine(models, "Salaries.mrt"), "");
+      File.WriteAllText(Path.Combine(models, "Salaries.prop.xml"),
+        "<ModeleStimulProp xmlns=\"N4DSNorme\"><DisplayName>Liste des salariés</DisplayName><position>2</position><NotFor><Message>02</Message></NotFor></ModeleStimulProp>");
+      var path = Path.Combine(dir, "P20V01.xml");
+      var norme = Norme.Deserialize(path);
+      norme.Prepare(path);
+
+      Assert.True(norme.HasModelesStimul);
+      Assert.True(norme.HasModelesStimulWelcome);
+      var model = norme.ModelesStimul.Single();
+      Assert.Equal("Liste des salariés", model.Name);
+      Assert.Equal(2, model.Position);
+      Assert.True(model.MatchMessage("01"));
+      Assert.False(model.MatchMessage("02"));
+      Assert.False(Sample.Norme.HasModelesStimul);
+    }
+  }
+}
