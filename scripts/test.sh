@@ -3,4 +3,4 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build N4DS.slnx -nologo -v q
-PATH="$PWD/stubs/bin:$PATH" xvfb-run -a dotnet test N4DS.slnx --no-build -nologo
+PATH="$PWD/stubs/bin:$PATH" xvfb-run -a dotnet test N4DS.slnx --no-build -nologo -m:1

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Tools;
-using Tools.Extensions.Collections.Generic;
 
 using DevExpress.XtraEditors.DXErrorProvider;
 
@@ -51,8 +50,8 @@ namespace N4DS.Database
                 if (HasValuesList)
                     switch (Nature)
                     {
-                        case N4DS.Norme.NatureType.Caractère:
-                        case N4DS.Norme.NatureType.Numérique:
+                        case N4DS.Norme.NatureType.Alphanumerique:
+                        case N4DS.Norme.NatureType.FixedCodeList:
                             return Rubrique.DisplayValue;
                         default:
                             throw new NotImplementedException();
@@ -61,7 +60,7 @@ namespace N4DS.Database
             }
             set
             {
-                if (Nature == N4DS.Norme.NatureType.Numérique && HasValuesList)
+                if (Nature == N4DS.Norme.NatureType.FixedCodeList && HasValuesList)
                 {
                     if (value is string)
                     {

@@ -47,10 +47,11 @@ namespace N4DS.Database {
         #endregion
 
         /// <summary>
-        /// Hashcode of the key
+        /// Hashcode of the key: empty fields match any value, so only the group code and the
+        /// number of fields are hashed.
         /// </summary>
         public override int GetHashCode() {
-            return ToString().GetHashCode();
+            return this._fields[0].ToString().GetHashCode() ^ this._fields.Count;
         }
 
 

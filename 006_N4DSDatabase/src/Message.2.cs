@@ -29,6 +29,9 @@ namespace N4DS.Database {
         
         /// <remarks/>
         Error,
+
+        /// <summary>No message.</summary>
+        None,
     }
 
     /// <remarks/>

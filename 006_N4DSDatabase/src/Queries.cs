@@ -55,7 +55,7 @@ namespace N4DS.Database {
                     rubinitiale = this.SousGroupeInitial.GetRubriqueDirect(query.WHERE.RubriqueInitiale);
                 }
 
-                Rubrique recherche = this.SousGroupeInitial.QueryRubrique(rubCode, conditionSousGroupe, conditionRubrique);
+                Rubrique recherche = this.SousGroupeInitial.QueryRubrique(rubCode, conditionSousGroupe, conditionRubrique, null);
 
                 if (recherche != null && !string.IsNullOrEmpty(recherche.SafeValue)) {
                     return recherche.DisplayValue;

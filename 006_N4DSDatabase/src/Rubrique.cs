@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml;
 using N4DS.Norme;
 using Tools;
-using Tools.Collections;
 using N4DS.Database.Errors;
 using System.Globalization;
 using NEODeS.CRM;
@@ -288,7 +287,7 @@ namespace N4DS.Database
                 if (enumerationList != null)
                 {
                     var enumerationWithoutNull = new List<N4DS.Norme.ListValue>(enumerationList.ActiveValuesList);
-                    if (IsNeeded == false && Structure.Nature.Value != NatureType.N)
+                    if (IsNeeded == false && Structure.Nature.Value != NatureType.FixedCodeList)
                     {
                         N4DS.Norme.ListValue val = new N4DS.Norme.ListValue();
                         enumerationWithoutNull.Add(val);
@@ -480,26 +479,26 @@ namespace N4DS.Database
                 string val = SafeValue;
                 switch (Structure.Nature.Value)
                 {
-                    case NatureType.A:
+                    case NatureType.Alphanumerique:
                         return val;
-                    case NatureType.N:
+                    case NatureType.FixedCodeList:
                         // ugly but fast : val.Length % fixedlength == 0
                         var res = new string[val.Length / Structure.Nature.FixedCodeLength];
                         for (int i=0; i < res.Length; i++)
                             res[i] = val.Substring(i * Structure.Nature.FixedCodeLength, Structure.Nature.FixedCodeLength);
                         return res;
-                    case NatureType.HM:
+                    case NatureType.Time:
                         Time time;
                         if (Time.TryParse(val, out time))
                             return time;
                         return val;
-                    case NatureType.OD:
+                    case NatureType.Date:
                         //--- Sémantiquement, la date DOIT être du format YYYY-MM-DD
                         DateTime date;
                         if (DateTime.TryParse(val, DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out date))
                             return date;
                         return val;
-                    case NatureType.P:
+                    case NatureType.Decimal:
                         decimal realVal;
                         string decimalString = val.Replace(" ", string.Empty).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                         if (string.IsNullOrEmpty(decimalString))
@@ -521,7 +520,7 @@ namespace N4DS.Database
                         }
                         else
                             return val;
-                    case NatureType.I:
+                    case NatureType.Integer:
                         int intVal;
                         string intString = val.Replace(" ", string.Empty);
                         if (string.IsNullOrEmpty(intString))
@@ -556,10 +555,10 @@ namespace N4DS.Database
 
                 switch (Structure.Nature.Value)
                 {
-                    case NatureType.A:
+                    case NatureType.Alphanumerique:
                         SafeValue = value.ToString();
                         break;
-                    case NatureType.N:
+                    case NatureType.FixedCodeList:
                         if (value is string)
                         {
                             string[] splitValues = ((string)value).Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
@@ -568,7 +567,7 @@ namespace N4DS.Database
                         else
                             SafeValue = string.Concat((string[])value);
                         break;
-                    case NatureType.HM:
+                    case NatureType.Time:
                         {
                             //--- Si la source est un time
                             if (value is Time)
@@ -589,7 +588,7 @@ namespace N4DS.Database
                             }
                         }
                         break;
-                    case NatureType.OD:
+                    case NatureType.Date:
                         {
                             //--- Si la source est un DateTime
                             if (value is DateTime)
@@ -610,7 +609,7 @@ namespace N4DS.Database
                             }
                         }
                         break;
-                    case NatureType.P:
+                    case NatureType.Decimal:
                         if (value is decimal || value is string)
                         {
                             bool isDecimal;
@@ -647,7 +646,7 @@ namespace N4DS.Database
                         else
                             SafeValue = value.ToString();
                         break;
-                    case NatureType.I:
+                    case NatureType.Integer:
                         if (value is int || value is string)
                         {
                             bool  isInt;
@@ -702,7 +701,7 @@ namespace N4DS.Database
 
                 switch (Structure.Nature.Value)
                 {
-                    case NatureType.A:
+                    case NatureType.Alphanumerique:
                         if (HasValuesList)
                         {
                             var listValue = ListValue;
@@ -712,7 +711,7 @@ namespace N4DS.Database
                                 return val;
                         }
                         return val;
-                    case NatureType.N:
+                    case NatureType.FixedCodeList:
                         if (HasValuesList)
                         {
                             var test = EveryValues;
@@ -729,25 +728,25 @@ namespace N4DS.Database
                             return builder.ToString();
                         }
                         return val;
-                    case NatureType.OD:
+                    case NatureType.Date:
                         DateTime date;
                         if (DateTime.TryParse(val, out date))
                             return date.ToShortDateString();
                         else
                             return val;
-                    case NatureType.HM:
+                    case NatureType.Time:
                         Time time;
                         if (Time.TryParse(val, out time))
                             return time.ToString();
                         else
                             return val;
-                    case NatureType.P:
+                    case NatureType.Decimal:
                         decimal decimalVal;
                         if (decimal.TryParse(val.Replace(" ", string.Empty).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out decimalVal))
                             return decimalVal.ToString();
                         else
                             return val;
-                    case NatureType.I:
+                    case NatureType.Integer:
                         int intVal;
                         if (int.TryParse(val.Replace(" ", string.Empty), out intVal))
                             return intVal.ToString();
@@ -771,7 +770,7 @@ namespace N4DS.Database
                 {
                     switch (Structure.Nature.Value)
                     {
-                        case NatureType.A:
+                        case NatureType.Alphanumerique:
                             if( val != null && val is string )
                             {
                                 string valString = (string)val;
@@ -797,7 +796,7 @@ namespace N4DS.Database
                                 return valString;
                             }
                             return string.Empty;
-                        case NatureType.P:
+                        case NatureType.Decimal:
                             if (val != null && val is decimal)
                             {
                                 decimal tempVal = (decimal)val;
@@ -823,7 +822,7 @@ namespace N4DS.Database
                                 return tempVal;
                             }
                             return (decimal)0;
-                        case NatureType.I:
+                        case NatureType.Integer:
                             if (val != null && val is int)
                             {
                                 int tempVal = (int)val;
@@ -844,9 +843,9 @@ namespace N4DS.Database
                             }
                             return 0;
                         //--- Rien de particulier, pas de rule pour ce type à part la longueur (mais le slleeper s'en occupe)
-                        case NatureType.N:
-                        case NatureType.OD:
-                        case NatureType.HM:
+                        case NatureType.FixedCodeList:
+                        case NatureType.Date:
+                        case NatureType.Time:
                         default:
                             return val;
                     }
@@ -858,14 +857,14 @@ namespace N4DS.Database
             {
                 switch (Structure.Nature.Value)
                 {
-                    case NatureType.A:
-                    case NatureType.N:
+                    case NatureType.Alphanumerique:
+                    case NatureType.FixedCodeList:
                         if (value != null)
                             TypedValue = value.ToString();
                         else
                             SafeValue = string.Empty;
                         break;
-                    case NatureType.P:
+                    case NatureType.Decimal:
                         decimal decimalValue;
                         if (value != null)
                         {
@@ -903,7 +902,7 @@ namespace N4DS.Database
                         else
                             SafeValue = string.Empty;
                         break;
-                    case NatureType.I:
+                    case NatureType.Integer:
                         int intValue;
                         if (value != null)
                         {
@@ -941,7 +940,7 @@ namespace N4DS.Database
                         else
                             SafeValue = string.Empty;
                         break;
-                    case NatureType.OD:                     //--- DateTime
+                    case NatureType.Date:                     //--- DateTime
                         DateTime dateValue;
                         if (value != null)
                         {
@@ -958,7 +957,7 @@ namespace N4DS.Database
                                 throw new NotImplementedException();
                         }
                         break;
-                    case NatureType.HM:                     //--- TimeSpan / Time / Xml.XmlTimeSpan
+                    case NatureType.Time:                     //--- TimeSpan / Time / Xml.XmlTimeSpan
                         Time timeValue;
                         if (value != null)
                         {
@@ -1009,15 +1008,15 @@ namespace N4DS.Database
 
                 switch (Structure.Nature.Value)
                 {
-                    case NatureType.A:
-                    case NatureType.N:
+                    case NatureType.Alphanumerique:
+                    case NatureType.FixedCodeList:
                         return string.IsNullOrEmpty(SafeValue) == false || IsReferenceNum;
-                    case NatureType.P:
+                    case NatureType.Decimal:
                         return TypedValue != null && TypedValue is decimal && ((decimal)TypedValue != 0 || Constraint.ZeroAccepted);
-                    case NatureType.I:
+                    case NatureType.Integer:
                         return TypedValue != null && TypedValue is int && ((int)TypedValue != 0 || Constraint.ZeroAccepted);
-                    case NatureType.OD:
-                    case NatureType.HM:
+                    case NatureType.Date:
+                    case NatureType.Time:
                         return TypedValue != null && TypedValue is DateTime;
                     default:
                         throw new System.NotImplementedException();
@@ -1074,7 +1073,7 @@ namespace N4DS.Database
                     //--- Certaines messages ont pu être créé directement par le générateur (erreur de parsing des dates)
                     if (Messages != null)
                         foreach (var message in Messages)
-                            if (message.Source == SourceReference.GENERATOR)
+                            if (message.Source == MessageSource.Generator)
                                 errors.Add(new ErrorRubriqueGenerator(this, message));
 
                     if (CRMErrors != null)
@@ -1101,22 +1100,22 @@ namespace N4DS.Database
 
             switch (Structure.Nature.Value)
             {
-                case NatureType.OD:
-                case NatureType.HM:
+                case NatureType.Date:
+                case NatureType.Time:
                     if (value == null)
                         return string.IsNullOrEmpty(SafeValue) == false;
                     return string.Equals(SafeValue, value.ToString()) == false;
-                case NatureType.N:
+                case NatureType.FixedCodeList:
                     if (value is string)
                     {
                         string[] splitValues = ((string)value).Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
                         return string.Equals(SafeValue, string.Concat(splitValues)) == false;
                     }
                     return string.Equals(SafeValue, string.Concat((string[])value)) == false;
-                case NatureType.A:
+                case NatureType.Alphanumerique:
                     //--- test de String.Equals pas nécessaire car case déjà traité plus haut dans le set de typedValue.
                     return string.Equals(SafeValue, (string)value) == false;
-                case NatureType.P:
+                case NatureType.Decimal:
                     if (typedValue == null)
                     {
                         if (value == null)
@@ -1139,7 +1138,7 @@ namespace N4DS.Database
                         }
                     }
                     return string.Equals(SafeValue, value.ToString()) == false;
-                case NatureType.I:
+                case NatureType.Integer:
                     if (typedValue is int)
                     {
                         if (value is int)
@@ -1180,7 +1179,7 @@ namespace N4DS.Database
             string textUp = text.ToUpper();
             return Code.ToUpper().Contains(textUp) || 
                 SafeValue.ToUpper().Contains(textUp) ||
-                Structure.Description.Contains(textUp);
+                Structure.Description.ToUpper().Contains(textUp);
         }
 
         //--- Cette méthode calcule les valeurs, elle n'applique pas les règle ordonnées via le CT
@@ -1251,20 +1250,20 @@ namespace N4DS.Database
         {
             switch (Structure.Nature.Value)
             { 
-                case NatureType.A:
-                case NatureType.N:
+                case NatureType.Alphanumerique:
+                case NatureType.FixedCodeList:
                     //--- si la valeur vient de DEVELOPER, les espaces de fin comptent pour rien, on les supprime
                     if (withCode)
                         return this.Value.Trim(' ', '\t', '\r', '\n');
                     else
                         return this.DisplayValue.Trim(' ', '\t', '\r', '\n'); // là on ne passe pas par typedvalue/safevalue, mais c'est une sécurité
-                case NatureType.OD:
+                case NatureType.Date:
                     object s = TypedValue;
                     if (s is DateTime)
                         return ((DateTime)s).ToString("yyyyMMdd");
                     else
                         return DisplayValue.Trim(' ', '\t', '\r', '\n');
-                case NatureType.HM:
+                case NatureType.Time:
                     object t = TypedValue;
                     if (t is Time)
                         return ((Time)t).ToString();
@@ -1397,16 +1396,16 @@ namespace N4DS.Database
 
                         switch (_structure.Nature.Value)
                         {
-                            case NatureType.N:
+                            case NatureType.FixedCodeList:
                                 values = (string[])TypedValue;
                                 break;
-                            case NatureType.A:
-                            case NatureType.P: // ~ SET Sign 
-                            case NatureType.I: // ~ QLGC Dependant d'un signe
+                            case NatureType.Alphanumerique:
+                            case NatureType.Decimal: // ~ SET Sign 
+                            case NatureType.Integer: // ~ QLGC Dependant d'un signe
                                 values = new string[] { val };
                                 break;
-                            case NatureType.OD:
-                            case NatureType.HM:
+                            case NatureType.Date:
+                            case NatureType.Time:
                             default:
                                 throw new NotImplementedException();
                         }
@@ -1452,7 +1451,7 @@ namespace N4DS.Database
                 {
                     switch (Structure.Nature.Value)
                     {
-                        case NatureType.A:
+                        case NatureType.Alphanumerique:
                             if (val.Length > length.Max && HasCutRule == false)//--- On applique pas le premier contrôle s'il y a des règles CUTLEFT/CUTRIGHT.
                                 _errorsDataTS.Add(new ErrorRubriqueData(this, ErrorRubriqueData.ErrorCause.MaxLength, constraint, length, MessageType.Error));  
 
@@ -1525,7 +1524,7 @@ namespace N4DS.Database
                                 }
                             }
                             break;
-                        case NatureType.N:
+                        case NatureType.FixedCodeList:
                             if (val.Length > length.Max)
                                 _errorsDataTS.Add(new ErrorRubriqueData(this, ErrorRubriqueData.ErrorCause.MaxLength, constraint, length, MessageType.Error));
 
@@ -1533,9 +1532,9 @@ namespace N4DS.Database
                             if (string.IsNullOrEmpty(val) == false && val.Length < length.Min)
                                 _errorsDataTS.Add(new ErrorRubriqueData(this, ErrorRubriqueData.ErrorCause.MinLength, constraint, length, MessageType.Error));
                             break;
-                        case NatureType.HM:
+                        case NatureType.Time:
                             break;
-                        case NatureType.OD:
+                        case NatureType.Date:
                             //--- DateTimeFormatInfo.InvariantInfo --> lang independant
                             if (string.IsNullOrEmpty(val) == false)
                             {
@@ -1555,7 +1554,7 @@ namespace N4DS.Database
                                     _errorsDataTS.Add(new ErrorRubriqueData(this, ErrorRubriqueData.ErrorCause.FormatDate, constraint, length, MessageType.Error));
                             }
                             break;
-                        case NatureType.P:
+                        case NatureType.Decimal:
                             if (string.IsNullOrEmpty(val) == false)
                             {
                                 object typedVal = TypedValue;
@@ -1590,7 +1589,7 @@ namespace N4DS.Database
                                     _errorsDataTS.Add(new ErrorRubriqueData(this, ErrorRubriqueData.ErrorCause.BadValue, constraint, length, MessageType.Error));
                             }
                             break;
-                        case NatureType.I:
+                        case NatureType.Integer:
                             //--- contrôle de type FB_34 (valeur nulle interdite...)
                             if (string.IsNullOrEmpty(val) == false)
                             {

@@ -917,20 +917,19 @@ namespace N4DS.Database {
 
         /// <summary>
         /// Clones without messages and with new IDs, then notifies the file of the whole cloned
-        /// subtree. For Duplicate, target and this.Parent are the same group, so the parent that is
-        /// reset and refreshed here is the one that received the clone.
+        /// subtree. The parent that received the clone is reset and refreshed in its own file.
         /// </summary>
         public SousGroupe AddCloneTo(SousGroupe parent, ErrorCollection errors) {
             SousGroupe clone = CloneTo(parent, errors, false, false);
             if (clone != null) {
                 clone.NotifyAdd();
-                if (Parent != null) {
-                    using (OptimizedLock.Writer w = this.OptimizedLock.AcquireWriterLock()) {
-                        this.Parent.Messages = null;
-                        this.Parent._errorsControlTool.Clear();
+                if (parent != null) {
+                    using (OptimizedLock.Writer w = parent.OptimizedLock.AcquireWriterLock()) {
+                        parent.Messages = null;
+                        parent._errorsControlTool.Clear();
                     }
 
-                    this.Fichier.RefreshErrors(this.Parent);
+                    parent.Fichier.RefreshErrors(parent);
                 }
             }
             return clone;
@@ -1611,11 +1610,10 @@ namespace N4DS.Database {
         }
 
         /// <summary>
-        /// Adds the structure's rubric count to the file total and notifies the file, for this
-        /// group and every descendant.
+        /// Notifies the file, for this group and every descendant (their rubrics were counted in
+        /// the file total when they were created).
         /// </summary>
         internal void NotifyAdd() {
-            this.Fichier.TotalRubricCount += Structure.Rubriques.Length;
             this.Fichier.NotifyAddSousGroupe(this);
 
             foreach (SousGroupe ssg in SafeSousGroupes) {
@@ -1778,7 +1776,7 @@ namespace N4DS.Database {
             }
 
             foreach (Rubrique rub in SafeRubriques) {
-                if (Fichier.Generation != generation) {
+                if (generation != 0 && Fichier.Generation != generation) {
                     return;
                 }
                 rub.FillConstraintErrors();

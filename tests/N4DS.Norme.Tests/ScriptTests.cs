@@ -32,7 +32,8 @@ namespace NormeTests
 
       values.Headings["S10.G00.01.001"] = "732829320";
       var calc = normeFile.Norme.GetRubrique("S21.G00.06.001").GetCalcProcessor(context, normeFile.Scripts, values);
-      Assert.Equal("732829320", calc.Apply());
+      Assert.Null(calc.Apply());
+      Assert.Equal("732829320", values.Headings["S21.G00.06.001"]);
       var constraint = normeFile.Norme.GetRubrique("S10.G00.01.001").GetConstraintProcessors(context, normeFile.Scripts, values).Single();
       Assert.Null(constraint.Apply());
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using Tools;
-using Tools.ComponentModel;
 
 namespace N4DS.Database.Errors
 {

@@ -6,10 +6,17 @@ namespace Tools
 		private string message;
 		private ErrorType type;
 
+		/// <summary>Warning or fatal; the other names are the ones the declaration parts give them.</summary>
 		public enum ErrorType
 		{
 			Warning,
-			Fatal
+			Fatal,
+			Application = Warning,
+			NotExist = Warning,
+			C1 = Warning,
+			FATAL = Fatal,
+			E = Fatal,
+			Error = Fatal
 		}
 
 		public ErrorType Type

@@ -19,7 +19,7 @@ namespace Tools
 				DateTime.TryParseExact(input, "HHmmss", culture, System.Globalization.DateTimeStyles.None, out time) ||
 				DateTime.TryParseExact(input, "Hmmss", culture, System.Globalization.DateTimeStyles.None, out time) ||
 				DateTime.TryParseExact(input, "HHmm", culture, System.Globalization.DateTimeStyles.None, out time) ||
-				DateTime.TryParseExact(input, "HHmm", culture, System.Globalization.DateTimeStyles.None, out time))
+				DateTime.TryParseExact(input, "HH':'mm", culture, System.Globalization.DateTimeStyles.None, out time))
 			{
 				result = new Time();
 				result._time = time;
