@@ -52,7 +52,7 @@ namespace N4DS.File
                 Error error = new Error();
                 error.Type = Error.ErrorType.Error;
                 error.Title = Properties.Resources.WriteErrorTitle;
-                error.Message = string.Format("{0} ({1}).", Properties.Resources.FileReadError, ioe.Message);
+                error.Message = string.Format("{0} ({1}).", Properties.Resources.FileWriteError, ioe.Message);
                 Errors.Add(error);
                 return false;
             }
@@ -161,7 +161,7 @@ namespace N4DS.File
                 foreach (uint offset in offsets)
                 {
                     Database.Rubrique rub = values[offset];
-                    if (!rub.Structure.DUCS.Coplat.TriggerSpecified || (rub.Structure.DUCS.Coplat.Trigger != Norme.CoplatTrigger.ExcludeIfEmpty))
+                    if (!rub.Structure.DUCS.Coplat.TriggerSpecified || (rub.Structure.DUCS.Coplat.Trigger != N4DS.Norme.CoplatTrigger.ExcludeIfEmpty))
                         hasAtLeastOneValue = true;
 
                     if (Progress != null) Progress.CurrentValue++;
@@ -222,13 +222,13 @@ namespace N4DS.File
 
             switch (rub.Structure.Nature.Value)
             {
-                case Norme.NatureType.Alpha:
-                case Norme.NatureType.PaddedDigit:
-                case Norme.NatureType.Time:
-                case Norme.NatureType.Code:
+                case N4DS.Norme.NatureType.Alphanumerique:
+                case N4DS.Norme.NatureType.Date:
+                case N4DS.Norme.NatureType.Time:
+                case N4DS.Norme.NatureType.FixedCodeList:
                     return !string.IsNullOrEmpty(rub.SafeValue);
 
-                case Norme.NatureType.Amount:
+                case N4DS.Norme.NatureType.Decimal:
                     if (!string.IsNullOrEmpty(rub.SafeValue))
                     {
                         decimal val = (decimal)rub.TypedValue;
@@ -237,7 +237,7 @@ namespace N4DS.File
                     else
                         return false;
 
-                case Norme.NatureType.Numeric:
+                case N4DS.Norme.NatureType.Integer:
                     if (!string.IsNullOrEmpty(rub.SafeValue))
                     {
                         int val = (int)rub.TypedValue;
@@ -257,14 +257,14 @@ namespace N4DS.File
 
             switch (rub.Nature.Value)
             {
-                case Norme.NatureType.Alpha:
-                case Norme.NatureType.PaddedDigit:
-                case Norme.NatureType.Time:
-                case Norme.NatureType.Code:
+                case N4DS.Norme.NatureType.Alphanumerique:
+                case N4DS.Norme.NatureType.Date:
+                case N4DS.Norme.NatureType.Time:
+                case N4DS.Norme.NatureType.FixedCodeList:
                     return new string(' ', length);
 
-                case Norme.NatureType.Amount:
-                case Norme.NatureType.Numeric:
+                case N4DS.Norme.NatureType.Decimal:
+                case N4DS.Norme.NatureType.Integer:
                     return new string('0', length);
 
                 default:
@@ -278,8 +278,8 @@ namespace N4DS.File
 
             switch (rub.Structure.Nature.Value)
             {
-                case Norme.NatureType.Alpha:
-                case Norme.NatureType.Code:
+                case N4DS.Norme.NatureType.Alphanumerique:
+                case N4DS.Norme.NatureType.FixedCodeList:
                     {
                         string val;
 
@@ -317,7 +317,7 @@ namespace N4DS.File
                             {
                                 switch (rule.RuleType)
                                 {
-                                    case Norme.RuleType.ToUpper:
+                                    case N4DS.Norme.RuleType.UPPER:
                                         val = val.ToUpper();
                                         break;
                                 }
@@ -327,7 +327,7 @@ namespace N4DS.File
                         return val.Substring(0, Math.Min(length, val.Length)).PadRight(length, ' ');
                     }
 
-                case Norme.NatureType.Time:
+                case N4DS.Norme.NatureType.Time:
                     {
                         string val;
 
@@ -345,7 +345,7 @@ namespace N4DS.File
                         return val.PadRight(length, ' ');
                     }
 
-                case Norme.NatureType.PaddedDigit:
+                case N4DS.Norme.NatureType.Date:
                     {
                         string val;
                         if (!rub.IsUnused && rub.TypedValue is DateTime)
@@ -373,7 +373,7 @@ namespace N4DS.File
                         return val.PadRight(length, ' ');
                     }
 
-                case Norme.NatureType.Amount:
+                case N4DS.Norme.NatureType.Decimal:
                     {
                         if (!rub.IsUnused && !string.IsNullOrEmpty(rub.SafeValue))
                         {
@@ -386,19 +386,19 @@ namespace N4DS.File
                                     Norme.RuleType ruleType = rule.RuleType;
                                     switch (ruleType)
                                     {
-                                        case Norme.RuleType.Rounded:
+                                        case N4DS.Norme.RuleType.ROUND:
                                             val = decimal.Round(val);
                                             break;
 
-                                        case Norme.RuleType.Truncated:
+                                        case N4DS.Norme.RuleType.NODEC:
                                             val = decimal.Truncate(val);
                                             break;
 
-                                        case Norme.RuleType.ConvertToCents:
+                                        case N4DS.Norme.RuleType.PERCENT:
                                             val *= 100;
                                             break;
 
-                                        case Norme.RuleType.ConvertToTenThousandths:
+                                        case N4DS.Norme.RuleType.TENTHOUSAND:
                                             val *= 10000;
                                             break;
                                     }
@@ -412,7 +412,7 @@ namespace N4DS.File
                         return new string('0', length);
                     }
 
-                case Norme.NatureType.Numeric:
+                case N4DS.Norme.NatureType.Integer:
                     {
                         if (!rub.IsUnused && !string.IsNullOrEmpty(rub.SafeValue))
                         {
@@ -424,11 +424,11 @@ namespace N4DS.File
                                 {
                                     switch (rule.RuleType)
                                     {
-                                        case Norme.RuleType.ConvertToCents:
+                                        case N4DS.Norme.RuleType.PERCENT:
                                             val *= 100;
                                             break;
 
-                                        case Norme.RuleType.ConvertToTenThousandths:
+                                        case N4DS.Norme.RuleType.TENTHOUSAND:
                                             val *= 10000;
                                             break;
                                     }

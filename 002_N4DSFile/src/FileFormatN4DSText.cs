@@ -35,22 +35,23 @@ namespace N4DS.File
                 N4DS.Database.Rubrique previousRub = null;
                 string text;
                 string[] values;
-                System.IO.StreamReader reader = new System.IO.StreamReader(filePath, System.Text.Encoding.Default);
+                System.IO.StreamReader reader = new System.IO.StreamReader(filePath, System.Text.Encoding.GetEncoding("ISO-8859-1"));
                 int line = 0;
                 while ((text = reader.ReadLine()) != null)
                 {
                     line++;
                     if (string.IsNullOrEmpty(text))
                         continue;
-                    values = text.Split(',');
+                    values = text.Split(new char[] { ',' }, 2);
                     if (currentGrp != null)
                     {
                         // try to pass to better sub group.
                         string previousRubCode = previousRub.Code;
-                        while (string.Compare(values[0], previousRubCode) <= 0)
+                        while (currentGrp != null && string.Compare(values[0], previousRubCode) <= 0)
                         {
+                            // Past the root, the line opens a new root group.
                             currentGrp = currentGrp.Parent;
-                            if (currentGrp.Rubriques != null && currentGrp.Rubriques.Count > 0)
+                            if (currentGrp != null && currentGrp.Rubriques != null && currentGrp.Rubriques.Count > 0)
                             {
                                 previousRubCode = currentGrp.Rubriques[currentGrp.Rubriques.Count - 1].Code;
                             }
@@ -125,7 +126,7 @@ namespace N4DS.File
                     previousRub.RuledValue = sValue;
                     switch (rub.Nature.Value)
                     {
-                        case N4DS.Norme.NatureType.E: // date.
+                        case N4DS.Norme.NatureType.Date: // date.
                             if (previousRub.Structure.N4DS != null && !string.IsNullOrEmpty(previousRub.Structure.N4DS.Format))
                             {
                                 // use format to set value.
@@ -189,7 +190,7 @@ namespace N4DS.File
         /// </summary>
         /// <param name="filePath">The file path.</param>
         /// <returns>The resulting reports (objets API).</returns>
-        protected override System.Collections.Generic.IDictionary<string, TorviRen.CRM.rapport> ProcessImportNEODeSCRMs(string filePath)
+        protected override System.Collections.Generic.IDictionary<string, NEODeS.CRM.rapport> ProcessImportNEODeSCRMs(string filePath)
         {
             return null;
         }
@@ -240,7 +241,7 @@ namespace N4DS.File
                 Tools.Error error = new Tools.Error();
                 error.Type = Tools.Error.ErrorType.E;
                 error.Title = N4DS.File.Properties.Resources.WriteErrorTitle;
-                error.Message = string.Format("{0} ({1}).", N4DS.File.Properties.Resources.FileReadError, ioEx.Message);
+                error.Message = string.Format("{0} ({1}).", N4DS.File.Properties.Resources.FileWriteError, ioEx.Message);
                 this.Errors.Add(error);
                 return false;
             }
@@ -390,15 +391,15 @@ namespace N4DS.File
             // the nature define the tested type to declare.
             switch (rub.Structure.Nature.Value)
             {
-                case N4DS.Norme.NatureType.A: // a string.
+                case N4DS.Norme.NatureType.Alphanumerique: // a string.
                     return ruled == null || !(ruled is string) ? string.Empty : (string)ruled;
-                case N4DS.Norme.NatureType.P: // a string.
+                case N4DS.Norme.NatureType.FixedCodeList: // a string.
                     return ruled == null ? string.Empty : (ruled is string[] ? string.Concat((string[])ruled) : rub.SafeValue);
-                case N4DS.Norme.NatureType.M: // a decimal.
+                case N4DS.Norme.NatureType.Decimal: // a decimal.
                     ruled = ruled == null ? (object)0.0M : ruled; // null means 0.0m too.
                     return ruled is decimal ? (rub.Structure.N4DS != null && !string.IsNullOrEmpty(rub.Structure.N4DS.Format) ? ((decimal)ruled).ToString(rub.Structure.N4DS.Format, System.Globalization.CultureInfo.InvariantCulture) :
                         ((decimal)ruled).ToString("#0.00;-#0.00;0.00", System.Globalization.CultureInfo.InvariantCulture)) : rub.SafeValue;
-                case N4DS.Norme.NatureType.N: // an integer.
+                case N4DS.Norme.NatureType.Integer: // an integer.
                     ruled = ruled == null ? (object)0 : ruled; // null means 0 too.
                     if (!(ruled is int)) return rub.SafeValue;
                     if (rub.Structure.N4DS != null && !string.IsNullOrEmpty(rub.Structure.N4DS.Format))
@@ -409,11 +410,11 @@ namespace N4DS.File
                         while (sb.Length < rub.Length.Min)
                             sb.Insert(0, '0');
                     return sb.ToString();
-                case N4DS.Norme.NatureType.E: // a date.
+                case N4DS.Norme.NatureType.Date: // a date.
                     return ruled == null || string.IsNullOrEmpty(rub.SafeValue) || !(ruled is System.DateTime) ? rub.SafeValue :
                         (rub.Structure.N4DS != null && !string.IsNullOrEmpty(rub.Structure.N4DS.Format) ? ((System.DateTime)ruled).ToString(rub.Structure.N4DS.Format, System.Globalization.CultureInfo.InvariantCulture) :
                         ((System.DateTime)ruled).ToString("ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture));
-                case N4DS.Norme.NatureType.K: // a time.
+                case N4DS.Norme.NatureType.Time: // a time.
                     return ruled == null || string.IsNullOrEmpty(rub.SafeValue) || !(ruled is Tools.Time) ? rub.SafeValue : ((Tools.Time)ruled).ToString();
                 default: throw new System.NotImplementedException();
             }

@@ -1017,7 +1017,7 @@ namespace N4DS.Database
                         return TypedValue != null && TypedValue is int && ((int)TypedValue != 0 || Constraint.ZeroAccepted);
                     case NatureType.Date:
                     case NatureType.Time:
-                        return TypedValue != null && TypedValue is DateTime;
+                        return TypedValue != null && (TypedValue is DateTime || TypedValue is Time);
                     default:
                         throw new System.NotImplementedException();
                 }

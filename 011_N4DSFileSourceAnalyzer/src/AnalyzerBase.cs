@@ -1,6 +1,5 @@
 using System;
 using N4DS.Norme.File;
-using N4DS.Norme.Generator;
 using System.Collections.ObjectModel;
 
 namespace N4DS.File.SourceAnalyzer 

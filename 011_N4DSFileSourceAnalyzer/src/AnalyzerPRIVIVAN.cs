@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using N4DS.Norme.File;
-using N4DS.Norme.Generator;
 using System.Xml;
 
 namespace N4DS.File.SourceAnalyzer
@@ -42,7 +41,7 @@ namespace N4DS.File.SourceAnalyzer
 
         public override FileFormatBase AllocateFormat()
         {
-            return new FileFormatDB();
+            return new FileFormatDB(null);
         }
 		#endregion
 	}

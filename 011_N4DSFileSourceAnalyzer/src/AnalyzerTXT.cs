@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using N4DS.Norme.File;
-using N4DS.Norme.Generator;
 using N4DS.Norme;
 
 namespace N4DS.File.SourceAnalyzer
@@ -24,7 +23,7 @@ namespace N4DS.File.SourceAnalyzer
 
             try
             {
-                StreamReader sr = new StreamReader(filePath, System.Text.Encoding.Default);
+                StreamReader sr = new StreamReader(filePath, System.Text.Encoding.GetEncoding("ISO-8859-1"));
                 int i = 0;
                 while (i < 1000 && normeFind == false && (line = sr.ReadLine()) != null)
                 {
@@ -55,7 +54,7 @@ namespace N4DS.File.SourceAnalyzer
 
         public override FileFormatBase AllocateFormat()
         {
-            return new FileFormatN4DSText();
+            return new FileFormatN4DSText(null);
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using System;
 using N4DS.File;
 using N4DS.Norme.File;
-using N4DS.Norme.Generator;
 using System.IO;
 using System.Reflection;
 using System.Collections.ObjectModel;

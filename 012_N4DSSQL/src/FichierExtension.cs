@@ -7,7 +7,6 @@ using System.Threading;
 using System.IO;
 using N4DS.Norme;
 using N4DS.Database;
-using N4DS.Utilities;
 
 namespace N4DS.SQL
 {
@@ -189,7 +188,9 @@ namespace N4DS.SQL
             {
                 if ( rub.IsSQL)
                 {
-                    cmd[rub.Structure] = rub.RuledValue;
+                    // A code list is exported as the codes it stores, a time as its text.
+                    object value = rub.RuledValue;
+                    cmd[rub.Structure] = value is string[] codes ? string.Concat(codes) : value is Tools.Time ? value.ToString() : value;
                 }
                 else
                 {
@@ -259,24 +260,24 @@ namespace N4DS.SQL
             DbType valueType;
             foreach (N4DS.Norme.Rubrique rub in grp.Structure.Rubriques)
             {
-                if (rub.CommonExistence == null || rub.CommonExistence.Usage != RubriqueUsage.RADIO)
+                if (rub.CommonExistence == null || rub.CommonExistence.Usage != RubriqueUsage.Supprimee)
                 {
                     switch (rub.Nature.Value)
                     {
-                        case NatureType.DMS:
+                        case NatureType.Time:
                             valueType = DbType.Object;
                             break;
                         case NatureType.Date:
                             valueType = DbType.DateTime;
                             break;
-                        case NatureType.Code:
-                        case NatureType.Texte:
+                        case NatureType.FixedCodeList:
+                        case NatureType.Alphanumerique:
                             valueType = DbType.String;
                             break;
                         case NatureType.Decimal:
                             valueType = DbType.Decimal;
                             break;
-                        case NatureType.Numerique:
+                        case NatureType.Integer:
                             valueType = DbType.Int32;
                             break;
                         default:

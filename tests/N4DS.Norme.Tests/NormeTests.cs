@@ -20,7 +20,7 @@ namespace NormeTests
       Assert.Single(normes.ValidNormes);
       Assert.Null(normes.GetNormeFile("P19V01"));
       Assert.Empty(normes.ControlTools);
-      Assert.Equal("DSN (N4DS texte) (*.dsn)|*.dsn|Tous les types (*.*)|*.*", normes.GeneratedFileDialogFilter.Filter);
+      Assert.Equal("DSN (N4DS texte) (*.dsn)|*.dsn|DUCS (Coplat) (*.ducs)|*.ducs|Tous les types (*.*)|*.*", normes.GeneratedFileDialogFilter.Filter);
       Assert.Equal("Déclarations DSN (*.neodesebp)|*.neodesebp|Tous les types (*.*)|*.*", normes.DatabaseFileDialogFilter.Filter);
     }
 
