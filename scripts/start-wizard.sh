@@ -4,6 +4,7 @@ set -e
 here="$(cd "$(dirname "$0")/.." && pwd)"
 data="${FIXDSN_DATA:-/tmp/fixdsn-demo}"
 dotnet build "$here/001_FixDSNMaladiedoublee/FixDSN_Maladie_doublee.csproj" -nologo -v q
+dotnet build "$here/examples/EditeurN4DS/EditeurN4DS.csproj" -nologo -v q
 bash "$here/scripts/sample-env.sh" "$data"
 export PATH="$here/stubs/bin:$PATH"
 exe="$here/001_FixDSNMaladiedoublee/bin/Debug/FixDSN_Maladie_doublee.exe"
