@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using N4DS.Norme.File;
+using Xunit;
+
+// The editor test loads the normes anew: its scripts must not be compiled while another test compiles them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FileTests
 {
