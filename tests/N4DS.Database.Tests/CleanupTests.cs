@@ -45,7 +45,7 @@ namespace DatabaseTests
       db.SetRubriqueValue(db.GetFirstRubrique("S10.G00.01.001"), "732829321");
       db.SetRubriqueValue(db.GetFirstRubrique("S21.G00.30.002"), "DUPONT#");
       db.SetRubriqueValue(db.GetFirstRubrique("S21.G00.30.005"), "07");
-      db.SetRubriqueValue(db.GetFirstRubrique("S21.G00.81.004"), "-12.5");
+      db.SetRubriqueValue(db.GetFirstRubrique("S21.G00.50.004"), "-12.5");
       db.SetRubriqueValue(db.GetFirstRubrique("S10.G00.01.002"), "123");
       db.GetFirstRubrique("S21.G00.30.001").Value = "";
       db.Check();
