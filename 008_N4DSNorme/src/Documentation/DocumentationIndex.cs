@@ -103,6 +103,11 @@ namespace N4DS.Norme.Documentation
             Process p = new Process();
             p.StartInfo.FileName = uri.AbsoluteUri;
             p.StartInfo.UseShellExecute = true;
+            // Mono's shell execute gives up before it reaches xdg-open, so there xdg-open is named.
+            if (Type.GetType("Mono.Runtime") != null) {
+                p.StartInfo.FileName = "xdg-open";
+                p.StartInfo.Arguments = "\"" + uri.AbsoluteUri + "\"";
+            }
 
             p.StartInfo.ErrorDialogParentHandle = parent;
             p.Start();
