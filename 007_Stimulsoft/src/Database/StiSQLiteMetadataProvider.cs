@@ -212,7 +212,7 @@ namespace Stimulsoft.Database
 			
 			try
 			{  
-				defaultDatabaseReader = this.ExecSQL("select DATABASE()", false);
+				defaultDatabaseReader = this.ExecSQL("select name from pragma_database_list order by seq limit 1", false);
 				
 				if (defaultDatabaseReader.Read())
 				{
@@ -252,8 +252,8 @@ namespace Stimulsoft.Database
                 metadataFiller.SchemaFieldName = "TABLE_SCHEMA";
 				metadataFiller.NameFieldName = "TABLE_NAME";
 				metadataFiller.TypeFieldName = "TABLE_TYPE";
-				metadataFiller.TableType = new string[] { "BASE TABLE" };
-				metadataFiller.SystemTableType = new string[] { "SYSTEM TABLE" };
+				metadataFiller.TableType = new string[] { "table" };
+				metadataFiller.SystemTableType = new string[] { "SYSTEM_TABLE" };
 				metadataFiller.Datatable = metadataTable;
 				
 				metadataFiller.LoadMetadata(AMetadataFilter, AMetadataContainer, ADatabase);
@@ -294,22 +294,22 @@ namespace Stimulsoft.Database
                 if (ASyntaxProvider.IsSupportSchemas())
 				{
                     metadataFiller.PkSchemaFieldName = "TABLE_SCHEMA";
-					metadataFiller.FkSchemaFieldName = "REFERENCED_TABLE_SCHEMA";
+					metadataFiller.FkSchemaFieldName = "FKEY_TO_SCHEMA";
 				}
 				else
 				{
 					metadataFiller.PkDatabaseFieldName = "TABLE_SCHEMA";
-					metadataFiller.FkDatabaseFieldName = "REFERENCED_TABLE_SCHEMA";
+					metadataFiller.FkDatabaseFieldName = "FKEY_TO_SCHEMA";
 				}
 				
 				
 				metadataFiller.PkNameFieldName = "TABLE_NAME";
-				metadataFiller.PkFieldName = "COLUMN_NAME";
+				metadataFiller.PkFieldName = "FKEY_FROM_COLUMN";
 				
-				metadataFiller.FkNameFieldName = "REFERENCED_TABLE_NAME";
-				metadataFiller.FkFieldName = "REFERENCED_COLUMN_NAME";
+				metadataFiller.FkNameFieldName = "FKEY_TO_TABLE";
+				metadataFiller.FkFieldName = "FKEY_TO_COLUMN";
 				
-				metadataFiller.OrdinalFieldName = "ORDINAL_POSITION";
+				metadataFiller.OrdinalFieldName = "FKEY_FROM_ORDINAL_POSITION";
 				
 				metadataFiller.Datatable = metadataTable;
 				

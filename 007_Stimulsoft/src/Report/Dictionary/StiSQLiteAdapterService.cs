@@ -128,7 +128,17 @@ namespace Stimulsoft.Report.Dictionary
 
                                 foreach (StiDataParameter dataParameter in dataSource.Parameters)
                                 {
-                                    ((System.Data.SQLite.SQLiteDataAdapter)sqlSource.DataAdapter).SelectCommand.Parameters.Add(dataParameter.Name, (System.Data.DbType)dataParameter.Type, dataParameter.Size);
+                                    // The parameter's type is a TypeAffinity (see StiSQLiteSource), not a DbType.
+                                    System.Data.DbType dbType;
+                                    switch ((System.Data.SQLite.TypeAffinity)dataParameter.Type)
+                                    {
+                                        case System.Data.SQLite.TypeAffinity.Int64: dbType = System.Data.DbType.Int64; break;
+                                        case System.Data.SQLite.TypeAffinity.Double: dbType = System.Data.DbType.Double; break;
+                                        case System.Data.SQLite.TypeAffinity.DateTime: dbType = System.Data.DbType.DateTime; break;
+                                        case System.Data.SQLite.TypeAffinity.Blob: dbType = System.Data.DbType.Binary; break;
+                                        default: dbType = System.Data.DbType.String; break;
+                                    }
+                                    ((System.Data.SQLite.SQLiteDataAdapter)sqlSource.DataAdapter).SelectCommand.Parameters.Add(dataParameter.Name, dbType, dataParameter.Size);
                                 }
 
                                 var dataTable = new DataTable();

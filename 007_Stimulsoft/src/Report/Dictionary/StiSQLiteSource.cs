@@ -4,8 +4,6 @@ using System.Drawing.Design;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
-using Stimulsoft.Report.Design;
-using Stimulsoft.Report.Dialogs;
 using Stimulsoft.Report.Dictionary.Design;
 
 namespace Stimulsoft.Report.Dictionary
