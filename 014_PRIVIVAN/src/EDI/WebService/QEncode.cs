@@ -47,7 +47,7 @@ namespace PRIVIVAN.EDI.WebService
                                      .Replace ( '_', ' ' );
 
                     if ( utfEnc )
-                        decoded = Encoding.UTF8.GetString ( Encoding.Default.GetBytes ( decoded ) );
+                        decoded = Encoding.UTF8.GetString ( Encoding.GetEncoding ( 1252 ).GetBytes ( decoded ) );
 
                     return decoded;
                 }

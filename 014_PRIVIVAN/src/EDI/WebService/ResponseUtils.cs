@@ -394,7 +394,7 @@ namespace PRIVIVAN.EDI.WebService
                         if ( this.charset != null && this.charset.Contains ( "UTF-8" ) )
                         {
                             return Encoding.UTF8.GetString (
-                                Encoding.Default.GetBytes ( content )
+                                Encoding.GetEncoding ( 1252 ).GetBytes ( content )
                                 );
                         }
                         else

@@ -204,7 +204,7 @@ namespace PRIVIVAN.EDI.WebService
             Deb,
             Drp,
             Facture,
-            Camapagne,
+            Campagne,
             Archive,
             Dna,
             Paie,

@@ -137,7 +137,7 @@ namespace PRIVIVAN.CapitalAsset.Module.Common.Helpers
             return true;
         }
 
-        public static string GetEnumLabelValue( Enum value )
+        public static string GetEnumLabelValue( this Enum value )
         {
             string labelValue;
 
