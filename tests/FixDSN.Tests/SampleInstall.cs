@@ -11,16 +11,7 @@ namespace FixDSN.Tests
   /// <summary>A fresh copy of the sample install (stubs/Paie) in a temp folder, registered the way the start command does.</summary>
   public sealed class SampleInstall
   {
-    public static string RepoRoot
-    {
-      get
-      {
-        var dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Paie")))
-          dir = Path.GetDirectoryName(dir);
-        return dir;
-      }
-    }
+    public static string RepoRoot => global::RepoRoot.Dir;
 
     public string Root { get; } = Path.Combine(Path.GetTempPath(), "fixdsn-tests-" + Guid.NewGuid().ToString("N"));
 

@@ -10,16 +10,7 @@ namespace DatabaseTests
   /// <summary>The sample standard and declarations of the stubs/ install.</summary>
   public static class Sample
   {
-    public static string Root
-    {
-      get
-      {
-        var dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Paie")))
-          dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "stubs", "Paie");
-      }
-    }
+    public static string Root => Path.Combine(RepoRoot.Dir, "stubs", "Paie");
 
     static readonly Lazy<NormeFile> norme = new Lazy<NormeFile>(() =>
     {

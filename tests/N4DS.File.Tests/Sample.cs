@@ -11,16 +11,7 @@ namespace FileTests
   /// <summary>The sample install of stubs/, and temp folders for what the tests write.</summary>
   public static class Sample
   {
-    public static string Root
-    {
-      get
-      {
-        var dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Paie")))
-          dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "stubs", "Paie");
-      }
-    }
+    public static string Root => Path.Combine(RepoRoot.Dir, "stubs", "Paie");
 
     static readonly Lazy<NormeFileCollection> normes = new Lazy<NormeFileCollection>(() =>
     {

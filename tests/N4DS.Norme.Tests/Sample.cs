@@ -8,16 +8,7 @@ namespace NormeTests
   /// <summary>The sample standard of the stubs/ install, loaded once.</summary>
   public static class Sample
   {
-    public static string NormesDir
-    {
-      get
-      {
-        var dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Paie", "Normes")))
-          dir = Path.GetDirectoryName(dir);
-        return Path.Combine(dir, "stubs", "Paie", "Normes");
-      }
-    }
+    public static string NormesDir => Path.Combine(RepoRoot.Dir, "stubs", "Paie", "Normes");
 
     static readonly Lazy<NormeFileCollection> normes = new Lazy<NormeFileCollection>(() =>
     {

@@ -13,16 +13,7 @@ namespace ToolsTests
 {
   public class NativeTests
   {
-    static string Repo
-    {
-      get
-      {
-        var dir = AppDomain.CurrentDomain.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "stubs", "Paie")))
-          dir = Path.GetDirectoryName(dir);
-        return dir;
-      }
-    }
+    static string Repo => RepoRoot.Dir;
 
     static string TempDir()
     {
