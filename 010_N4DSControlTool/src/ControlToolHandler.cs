@@ -12,7 +12,9 @@ using Privivan.Cloud.Proxy.OLClient;
 using N4DS.Database;
 using N4DS.Database.Errors;
 using N4DS.Norme;
-using Tools.Platform;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
+using Architecture = Tools.Platform.Architecture;
 
 namespace N4DS.ControlTool
 {
@@ -33,7 +35,7 @@ namespace N4DS.ControlTool
                     return new ControlToolHandlerDSNVAL(tool, norme);
                 case ControlToolType.DSNCloud:
                     return new ControlToolHandlerDSNCloud(tool, appVersion, norme, licence, webKey, salesrange, dbID);
-                case ControlToolType.DSNFPOCOnly:
+                case ControlToolType.DSNFPOC:
                     return new ControlToolHandlerDSNFPOC(tool, folderPathFPOC);
                 case ControlToolType.DSNFPOCCloud:
                     return new ControlToolHandlerDSNFPOCCloud(tool, appVersion, norme, licence, webKey, salesrange, dbID, folderPathFPOC);
@@ -104,6 +106,12 @@ namespace N4DS.ControlTool
                                                     UseShellExecute = true
                                                 }
                                         };
+                // Mono's shell execute gives up before it reaches xdg-open, so there xdg-open is named.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    pi.StartInfo.FileName = "xdg-open";
+                    pi.StartInfo.Arguments = "\"" + Description.URLs.Download + "\"";
+                }
                 pi.Start();
             }
         }
@@ -423,13 +431,13 @@ namespace N4DS.ControlTool
             switch (anomalie.Level)
             {
                 case CSVDADSUCTL.Anomalie.LevelType.Error:
-                    er.Severity = MessageType.ERROR;
+                    er.Severity = MessageType.Error;
                     break;
                 case CSVDADSUCTL.Anomalie.LevelType.Warning:
-                    er.Severity = MessageType.WARNING;
+                    er.Severity = MessageType.Warning;
                     break;
                 case CSVDADSUCTL.Anomalie.LevelType.Information:
-                    er.Severity = MessageType.INFOS;
+                    er.Severity = MessageType.Information;
                     break;
                 default:
                     throw new NotImplementedException();
@@ -789,16 +797,16 @@ namespace N4DS.ControlTool
             switch (anomalie.Level)
             {
                 case CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC:
-                    er.Severity = MessageType.ERRORTOOL;
+                    er.Severity = MessageType.ErrorFPOC;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.WarningFPOC:
-                    er.Severity = MessageType.WARNINGTOOL;
+                    er.Severity = MessageType.WarningFPOC;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.ErrorDSN:
-                    er.Severity = MessageType.ERROR;
+                    er.Severity = MessageType.Error;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.WarningDSN:
-                    er.Severity = MessageType.WARNING;
+                    er.Severity = MessageType.Warning;
                     break;
                 default:
                     throw new NotImplementedException();

@@ -4,6 +4,8 @@ using System.IO;
 using N4DS.Database;
 using N4DS.Database.Errors;
 using N4DS.Norme;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
 
 using Path = System.IO.Path;
 using Tools;

@@ -2,6 +2,8 @@ using System;
 using N4DS.Database;
 using N4DS.Database.Errors;
 using N4DS.Norme;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using N4DS.Database;
 using N4DS.Database.Errors;
 using N4DS.Norme;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
 
 namespace N4DS.ControlTool
 {

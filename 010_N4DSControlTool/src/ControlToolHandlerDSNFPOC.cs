@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using N4DS.Norme;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
 using N4DS.Database;
 using System.IO;
 using N4DS.Database.Errors;
@@ -81,10 +83,10 @@ namespace N4DS.ControlTool
             ControlToolError err = new ControlToolError();
             switch (anomalie.Level)
             {
-                case CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC: err.Severity = MessageType.ControlError; break;
-                case CSVDSNFPOC.Anomalie.LevelType.WarningFPOC: err.Severity = MessageType.ControlWarn; break;
-                case CSVDSNFPOC.Anomalie.LevelType.ErrorDSN: err.Severity = MessageType.FatalError; break;
-                case CSVDSNFPOC.Anomalie.LevelType.WarningDSN: err.Severity = MessageType.ControlInfo; break;
+                case CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC: err.Severity = MessageType.ErrorFPOC; break;
+                case CSVDSNFPOC.Anomalie.LevelType.WarningFPOC: err.Severity = MessageType.WarningFPOC; break;
+                case CSVDSNFPOC.Anomalie.LevelType.ErrorDSN: err.Severity = MessageType.Error; break;
+                case CSVDSNFPOC.Anomalie.LevelType.WarningDSN: err.Severity = MessageType.Warning; break;
                 default: throw new NotImplementedException();
             }
             err.Message = anomalie.Message;

@@ -118,7 +118,7 @@ namespace N4DS.ControlTool
             }
         }
 
-        private Architecture _installedArchitecture = Architecture.NONE;
+        private Architecture _installedArchitecture = Architecture.ArchiNotFound;
         private UpToDateStatus? _needUpdate = null;
         private string _version = null;
 
@@ -349,10 +349,10 @@ namespace N4DS.ControlTool
                     {
                         switch (Tools.Platform.JavaArchitecture)
                         {
-                            case Architecture.NONE:
+                            case Architecture.ArchiNotFound:
                                 errors = "Vous devez installer Java pour faire fonctionner DSN-val !";
                                 break;
-                            case Architecture.ALL:
+                            case Architecture.ArchiFailed:
                                 errors = "Java n'est pas correctement installé !";
                                 break;
                         }
@@ -441,7 +441,7 @@ namespace N4DS.ControlTool
                 InstallationStatus installation = base.Installation;
                 if (installation == InstallationStatus.Installed)
                 {
-                    if (InstalledArchitecture == Architecture.NONE)
+                    if (InstalledArchitecture == Architecture.ArchiNotFound)
                         return InstallationStatus.Defective;
                     return InstallationStatus.Installed;
                 }
@@ -453,7 +453,7 @@ namespace N4DS.ControlTool
         {
             get
             {
-                if ((_installedArchitecture == Architecture.NONE) && Description.IsFound)
+                if ((_installedArchitecture == Architecture.ArchiNotFound) && Description.IsFound)
                 {
                     string contenu = string.Empty;
                     try
@@ -470,9 +470,9 @@ namespace N4DS.ControlTool
                     {
                     }
                     if (contenu.Contains("%ERRORLEVEL% EQU 1 goto exitErrorJavaArchi"))
-                        _installedArchitecture = Architecture.ARCH64;
+                        _installedArchitecture = Architecture.Archi64bits;
                     else if (contenu.Contains("%ERRORLEVEL% EQU 0 goto exitErrorJavaArchi"))
-                        _installedArchitecture = Architecture.ARCH32;
+                        _installedArchitecture = Architecture.Archi32bits;
                 }
                 return _installedArchitecture;
             }
@@ -601,7 +601,7 @@ namespace N4DS.ControlTool
         public override void ResetPropertiesCaches()
         {
             base.ResetPropertiesCaches();
-            _installedArchitecture = Architecture.NONE;
+            _installedArchitecture = Architecture.ArchiNotFound;
             _needUpdate = null;
             _version = null;
         }

@@ -1,6 +1,7 @@
 namespace N4DS.ControlTool {
     using N4DS.Database;
     using N4DS.Norme;
+    using Rubrique = N4DS.Database.Rubrique;
     using System;
     using System.Collections.Generic;
     using System.IO;

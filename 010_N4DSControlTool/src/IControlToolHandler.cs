@@ -1,5 +1,7 @@
-using Tools.Platform;
+using Architecture = Tools.Platform.Architecture;
 using N4DS.Norme;
+using Rubrique = N4DS.Database.Rubrique;
+using SousGroupe = N4DS.Database.SousGroupe;
 using System.Collections.Generic;
 using N4DS.Database;
 using N4DS.Database.Errors;

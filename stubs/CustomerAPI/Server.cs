@@ -60,18 +60,7 @@ namespace CustomerAPIService
 
     public void Start()
     {
-      listener.Start();
-      new Thread(() =>
-      {
-        while (listener.IsListening)
-        {
-          HttpListenerContext context;
-          try { context = listener.GetContext(); }
-          catch (HttpListenerException) { return; }
-          catch (ObjectDisposedException) { return; }
-          Answer(context);
-        }
-      }) { IsBackground = true }.Start();
+      LoopbackServer.Serve(listener, context => Answer(context));
     }
 
     public void Stop() => listener.Close();

@@ -19,7 +19,7 @@ namespace NormeTests
       Assert.Equal(new[] { "P20V01" }, normes.Normes.Select(n => n.Nom));
       Assert.Single(normes.ValidNormes);
       Assert.Null(normes.GetNormeFile("P19V01"));
-      Assert.Empty(normes.ControlTools);
+      Assert.Equal(7, normes.ControlTools.Count());
       Assert.Equal("DSN (N4DS texte) (*.dsn)|*.dsn|DUCS (Coplat) (*.ducs)|*.ducs|Tous les types (*.*)|*.*", normes.GeneratedFileDialogFilter.Filter);
       Assert.Equal("Déclarations DSN (*.neodesebp)|*.neodesebp|Tous les types (*.*)|*.*", normes.DatabaseFileDialogFilter.Filter);
     }
@@ -72,7 +72,7 @@ namespace NormeTests
       Assert.Equal(eTypeDeclaration.DSN, norme.GetTypeDeclaration("01"));
       Assert.Equal("net-entreprises", norme.GetDeclarationSite("01").Name);
       Assert.Equal("dsn", norme.GetGenerator(GeneratorFormat.N4DST).Extension);
-      Assert.Null(norme.GetControlTool("01"));
+      Assert.Equal(new[] { "DSNCLOUD" }, norme.GetControlTool("01").Select(t => t.ID));
       Assert.StartsWith("CREATE TABLE \"Envoi\"(\"_Delayed\" INTEGER, \"R001\" TEXT", norme.SQLCreateStrings);
       Assert.Equal("INSERT INTO \"Cotisation\"(\"_BaseAssujettieId\", \"_Delayed\", \"R001\", \"R002\", \"R003\", \"R004\") VALUES (@_BaseAssujettieId, @_Delayed, @R001, @R002, @R003, @R004)",
         cotisation.GetSQLInsertString(parent));

@@ -11,7 +11,8 @@ namespace Tools
 			ArchiNotFound,
 			Archi64bits,
 			Archi32bits,
-			ArchiFailed
+			ArchiFailed,
+			MSIL
 		}
 
 		public static Architecture OSArchitecture
