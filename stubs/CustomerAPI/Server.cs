@@ -3,10 +3,8 @@
 // memory; an unknown customer, variable, employee or pay slip gets a SOAP fault.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
@@ -35,7 +33,6 @@ namespace CustomerAPIService
   public class Server
   {
     public const string Path = "/WS/Secured/";
-    static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
     static readonly XNamespace Xsi = "http://www.w3.org/2001/XMLSchema-instance";
     static readonly XNamespace Ns = "http://payroll.example/CustomerAPI";
 
@@ -60,33 +57,18 @@ namespace CustomerAPIService
 
     public void Start()
     {
-      LoopbackServer.Serve(listener, context => Answer(context));
+      LoopbackServer.ServeSoap(listener, request =>
+      {
+        lock (customers)
+          return new XElement(Ns + (request.Name.LocalName + "Response"), Handle(request));
+      }, (response, e) =>
+      {
+        response.StatusCode = 500;
+        return new XElement(LoopbackServer.Soap + "Fault", new XElement("faultcode", e is Fault ? "soap:Client" : "soap:Server"), new XElement("faultstring", e.Message), new XElement("detail"));
+      });
     }
 
     public void Stop() => listener.Close();
-
-    void Answer(HttpListenerContext context)
-    {
-      XElement response;
-      try
-      {
-        string text;
-        using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-          text = reader.ReadToEnd();
-        var request = XDocument.Parse(text).Root.Element(Soap + "Body").Elements().First();
-        lock (customers)
-          response = new XElement(Ns + (request.Name.LocalName + "Response"), Handle(request));
-      }
-      catch (Exception e)
-      {
-        context.Response.StatusCode = 500;
-        response = new XElement(Soap + "Fault", new XElement("faultcode", e is Fault ? "soap:Client" : "soap:Server"), new XElement("faultstring", e.Message), new XElement("detail"));
-      }
-      var body = Encoding.UTF8.GetBytes(new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", response))).ToString());
-      context.Response.ContentType = "text/xml; charset=utf-8";
-      context.Response.OutputStream.Write(body, 0, body.Length);
-      context.Response.Close();
-    }
 
     static string Text(XElement parent, string name) => parent.Element(Ns + name)?.Value;
 

@@ -5,7 +5,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -18,7 +17,6 @@ namespace JeDeclare
   public class Server
   {
     public const string Path = "/webservices/wspid_spring/CommunicationV2Service/";
-    static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
     static readonly XNamespace Ns = "http://communication.v2.ws.jedeclare.com/";
     static readonly string[] Procedures = { "TVA", "TDFC", "DUCS", "DADSU", "DUE", "DEB", "DRP", "FACTURE", "CAMPAGNE", "ARCHIVE", "DNA", "PAIE", "DSI", "DSN", "RELEVE" };
 
@@ -46,32 +44,14 @@ namespace JeDeclare
 
     public void Start()
     {
-      LoopbackServer.Serve(listener, context => Answer(context));
+      LoopbackServer.ServeSoap(listener, request =>
+      {
+        lock (pieces)
+          return Handle(request);
+      }, (response, e) => new XElement(Ns + "DeposeIncidentResponse", new XElement(Ns + "codeRetour", "05")));
     }
 
     public void Stop() => listener.Close();
-
-    void Answer(HttpListenerContext context)
-    {
-      XElement response;
-      try
-      {
-        string text;
-        using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-          text = reader.ReadToEnd();
-        var request = XDocument.Parse(text).Root.Element(Soap + "Body").Elements().First();
-        lock (pieces)
-          response = Handle(request);
-      }
-      catch (Exception)
-      {
-        response = new XElement(Ns + "DeposeIncidentResponse", new XElement(Ns + "codeRetour", "05"));
-      }
-      var body = Encoding.UTF8.GetBytes(new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", response))).ToString());
-      context.Response.ContentType = "text/xml; charset=utf-8";
-      context.Response.OutputStream.Write(body, 0, body.Length);
-      context.Response.Close();
-    }
 
     static string Value(XElement parent, string name) => parent?.Element(Ns + name)?.Value;
 

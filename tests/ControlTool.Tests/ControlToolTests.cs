@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using N4DS.ControlTool;
 using N4DS.Database;
@@ -71,7 +69,7 @@ namespace ControlToolTests
         return tool;
       }
 
-      public IControlToolHandler Handler(ControlToolDescription tool, string webKey = "demo") => ControlToolHandler.Alloc(tool, "24.3.1", Norme.Norme, 1234, webKey, 0, Guid.NewGuid(), null);
+      public IControlToolHandler Handler(ControlToolDescription tool, string webKey = "demo", string fpoc = null) => ControlToolHandler.Alloc(tool, "24.3.1", Norme.Norme, 1234, webKey, 0, Guid.NewGuid(), fpoc);
 
       public int Line(string code, int occurrence = 0) => LineToRub.Where(p => p.Value.Code == code).Select(p => p.Key).OrderBy(k => k).ElementAt(occurrence);
 
@@ -97,7 +95,7 @@ namespace ControlToolTests
       /// <summary>Runs the tool in a background session as the program does and attaches what it finds.</summary>
       public string[] Run(ControlToolDescription tool, string fpoc = null, string webKey = "demo", string txt = null, bool background = true)
       {
-        var handler = ControlToolHandler.Alloc(tool, "24.3.1", Norme.Norme, 1234, webKey, 0, Guid.NewGuid(), fpoc);
+        var handler = Handler(tool, webKey, fpoc);
         var storage = new ControlToolInfoStorage(tool, handler, txt ?? Txt) { LineToRub = LineToRub };
         Assert.True(storage.IsEnabled);
         var session = ControlToolSession.Alloc(Db, Norme, "24.3.1", 1234, webKey, 0, Guid.NewGuid(), 1);
@@ -113,15 +111,6 @@ namespace ControlToolTests
     }
 
     static IEnumerable<string> BadNir(string[] lines) => lines.Select(l => l == "S21.G00.30.001,'1850375123456'" ? "S21.G00.30.001,'18503'" : l);
-
-    static int FreePort()
-    {
-      var probe = new TcpListener(IPAddress.Loopback, 0);
-      probe.Start();
-      var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-      probe.Stop();
-      return port;
-    }
 
     [Theory]
     [InlineData("DSNCTL", "Warning")]
@@ -176,7 +165,7 @@ namespace ControlToolTests
     {
       var declaration = new Declaration();
       var tool = declaration.Tool("DSNCTL");
-      var port = FreePort();
+      var port = FreePort.Get();
       tool.URLs.Version.URL = tool.URLs.Download = "http://127.0.0.1:" + port + "/version";
       var server = ControlTools.Program.Listen(port, "2020.2.0.0");
       try
@@ -237,7 +226,7 @@ namespace ControlToolTests
     public void TheCloudServiceChecksTheDeclarationWithTheCustomersCredentials()
     {
       var declaration = new Declaration(BadNir);
-      var port = FreePort();
+      var port = FreePort.Get();
       var cloud = "http://127.0.0.1:" + port + "/";
       Assert.Equal(new[] { "Error S10.G00.00 Le serveur de contrôle n'a pas pu être contacté !" }, declaration.Run(declaration.Tool("DSNCLOUD", cloud)));
       var server = ControlTools.Program.Listen(port, "2020.1.0.0", "demo");

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Web.Services.Protocols;
 using DataSharingCustomerAPI;
@@ -17,10 +15,7 @@ namespace CustomerAPITests
 
     public CustomerAPITests()
     {
-      var probe = new TcpListener(IPAddress.Loopback, 0);
-      probe.Start();
-      var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-      probe.Stop();
+      var port = FreePort.Get();
       server = new CustomerAPIService.Server(port, new[] { Customer });
       server.Start();
       api = new CustomerAPI { Url = server.Url };

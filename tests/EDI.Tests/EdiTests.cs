@@ -4,7 +4,6 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using PRIVIVAN.CapitalAsset.Module.Common.Helpers;
 using PRIVIVAN.EDI.WebService;
@@ -22,10 +21,7 @@ namespace EdiTests
 
     public EdiTests()
     {
-      var probe = new TcpListener(IPAddress.Loopback, 0);
-      probe.Start();
-      var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-      probe.Stop();
+      var port = FreePort.Get();
       server = new JeDeclare.Server(port, new Dictionary<string, string> { { "paie", "secret" }, { "autre", "secret" } });
       server.Start();
       // The service's address is an application setting: the host's configuration would give it.
