@@ -43,7 +43,11 @@ namespace Tools.Scripts
                         sw.WriteLine(s);
                     }
                 }
-                Process.Start(fileName);
+                // Mono's shell execute gives up before it reaches xdg-open, so there xdg-open is named.
+                if (Type.GetType("Mono.Runtime") == null)
+                    Process.Start(fileName);
+                else
+                    Process.Start("xdg-open", "\"" + fileName + "\"");
             }
 
             if (errors == null || errors.Count == 0)

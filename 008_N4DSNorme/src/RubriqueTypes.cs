@@ -296,11 +296,12 @@ namespace N4DS.Norme {
                 && GenCode == other.GenCode && Deleted == other.Deleted && SignSpecified == other.SignSpecified && Sign == other.Sign;
         }
 
-        /// <summary>A new copy of <paramref name="value"/>; with <paramref name="codeInDescription"/> its description starts with its code.</summary>
+        /// <summary><paramref name="value"/> itself; with <paramref name="codeInDescription"/> a copy whose description starts with its code.</summary>
         public static ListValue ListValueWithCodeInDescription(ListValue value, bool codeInDescription) {
+            if (!codeInDescription)
+                return value;
             var copy = (ListValue)value.MemberwiseClone();
-            if (codeInDescription)
-                copy.DisplayName = string.Format("{0} - {1}", value.Value, value.DisplayName);
+            copy.DisplayName = string.Format("{0} - {1}", value.Value, value.DisplayName);
             return copy;
         }
 

@@ -168,7 +168,8 @@ namespace JeDeclare
       string Q(string s) => string.Concat(Encoding.UTF8.GetBytes(s).Select(b => b >= 33 && b <= 126 && b != '=' && b != '?' && b != '_' ? ((char)b).ToString() : b == ' ' ? "_" : "=" + b.ToString("X2")));
       var lines = new[]
       {
-        "Date: " + date.ToString("ddd, dd MMM yyyy HH:mm:ss", CultureInfo.InvariantCulture) + " +0100 (CET)",
+        "Date: " + date.ToString("ddd, dd MMM yyyy HH:mm:ss ", CultureInfo.InvariantCulture) + date.ToString("zzz", CultureInfo.InvariantCulture).Replace(":", "")
+          + " (" + (TimeZoneInfo.Local.IsDaylightSavingTime(date) ? TimeZoneInfo.Local.DaylightName : TimeZoneInfo.Local.StandardName) + ")",
         "From: jedeclare <noreply@jedeclare.invalid>",
         "Subject: =?UTF-8?Q?" + Q(kind + " " + numero) + "?=",
         "MIME-Version: 1.0",

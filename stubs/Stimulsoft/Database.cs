@@ -128,18 +128,22 @@ namespace Stimulsoft.Database
 
     public void LoadMetadata(MetadataFilter filter, MetadataContainer container, SQLQualifiedName database)
     {
-      var rows = Datatable.Rows.Cast<DataRow>()
-        .Where(r => filter == null || filter.Accepts(r[PkNameFieldName].ToString()))
-        .OrderBy(r => Convert.ToInt32(r[OrdinalFieldName]));
-      foreach (var key in rows.GroupBy(r => r[PkNameFieldName] + "\n" + r[FkNameFieldName]))
+      // Rows come key by key, in column order: a new key starts where the pair of tables changes or the ordinal starts again.
+      MetadataRelation relation = null;
+      var ordinal = 0;
+      foreach (var row in Datatable.Rows.Cast<DataRow>().Where(r => filter == null || filter.Accepts(r[PkNameFieldName].ToString())))
       {
-        var relation = new MetadataRelation { Table = key.First()[PkNameFieldName].ToString(), ReferencedTable = key.First()[FkNameFieldName].ToString() };
-        foreach (var row in key)
+        var table = row[PkNameFieldName].ToString();
+        var referenced = row[FkNameFieldName].ToString();
+        var next = Convert.ToInt32(row[OrdinalFieldName]);
+        if (relation == null || relation.Table != table || relation.ReferencedTable != referenced || next <= ordinal)
         {
-          relation.Fields.Add(row[PkFieldName].ToString());
-          relation.ReferencedFields.Add(row[FkFieldName].ToString());
+          relation = new MetadataRelation { Table = table, ReferencedTable = referenced };
+          container.Relations.Add(relation);
         }
-        container.Relations.Add(relation);
+        ordinal = next;
+        relation.Fields.Add(row[PkFieldName].ToString());
+        relation.ReferencedFields.Add(row[FkFieldName].ToString());
       }
     }
   }

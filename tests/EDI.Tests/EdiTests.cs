@@ -67,6 +67,7 @@ namespace EdiTests
     public void AnAcknowledgmentIsFetchedAndRead()
     {
       var edi = Client();
+      var filed = DateTime.Now;
       edi.DeposeInterchange(Dsn, "dsn202002.dsn", DeclarationEDI.TypeProcedure.Dsn);
       edi.ListeDisponibilite(DeclarationEDI.StatutPiece.New, DeclarationEDI.TypeProcedure.Dsn, DeclarationEDI.TypeListe.Acs);
       Assert.True(edi.DemandeAccuse(edi.ListeResponse.listeInfo.Single()));
@@ -79,7 +80,7 @@ namespace EdiTests
       Assert.Equal("100001", acs.RofNumber);
       Assert.True(acs.IsRofValid);
       Assert.Contains("1 déclaration(s) acceptée(s) sur 2", acs.MessageBody);
-      Assert.Equal(DateTime.Today, acs.Date.Date);
+      Assert.InRange(acs.Date, filed.AddSeconds(-1), DateTime.Now.AddSeconds(1));
 
       Assert.True(edi.DemandeAccuse("100001", DeclarationEDI.TypePiece.Ars));
       var ars = new ResponseUtils(edi.AccuseResponse.pieceJointe, true);

@@ -57,7 +57,7 @@ namespace DatabaseTests
       Assert.Contains("La valeur doit être supérieure à 0", messages);
       Assert.Contains("La valeur doit avoir au moins 5 caractère(s)", messages);
       Assert.Contains("Valeur non renseignée et rubrique obligatoire", messages);
-      Assert.Contains("Le sous-groupe Émetteur est en trop : 1 occurrence(s) présente(s).", messages);
+      Assert.Contains("Le sous-groupe Émetteur est en trop : 1 occurrence(s) au maximum.", messages);
       Assert.Equal(messages.Count, db.Errors.ErrorCount);
       Assert.Equal($"{messages.Count} erreurs.", db.Errors.DisplayTotalCount);
 

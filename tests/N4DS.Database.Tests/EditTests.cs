@@ -39,6 +39,26 @@ namespace DatabaseTests
     }
 
     [Fact]
+    public void ANegativeAmountIsKeptAsItsSignRubrique()
+    {
+      var db = Sample.Load(Sample.Garage("01"));
+      var composant = db.GetSousGroupes("S21.G00.78").First().AddSousGroupe("S21.G00.79");
+      var montant = new BindableRubrique(composant.GetRubriqueDirect("S21.G00.79.004"));
+      montant.Value = "-250";
+      Assert.Equal("N", composant.GetRubriqueDirect("S21.G00.79.005").Value);
+      Assert.Equal("250", montant.Rubrique.Value);
+      Assert.Equal(-250m, montant.Value);
+
+      var saved = new System.IO.StringWriter();
+      new System.Xml.Serialization.XmlSerializer(typeof(Fichier)).Serialize(saved, db);
+      Assert.Equal(-250m, Sample.Bind(saved.ToString()).GetFirstRubrique("S21.G00.79.004").TypedValue);
+
+      montant.Value = 30m;
+      Assert.Equal("P", composant.GetRubriqueDirect("S21.G00.79.005").Value);
+      Assert.Equal(30m, montant.Value);
+    }
+
+    [Fact]
     public void StructureChangesKeepTheirGuardsAndAreAnnounced()
     {
       var db = Sample.Load(Sample.Garage("01"));

@@ -42,6 +42,24 @@ namespace NormeTests
     }
 
     [Fact]
+    public void AScriptThatDoesNotCompileLeavesTheNormeWithoutScriptsAndItsErrorsInAFile()
+    {
+      var dir = Sample.CopyNormes();
+      var path = Path.Combine(dir, "P20V01.xml");
+      var nom = "P20X" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+      File.WriteAllText(path, File.ReadAllText(path).Replace("<Nom>P20V01</Nom>", "<Nom>" + nom + "</Nom>").Replace("Me.Set(\"S21.G00.06.001\"", "Me.Sett(\"S21.G00.06.001\""));
+      var normes = new N4DS.Norme.File.NormeFileCollection();
+      normes.DetectNormes(dir);
+      var normeFile = normes.GetNormeFile(nom);
+
+      normeFile.PrepareAssembly();
+
+      Assert.False(File.Exists(ScriptsAssemblyGenerator.GetAssemblyPathName(nom)));
+      Assert.Null(normeFile.Norme.GetRubrique("S21.G00.06.001").GetCalcProcessor(new Context(), normeFile.Scripts, new Values()));
+      Assert.Contains("Sett", File.ReadAllText(Path.Combine(ScriptsAssemblyGenerator.AssembliesDirectory, "errorsScript.txt")));
+    }
+
+    [Fact]
     public void TheReportModelsBesideANormeAreListedWithTheirDescriptions()
     {
       var dir = Sample.CopyNormes();
@@ -50,13 +68,17 @@ namespace NormeTests
       File.WriteAllText(Path.Combine(models, "Salaries.mrt"), "");
       File.WriteAllText(Path.Combine(models, "Salaries.prop.xml"),
         "<ModeleStimulProp xmlns=\"N4DSNorme\"><DisplayName>Liste des salariés</DisplayName><position>2</position><NotFor><Message>02</Message></NotFor></ModeleStimulProp>");
+      File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(models, "Etats")).FullName, "Cotisations.mrt"), "");
       var path = Path.Combine(dir, "P20V01.xml");
       var norme = Norme.Deserialize(path);
       norme.Prepare(path);
 
       Assert.True(norme.HasModelesStimul);
       Assert.True(norme.HasModelesStimulWelcome);
-      var model = norme.ModelesStimul.Single();
+      var sub = norme.ModelesStimul.Single(m => m.Name == "Cotisations");
+      Assert.Equal(@"Etats\Cotisations.mrt", sub.ID);
+      Assert.Equal(1, sub.Depth);
+      var model = norme.ModelesStimul.Single(m => m.Depth == 0);
       Assert.Equal("Liste des salariés", model.Name);
       Assert.Equal(2, model.Position);
       Assert.True(model.MatchMessage("01"));

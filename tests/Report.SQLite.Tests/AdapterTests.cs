@@ -34,10 +34,13 @@ namespace ReportTests
     }
 
     [Fact]
-    public void TheQueryBuilderSeesTablesViewsFieldsRelationsAndTheDefaultDatabase()
+    public void TheQueryBuilderSeesTablesViewsFieldsAndEachRelation()
     {
       using (var connection = new SQLiteConnection("Data Source=" + path))
       {
+        connection.Open();
+        new SQLiteCommand(@"CREATE TABLE Compte(Id INTEGER PRIMARY KEY, Banque TEXT, UNIQUE(Id, Banque));
+          CREATE TABLE Ecriture(Debit INTEGER REFERENCES Compte(Id), Credit INTEGER REFERENCES Compte(Id), Ligne INTEGER, Banque TEXT, FOREIGN KEY(Ligne, Banque) REFERENCES Compte(Id, Banque))", connection).ExecuteNonQuery();
         var metadata = (BaseMetadataProvider)adapter.GetMetadataProvider(connection);
         var syntax = (BaseSyntaxProvider)adapter.GetSyntaxProvider();
         var container = new MetadataContainer();
@@ -45,11 +48,11 @@ namespace ReportTests
         metadata.LoadMetadataObjects(syntax, new MetadataFilter(), container, database);
         metadata.LoadMetadataRelations(syntax, new MetadataFilter(), container, database);
 
-        Assert.Equal("main", database.ToString());
-        Assert.Equal(new[] { "Table Individu R019,R002", "Table Versement _IndividuId,R001,R004", "View Salaires R002,Total" },
-          container.Objects.Select(o => (o is MetadataView ? "View " : "Table ") + o.Name + " " + string.Join(",", o.Fields)));
-        var relation = container.Relations.Single();
-        Assert.Equal("Versement(_IndividuId) -> Individu(ROWID)", $"{relation.Table}({relation.Fields.Single()}) -> {relation.ReferencedTable}({relation.ReferencedFields.Single()})");
+        Assert.Null(database);
+        Assert.Equal(new[] { "Table Compte Id,Banque", "Table Ecriture Debit,Credit,Ligne,Banque", "Table Individu R019,R002", "Table Versement _IndividuId,R001,R004", "View Salaires R002,Total" },
+          container.Objects.Select(o => (o is MetadataView ? "View " : "Table ") + o.Name + " " + string.Join(",", o.Fields)).OrderBy(o => o));
+        Assert.Equal(new[] { "Ecriture(Credit) -> Compte(Id)", "Ecriture(Debit) -> Compte(Id)", "Ecriture(Ligne,Banque) -> Compte(Id,Banque)", "Versement(_IndividuId) -> Individu(ROWID)" },
+          container.Relations.Select(r => $"{r.Table}({string.Join(",", r.Fields)}) -> {r.ReferencedTable}({string.Join(",", r.ReferencedFields)})").OrderBy(r => r));
         Assert.Contains(typeof(StiSQLiteMetadataProvider), Stimulsoft.Database.Helpers.MetadataProviderList.Providers);
       }
     }

@@ -212,7 +212,7 @@ namespace Stimulsoft.Database
 			
 			try
 			{  
-				defaultDatabaseReader = this.ExecSQL("select name from pragma_database_list order by seq limit 1", false);
+				defaultDatabaseReader = this.ExecSQL("select DATABASE()", false);
 				
 				if (defaultDatabaseReader.Read())
 				{

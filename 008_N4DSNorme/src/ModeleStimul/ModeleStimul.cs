@@ -21,7 +21,7 @@ namespace N4DS.Norme.ModeleStimul
                 if (string.Equals(Path.GetFileName(file), WelcomeName, System.StringComparison.InvariantCultureIgnoreCase))
                     WelcomePath = file;
                 else
-                    Add(new ModeleStimul(file.Substring(folder.Length + 1), file));
+                    Add(new ModeleStimul(file.Substring(folder.Length + 1).Replace(Path.DirectorySeparatorChar, '\\'), file));
             }
         }
 
