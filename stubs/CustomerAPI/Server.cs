@@ -53,19 +53,13 @@ namespace CustomerAPIService
 
     public string Url { get; }
 
-    public CustomerState this[Guid customer] => customers[customer];
-
     public void Start()
     {
       LoopbackServer.ServeSoap(listener, request =>
       {
         lock (customers)
           return new XElement(Ns + (request.Name.LocalName + "Response"), Handle(request));
-      }, (response, e) =>
-      {
-        response.StatusCode = 500;
-        return new XElement(LoopbackServer.Soap + "Fault", new XElement("faultcode", e is Fault ? "soap:Client" : "soap:Server"), new XElement("faultstring", e.Message), new XElement("detail"));
-      });
+      }, (response, e) => LoopbackServer.Fault(response, e is Fault ? "soap:Client" : "soap:Server", e.Message));
     }
 
     public void Stop() => listener.Close();

@@ -48,7 +48,7 @@ namespace JeDeclare
       {
         lock (pieces)
           return Handle(request);
-      }, (response, e) => new XElement(Ns + "DeposeIncidentResponse", new XElement(Ns + "codeRetour", "05")));
+      }, (response, e) => LoopbackServer.Fault(response, "soap:Client", e.Message));
     }
 
     public void Stop() => listener.Close();
@@ -69,7 +69,6 @@ namespace JeDeclare
         case "DeposeInterchange": return Depose(account, request.Element(Ns + "Depot"));
         case "ListeDisponibilite": return Liste(account, request.Element(Ns + "RequeteListe"));
         case "DemandeAccuse": return Accuse(account, request.Element(Ns + "RequeteDemandePiece"));
-        case "DeposeIncident": return Reply(operation, pieces.Any(p => p.Account == account && p.Numero == Value(request, "numero")) ? "00" : "07");
         default: return Reply(operation, "05");
       }
     }

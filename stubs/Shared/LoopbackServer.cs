@@ -28,6 +28,13 @@ internal static class LoopbackServer
 
   public static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
 
+  /// <summary>A soap:Fault (status 500); without its detail element Mono's client raises SoapHeaderException instead of SoapException.</summary>
+  public static XElement Fault(HttpListenerResponse response, string code, string message)
+  {
+    response.StatusCode = 500;
+    return new XElement(Soap + "Fault", new XElement("faultcode", code), new XElement("faultstring", message), new XElement("detail"));
+  }
+
   /// <summary>
   /// Answers each SOAP request with the envelope of what answer makes of the body's first element;
   /// when that throws, with what fault makes of the exception (fault may set the status code).

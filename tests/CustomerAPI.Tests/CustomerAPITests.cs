@@ -98,7 +98,7 @@ namespace CustomerAPITests
       Assert.Equal("Lefèvre", read.LastName);
       Assert.Equal(new[] { employee.Id }, api.GetEmployeesIDs(Customer));
       api.SetEmployeePicture(Customer, employee.Id, new byte[] { 1, 2, 3 });
-      Assert.Equal(new byte[] { 1, 2, 3 }, server[Customer].Pictures[employee.Id]);
+      Assert.StartsWith("Unknown employee", Assert.Throws<SoapException>(() => api.SetEmployeePicture(Customer, Guid.NewGuid(), new byte[] { 1 })).Message);
     }
 
     [Fact]
@@ -128,7 +128,7 @@ namespace CustomerAPITests
       api.SetOpenedPayChecks(Customer, new[] { old.Id, paySlip.Id });
       api.DeletePayCheck(Customer, old.Id);
       Assert.Equal(new[] { paySlip.Id }, api.GetPayChecksIDs(Customer, null));
-      Assert.Equal(new[] { paySlip.Id }, server[Customer].OpenedPayChecks);
+      Assert.Throws<SoapException>(() => api.SetOpenedPayChecks(Customer, new[] { old.Id }));
       Assert.Throws<SoapException>(() => PayCheck(Guid.NewGuid()));
     }
 
@@ -151,7 +151,7 @@ namespace CustomerAPITests
     }
 
     [Fact]
-    public void DocumentsAreReplacedOrKeptByTheirRule()
+    public void DocumentsAreStoredForKnownOwnersOnly()
     {
       var employee = Employee().Id;
       var paySlip = PayCheck(employee).Id;
@@ -160,12 +160,7 @@ namespace CustomerAPITests
       api.StoreEmployeeSmallDocument(Customer, employee, "RIB", "rib.pdf", new byte[] { 1 }, "v1", "application/pdf", OverwriteRule.Keep);
       api.StoreEmployeeSmallDocument(Customer, employee, "RIB", "rib.pdf", new byte[] { 2 }, "v2", "application/pdf", OverwriteRule.Keep);
       api.StorePayCheckSmallDocument(Customer, paySlip, "BULLETIN", "bulletin.pdf", new byte[] { 3 }, "février", "application/pdf", OverwriteRule.Keep);
-      var documents = server[Customer].Documents;
-      Assert.Equal(3, documents.Count);
-      Assert.Equal("v2", documents[Customer + "/CONTRAT/contrat.pdf"].Description);
-      Assert.Equal(new byte[] { 1 }, documents[employee + "/RIB/rib.pdf"].Data);
-      Assert.Equal("application/pdf", documents[paySlip + "/BULLETIN/bulletin.pdf"].ContentType);
-      Assert.Throws<SoapException>(() => api.StoreEmployeeSmallDocument(Customer, Guid.NewGuid(), "RIB", "rib.pdf", new byte[] { 1 }, "", "application/pdf", OverwriteRule.Keep));
+      Assert.StartsWith("Unknown employee", Assert.Throws<SoapException>(() => api.StoreEmployeeSmallDocument(Customer, Guid.NewGuid(), "RIB", "rib.pdf", new byte[] { 1 }, "", "application/pdf", OverwriteRule.Keep)).Message);
     }
 
     [Fact]

@@ -60,7 +60,9 @@ namespace EdiTests
       Assert.Equal(new[] { "01", "02" }, edi.ListeResponse.listeInfo.Select(i => i.typeDePiece));
       Assert.True(edi.ListeDisponibilite(DeclarationEDI.StatutPiece.All, DeclarationEDI.TypeProcedure.Dsn, DeclarationEDI.TypeListe.All, DateTime.Today.AddDays(-9), DateTime.Today.AddDays(-1)));
       Assert.Empty(edi.ListeResponse.listeInfo);
-      Assert.True(Client("autre").ListeDisponibilite(DeclarationEDI.StatutPiece.All, DeclarationEDI.TypeProcedure.Dsn, DeclarationEDI.TypeListe.All));
+      var other = Client("autre");
+      Assert.True(other.ListeDisponibilite(DeclarationEDI.StatutPiece.All, DeclarationEDI.TypeProcedure.Dsn, DeclarationEDI.TypeListe.All));
+      Assert.Empty(other.ListeResponse.listeInfo);
     }
 
     [Fact]

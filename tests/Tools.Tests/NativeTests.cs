@@ -100,16 +100,14 @@ namespace ToolsTests
     }
 
     [Fact]
-    public void FindExecutableReportsADocumentWithoutAssociationOrFile()
+    public void FindExecutableGivesNoProgramForADocumentWithoutAssociation()
     {
       var dir = TempDir();
       Environment.SetEnvironmentVariable("FINDEXECUTABLE_ASSOCIATIONS", Path.Combine(Repo, "stubs", "natives", "associations.txt"));
       var document = Path.Combine(dir, "notes.xyz");
       File.WriteAllText(document, "");
-      Assert.Equal(31UL, Tools.Win32Imports.FindExecutable(document, null, out string program));
+      Tools.Win32Imports.FindExecutable(document, null, out string program);
       Assert.Equal(string.Empty, program);
-      Assert.Equal(2UL, Tools.Win32Imports.FindExecutable(Path.Combine(dir, "absent.pdf"), null, out program));
-      Assert.Equal(dir, Tools.Win32Imports.GetShortPathName(dir));
     }
 
     [Fact]

@@ -16,20 +16,10 @@ namespace PRIVIVAN.EDI.WebService.jedeclare
     {
         public const string Namespace = "http://communication.v2.ws.jedeclare.com/";
 
-        private System.Threading.SendOrPostCallback DeposeInterchangeOperationCompleted;
-        private System.Threading.SendOrPostCallback ListeDisponibiliteOperationCompleted;
-        private System.Threading.SendOrPostCallback DemandeAccuseOperationCompleted;
-        private System.Threading.SendOrPostCallback DeposeIncidentOperationCompleted;
-
         public CommunicationV2Service()
         {
             this.Url = global::PRIVIVAN.EDI.WebService.Properties.Settings.Default.DeclarationEDI_jedeclare_CommunicationV2Service;
         }
-
-        public event DeposeInterchangeCompletedEventHandler DeposeInterchangeCompleted;
-        public event ListeDisponibiliteCompletedEventHandler ListeDisponibiliteCompleted;
-        public event DemandeAccuseCompletedEventHandler DemandeAccuseCompleted;
-        public event DeposeIncidentCompletedEventHandler DeposeIncidentCompleted;
 
         [SoapDocumentMethodAttribute("", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElementAttribute("DeposeInterchangeResponse", Namespace = Namespace)]
@@ -37,22 +27,6 @@ namespace PRIVIVAN.EDI.WebService.jedeclare
         {
             object[] results = this.Invoke("DeposeInterchange", new object[] { DeposeInterchangeRequest });
             return ((DeposeInterchangeResponse)(results[0]));
-        }
-
-        public void DeposeInterchangeAsync(DeposeInterchangeRequest DeposeInterchangeRequest, object userState)
-        {
-            if ((this.DeposeInterchangeOperationCompleted == null))
-                this.DeposeInterchangeOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeposeInterchangeOperationCompleted);
-            this.InvokeAsync("DeposeInterchange", new object[] { DeposeInterchangeRequest }, this.DeposeInterchangeOperationCompleted, userState);
-        }
-
-        private void OnDeposeInterchangeOperationCompleted(object arg)
-        {
-            if ((this.DeposeInterchangeCompleted != null))
-            {
-                InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.DeposeInterchangeCompleted(this, new DeposeInterchangeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
 
         [SoapDocumentMethodAttribute("", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
@@ -63,68 +37,12 @@ namespace PRIVIVAN.EDI.WebService.jedeclare
             return ((ListeDisponibiliteResponse)(results[0]));
         }
 
-        public void ListeDisponibiliteAsync(ListeDisponibiliteRequest ListeDisponibiliteRequest, object userState)
-        {
-            if ((this.ListeDisponibiliteOperationCompleted == null))
-                this.ListeDisponibiliteOperationCompleted = new System.Threading.SendOrPostCallback(this.OnListeDisponibiliteOperationCompleted);
-            this.InvokeAsync("ListeDisponibilite", new object[] { ListeDisponibiliteRequest }, this.ListeDisponibiliteOperationCompleted, userState);
-        }
-
-        private void OnListeDisponibiliteOperationCompleted(object arg)
-        {
-            if ((this.ListeDisponibiliteCompleted != null))
-            {
-                InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.ListeDisponibiliteCompleted(this, new ListeDisponibiliteCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-
         [SoapDocumentMethodAttribute("", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
         [return: XmlElementAttribute("DemandeAccuseResponse", Namespace = Namespace)]
         public DemandeAccuseResponse DemandeAccuse([XmlElementAttribute(Namespace = Namespace)] DemandeAccuseRequest DemandeAccuseRequest)
         {
             object[] results = this.Invoke("DemandeAccuse", new object[] { DemandeAccuseRequest });
             return ((DemandeAccuseResponse)(results[0]));
-        }
-
-        public void DemandeAccuseAsync(DemandeAccuseRequest DemandeAccuseRequest, object userState)
-        {
-            if ((this.DemandeAccuseOperationCompleted == null))
-                this.DemandeAccuseOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDemandeAccuseOperationCompleted);
-            this.InvokeAsync("DemandeAccuse", new object[] { DemandeAccuseRequest }, this.DemandeAccuseOperationCompleted, userState);
-        }
-
-        private void OnDemandeAccuseOperationCompleted(object arg)
-        {
-            if ((this.DemandeAccuseCompleted != null))
-            {
-                InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.DemandeAccuseCompleted(this, new DemandeAccuseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
-        }
-
-        [SoapDocumentMethodAttribute("", Use = System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Bare)]
-        [return: XmlElementAttribute("DeposeIncidentResponse", Namespace = Namespace)]
-        public DeposeIncidentResponse DeposeIncident([XmlElementAttribute(Namespace = Namespace)] DeposeIncidentRequest DeposeIncidentRequest)
-        {
-            object[] results = this.Invoke("DeposeIncident", new object[] { DeposeIncidentRequest });
-            return ((DeposeIncidentResponse)(results[0]));
-        }
-
-        public void DeposeIncidentAsync(DeposeIncidentRequest DeposeIncidentRequest, object userState)
-        {
-            if ((this.DeposeIncidentOperationCompleted == null))
-                this.DeposeIncidentOperationCompleted = new System.Threading.SendOrPostCallback(this.OnDeposeIncidentOperationCompleted);
-            this.InvokeAsync("DeposeIncident", new object[] { DeposeIncidentRequest }, this.DeposeIncidentOperationCompleted, userState);
-        }
-
-        private void OnDeposeIncidentOperationCompleted(object arg)
-        {
-            if ((this.DeposeIncidentCompleted != null))
-            {
-                InvokeCompletedEventArgs invokeArgs = ((InvokeCompletedEventArgs)(arg));
-                this.DeposeIncidentCompleted(this, new DeposeIncidentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
-            }
         }
     }
 
@@ -200,17 +118,6 @@ namespace PRIVIVAN.EDI.WebService.jedeclare
         public Authentification Authentification { get; set; }
         public Identification Identification { get; set; }
         public RequeteDemandePiece RequeteDemandePiece { get; set; }
-    }
-
-    /// <summary>An incident report on a filed interchange.</summary>
-    [System.SerializableAttribute()]
-    [XmlTypeAttribute(Namespace = CommunicationV2Service.Namespace)]
-    public partial class DeposeIncidentRequest
-    {
-        public Authentification Authentification { get; set; }
-        public Identification Identification { get; set; }
-        public string numero { get; set; }
-        public string description { get; set; }
     }
 
     /// <summary>The deposit's return code and the number given to the filed interchange.</summary>
