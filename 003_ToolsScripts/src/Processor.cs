@@ -63,7 +63,7 @@ namespace Tools.Scripts
 					return null;
 				case enDataType.Decimal:
 					if (string.IsNullOrEmpty(valueFound))
-						return 0d;
+						return 0m;
 					if (decimal.TryParse(valueFound.Replace(" ", string.Empty).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out d))
 						return d;
 					return null;

@@ -65,11 +65,9 @@ namespace Tools.Scripts
                             else
                             {
                                 StringBuilder sbTemp = new StringBuilder();
-                                while (i < value.Length - 1 && Char.IsDigit(c))
-                                {
-                                    sbTemp.Append(c);
-                                    c = value[++i];
-                                }
+                                while (i < value.Length && Char.IsDigit(value[i]))
+                                    sbTemp.Append(value[i++]);
+                                i--;
                                 sb.Append((char)int.Parse(sbTemp.ToString()));
                             }
                         }

@@ -114,7 +114,8 @@ namespace Tools.Scripts
                     {
                         for (int i = 0; i < cr.Errors.Count; i++)
                         {
-                            result.Add(cr.Errors[i].ToString());
+                            if (!cr.Errors[i].IsWarning)
+                                result.Add(cr.Errors[i].ToString());
                         }
 
                     }

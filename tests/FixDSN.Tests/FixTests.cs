@@ -63,6 +63,22 @@ namespace FixDSN.Tests
       new FixEngine(FixableBulletins()).Run(target, again);
       Assert.Empty(again.OfType<FixLogActionSetCotisation>());
       Assert.Equal(4, again.OfType<FixLogActionNotSetCotisation>().Count());
+      Assert.Empty(again.OfType<FixLogActionRepeatBase>());
+    }
+
+    [Fact]
+    public void ABulletinsCotisationsIncludeThoseAddedAfterAFirstReadAndItsRemunerationsKnowTheirEmployee()
+    {
+      var bulletin = FixableBulletins().First();
+      Assert.All(bulletin.Remunerations, r => Assert.Same(bulletin.Salarie, r.Salarie));
+      var count = bulletin.GetCotisations("075").Length;
+      var all = bulletin.Cotisations.Length;
+
+      bulletin.BaseAssujetties.First().AddCotisation("075", null, 10m, 0m);
+      bulletin.AddBaseAssujettie(null, "03", null, null).AddCotisation("075", null, 20m, 0m);
+
+      Assert.Equal(count + 2, bulletin.GetCotisations("075").Length);
+      Assert.Equal(all + 2, bulletin.Cotisations.Length);
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
 using FixDSN_Maladie_doublee.Folders;
+using FixDSN_Maladie_doublee.Utilities;
+using Microsoft.Win32;
 using Xunit;
 
 namespace FixDSN.Tests
@@ -16,6 +18,19 @@ namespace FixDSN.Tests
       folders.Load();
       Assert.Equal(new[] { "Boulangerie Petit", "Garage Martin", "Pharmacie Durand" }, folders.Select(f => f.RaisonSociale).OrderBy(n => n));
       Assert.Equal(install.Company("Autres dossiers", "Pharmacie Durand"), folders.Single(f => f.RaisonSociale == "Pharmacie Durand").EPAPath);
+    }
+
+    [Fact]
+    public void WithoutTheRecentListOrTheInstallKeyTheUserFoldersStillLoadAndNoEditorStarts()
+    {
+      Registry.CurrentUser.DeleteSubKeyTree(@"Software\PRIVIVAN\FoldersMRU\Paye");
+      var folders = new FolderCollection();
+      folders.Load();
+      Assert.Equal(new[] { "Boulangerie Petit", "Garage Martin" }, folders.Select(f => f.RaisonSociale).OrderBy(n => n));
+
+      Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\WOW6432Node\PRIVIVAN\Applications\533E0D04-BF7B-489d-9A6F-11BC88227E1F\24.3");
+      Assert.Null(SpecialPRIVIVANPath.Normes);
+      EditeurN4DS.Run(install.Company("Dossiers", "Garage Martin"));
     }
 
     [Fact]

@@ -59,6 +59,19 @@ namespace NormeTests
       Assert.Contains("Sett", File.ReadAllText(Path.Combine(ScriptsAssemblyGenerator.AssembliesDirectory, "errorsScript.txt")));
     }
 
+    class DecimalProcessor : Processor
+    {
+      protected override string OnApply() => Get("S21.G00.78.004", enDataType.Decimal).GetType().Name;
+    }
+
+    [Fact]
+    public void AnEmptyDecimalHeadingReadsAsADecimalZeroAndClassNamesDecodeBackToTheirIDs()
+    {
+      Assert.Equal("Decimal", new DecimalProcessor { File = new Values() }.Apply());
+      foreach (var id in new[] { "S10.G00_Calc", "a-b." })
+        Assert.Equal(id, new Tools.Scripts.Script { ClassName = new Tools.Scripts.Script { ID = id }.ClassName }.ID);
+    }
+
     [Fact]
     public void TheReportModelsBesideANormeAreListedWithTheirDescriptions()
     {

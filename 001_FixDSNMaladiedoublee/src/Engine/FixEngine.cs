@@ -109,7 +109,8 @@ namespace FixDSN_Maladie_doublee.Engine
 						var dateReference = salarie.LastBulletin( targetContrat )?.Versement ?? targetDeclaration?.MPD?.Last();
 						targetBulletin = salarie.AddCompatibleBulletin( be3, dateReference );
 						salarie.EnsureUniqueNumerosBulletin();
-						_mapBulletin.Add( new Tuple<Salarie, string>( salarie, targetContrat ), targetBulletin );
+						if ( targetBulletin != null )
+							_mapBulletin.Add( new Tuple<Salarie, string>( salarie, targetContrat ), targetBulletin );
 
 						var log2 = new FixLogActionRepeatBulletin( be3 );
 						log.Add( log2 );

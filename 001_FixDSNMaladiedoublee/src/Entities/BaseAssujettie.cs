@@ -64,6 +64,7 @@ namespace FixDSN_Maladie_doublee.Entities
         public Cotisation AddCotisation(string code, string idOPS, decimal assiette, decimal? montant)
         {
             _cotisations = null;
+            Bulletin.ClearCotisations();
             var cotisation = _dsnMonthxmls.First().AddCotisation(); ;
             cotisation.Code = code;
             cotisation.IdOPS = idOPS;

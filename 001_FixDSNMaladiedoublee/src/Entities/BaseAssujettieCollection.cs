@@ -58,7 +58,7 @@ namespace FixDSN_Maladie_doublee.Entities
 
         public BaseAssujettie FindMatching(string contrat, string code, DateTime? begin, DateTime? end)
         {
-            return this.Where(entity => entity.IsMatching(contrat, code, begin, end)).FirstOrDefault();
+            return this.Where(entity => entity.IsMatching(code, contrat, begin, end)).FirstOrDefault();
         }
 
 

@@ -91,6 +91,12 @@ namespace FixDSN_Maladie_doublee.Entities
             return _codeCotisations[code];
         }
 
+        internal void ClearCotisations()
+        {
+            _cotisations = null;
+            _codeCotisations = null;
+        }
+
         public bool HasCotisation(string code, bool bNotZero = false)
         {
             return BaseAssujetties.Where(baseAssujettie => baseAssujettie.HasCotisation(code, bNotZero)).Any();
@@ -167,6 +173,7 @@ namespace FixDSN_Maladie_doublee.Entities
         public BaseAssujettie AddCompatibleBaseAssujettie(BaseAssujettie sourceBase, decimal montant = 0.0m)
         {
             _baseAssujetties = null;
+            ClearCotisations();
             var BaseAssujettie = _dsnMonthxmls.First().AddBaseAssujettie();
             BaseAssujettie.Code = sourceBase.Code;
             BaseAssujettie.DebutRattachement = sourceBase.DebutRattachement;
@@ -179,6 +186,7 @@ namespace FixDSN_Maladie_doublee.Entities
         public BaseAssujettie AddBaseAssujettie(string targetContrat, string code, DateTime? begin, DateTime? end, decimal montant = 0.0m)
         {
             _baseAssujetties = null;
+            ClearCotisations();
             var BaseAssujettie = _dsnMonthxmls.First().AddBaseAssujettie();
             BaseAssujettie.Code = code;
             BaseAssujettie.DebutRattachement = begin;

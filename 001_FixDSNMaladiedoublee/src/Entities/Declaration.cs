@@ -49,6 +49,7 @@ namespace FixDSN_Maladie_doublee.Entities
 		public Salarie AddCompatibleSalarie(Salarie sourceSalarie)
 		{
 			_salaries = null;
+			_contrats = null;
 			XSalarie xml = _dsnMonthxmls.First().AddSalarie();
 			xml.CopyRubricsFrom(sourceSalarie.DSNMonthXmls.Last());
 			return new Salarie(xml);

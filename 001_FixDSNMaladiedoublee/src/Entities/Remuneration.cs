@@ -12,7 +12,7 @@ namespace FixDSN_Maladie_doublee.Entities
   public class Remuneration : ChildEntity<Bulletin, XRemuneration>, IEquatable<Remuneration>
   {
     public Bulletin Bulletin => Parent;
-    public Salarie Salarie => Salarie;
+    public Salarie Salarie => Bulletin.Salarie;
 
     public DateTime? DebutPeriode => LastDSNXml?.DebutPeriode;
     public DateTime? FinPeriode => LastDSNXml?.FinPeriode;

@@ -44,9 +44,9 @@ namespace FixDSN_Maladie_doublee.Folders
     }
 
     /// <summary>
-    /// Takes the last entry in the order the file system returned.
+    /// Takes the exercise with the highest number.
     /// </summary>
-    public string LastExercice => ExercicesDir.LastOrDefault();
+    public string LastExercice => ExercicesDir.OrderBy((d) => long.Parse(Regex.Match(d, @"Paye.(\d+)").Groups[1].Value)).LastOrDefault();
 
     /// <summary>
     /// Last throws on an empty list, so the constructor checks the length before calling this.

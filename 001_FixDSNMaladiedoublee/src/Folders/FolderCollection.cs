@@ -34,7 +34,7 @@ namespace FixDSN_Maladie_doublee.Folders
       // chargement des dossiers stockés dans les fichiers MRU
       using (RegistryKey key0 = Registry.CurrentUser.OpenSubKey(@"Software\PRIVIVAN\FoldersMRU\Paye"))
       {
-        foreach (var key in key0.GetSubKeyNames())
+        foreach (var key in key0?.GetSubKeyNames() ?? new string[0])
         {
           using (RegistryKey mru = key0.OpenSubKey(key))
           {

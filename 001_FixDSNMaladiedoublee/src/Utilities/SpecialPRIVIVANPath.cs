@@ -42,13 +42,13 @@ namespace FixDSN_Maladie_doublee.Utilities
     /// <summary>
     /// Chemin d'accès du répertoire des normes utilisé pour gérer les déclarations DSN dans WinPaye
     /// </summary>
-    public static string Normes => Path.Combine(Path.GetDirectoryName(WinPayeExe), "Normes");
+    public static string Normes => string.IsNullOrWhiteSpace(WinPayeExe) ? null : Path.Combine(Path.GetDirectoryName(WinPayeExe), "Normes");
 
     /// <summary>
     /// With the executable at C:\App\x.exe and no ini entry, this gives
-    /// C:\App\EditeurDeclarations\EditeurN4DS.exe.
+    /// C:\App\EditeurDeclarations\EditeurN4DS.exe; without the executable path, null.
     /// </summary>
-    public static string EditeurDeclarations => Path.Combine(RegistryPath("Declarations.Editeur", Path.Combine(Path.GetDirectoryName(WinPayeExe), "EditeurDeclarations")), "EditeurN4DS.exe");
+    public static string EditeurDeclarations => string.IsNullOrWhiteSpace(WinPayeExe) ? null : Path.Combine(RegistryPath("Declarations.Editeur", Path.Combine(Path.GetDirectoryName(WinPayeExe), "EditeurDeclarations")), "EditeurN4DS.exe");
 
     public static string Share => RegistryPath("Share", Path.Combine(DocumentsRoot, "Partage"));
 
