@@ -47,8 +47,8 @@ namespace N4DS.Database {
             List<string> list = new List<string>();
             while (searchPos.IndexOf('$') != -1) {
                 if (searchPos.IndexOf('*', searchPos.IndexOf('$')) != -1) {
-                    list.Add(searchPos.Substring(searchPos.IndexOf('$'), searchPos.IndexOf('*') - searchPos.IndexOf('$') + 1));
-                    searchPos = searchPos.Substring(searchPos.IndexOf('*') + 1);
+                    list.Add(searchPos.Substring(searchPos.IndexOf('$'), searchPos.IndexOf('*', searchPos.IndexOf('$')) - searchPos.IndexOf('$') + 1));
+                    searchPos = searchPos.Substring(searchPos.IndexOf('*', searchPos.IndexOf('$')) + 1);
                 } else {
                      searchPos = searchPos.Substring(searchPos.IndexOf('$') + 1);
                 }
@@ -117,8 +117,8 @@ namespace N4DS.Database {
             string searchPos = pattern;
             while (searchPos.IndexOf('$') != -1) {
                 if (searchPos.IndexOf('*', searchPos.IndexOf('$')) != -1) {
-                    candidates.Add(searchPos.Substring(searchPos.IndexOf('$') + 1, searchPos.IndexOf('*') - searchPos.IndexOf('$') - 1));
-                    searchPos = searchPos.Substring(searchPos.IndexOf('*') + 1);
+                    candidates.Add(searchPos.Substring(searchPos.IndexOf('$') + 1, searchPos.IndexOf('*', searchPos.IndexOf('$')) - searchPos.IndexOf('$') - 1));
+                    searchPos = searchPos.Substring(searchPos.IndexOf('*', searchPos.IndexOf('$')) + 1);
                 } else {
                     searchPos = searchPos.Substring(searchPos.IndexOf('$') + 1);
                 }

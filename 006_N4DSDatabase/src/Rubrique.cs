@@ -1012,9 +1012,9 @@ namespace N4DS.Database
                     case NatureType.FixedCodeList:
                         return string.IsNullOrEmpty(SafeValue) == false || IsReferenceNum;
                     case NatureType.Decimal:
-                        return TypedValue != null && TypedValue is decimal && ((decimal)TypedValue != 0 || Constraint.ZeroAccepted);
+                        return TypedValue != null && TypedValue is decimal && ((decimal)TypedValue != 0 || (Constraint != null && Constraint.ZeroAccepted));
                     case NatureType.Integer:
-                        return TypedValue != null && TypedValue is int && ((int)TypedValue != 0 || Constraint.ZeroAccepted);
+                        return TypedValue != null && TypedValue is int && ((int)TypedValue != 0 || (Constraint != null && Constraint.ZeroAccepted));
                     case NatureType.Date:
                     case NatureType.Time:
                         return TypedValue != null && (TypedValue is DateTime || TypedValue is Time);
@@ -1134,10 +1134,11 @@ namespace N4DS.Database
                         {
                             if (string.IsNullOrEmpty((string)value))
                                 return true;
-                            return decimal.Parse(((string)value).Replace(" ", string.Empty).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator)) != (decimal)typedValue;
+                            decimal decimalValue;
+                            return !decimal.TryParse(((string)value).Replace(" ", string.Empty).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator).Replace(",", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator), out decimalValue) || decimalValue != (decimal)typedValue;
                         }
                     }
-                    return string.Equals(SafeValue, value.ToString()) == false;
+                    return string.Equals(SafeValue, value == null ? string.Empty : value.ToString()) == false;
                 case NatureType.Integer:
                     if (typedValue is int)
                     {
@@ -1150,7 +1151,8 @@ namespace N4DS.Database
 
                             if (string.IsNullOrEmpty(stringValue))
                                 return intValue != 0;
-                            return int.Parse(stringValue) != intValue;
+                            int parsed;
+                            return !int.TryParse(stringValue, out parsed) || parsed != intValue;
                         }
                     }
                     return string.Equals(SafeValue, value == null ? string.Empty : value.ToString()) == false;

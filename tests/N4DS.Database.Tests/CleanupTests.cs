@@ -63,8 +63,29 @@ namespace DatabaseTests
 
       db.Errors.SetFilter(new BindingListErrors.ErrorFilter { Tools = { "Générateur" } });
       Assert.Empty(db.Errors.BindingList);
+      Assert.Equal($"{messages.Count} erreurs.", db.Errors.DisplayTotalCount);
       db.Errors.SetFilter(new BindingListErrors.ErrorFilter { MergeRubrics = false, Tools = { "Éditeur" } });
       Assert.Equal(messages.Count, db.Errors.BindingList.Count);
+    }
+
+    [Fact]
+    public void ControlToolErrorsMergeIntoTheSameRubriqueAndPatternsSkipLiteralAsterisks()
+    {
+      var db = Sample.Load(Sample.Garage("01"));
+      var rub = db.GetFirstRubrique("S21.G00.30.002");
+      var tool = new N4DS.Norme.ControlToolDescription { ID = "DSNCTL", Description = "DSN-CTL" };
+      var errors = new ControlToolsErrors();
+      errors.Add(tool, rub, "Première");
+      var more = new ControlToolsErrors();
+      more.Add(tool, rub, "Seconde");
+      more.Add(tool, db.GetFirstRubrique("S21.G00.30.001"), "Autre");
+      errors.MergeErrors(more, 1);
+      Assert.Equal(new[] { "Première", "Seconde" }, errors.GetErrors(rub).Select(e => e.Message));
+      Assert.Single(errors.GetErrors(db.GetFirstRubrique("S21.G00.30.001")));
+
+      Assert.Equal(new[] { "S21.G00.30.002" }, DisplayPattern.GetRubriquesInPattern("Salarié * $S21.G00.30.002*"));
+      Assert.Equal("Salarié * DUPONT", new DisplayPattern("Salarié * $S21.G00.30.002*").GetDisplayString(rub.Parent));
+      Assert.Null(new ErrorSousGroupeStructure().SourceCode);
     }
 
     [Fact]

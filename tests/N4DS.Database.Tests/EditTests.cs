@@ -39,6 +39,26 @@ namespace DatabaseTests
     }
 
     [Fact]
+    public void TextThatIsNotANumberIsKeptThenClearedAndAZeroWithoutConstraintIsNotDeclared()
+    {
+      var db = Sample.Load(Sample.Garage("01"));
+      var montant = db.GetFirstRubrique("S21.G00.50.004");
+      db.SetRubriqueValue(montant, "abc");
+      Assert.Equal("abc", montant.Value);
+      db.SetRubriqueValue(montant, null);
+      Assert.Equal("", montant.Value);
+
+      var numero = db.GetSousGroupes("S21.G00.50").First().GetRubriqueDirect("S21.G00.50.003");
+      db.SetRubriqueValue(numero, "2");
+      db.SetRubriqueValue(numero, "deux");
+      Assert.Equal("deux", numero.Value);
+
+      var net = db.GetFirstRubrique("S21.G00.50.002");
+      db.SetRubriqueValue(net, "0");
+      Assert.False(net.IsSQL);
+    }
+
+    [Fact]
     public void ANegativeAmountIsKeptAsItsSignRubrique()
     {
       var db = Sample.Load(Sample.Garage("01"));

@@ -106,7 +106,7 @@ namespace N4DS.Database.Errors
         }
 
         /// <summary>
-        /// Returns the type of the error that has the highest message type currently in the list
+        /// Returns the type of the error that has the highest message type, filtered or not
         /// </summary>
         public MessageType TotalWorstType
         {
@@ -114,13 +114,26 @@ namespace N4DS.Database.Errors
             {
                 using (OptimizedLock.AcquireReaderLock())
                 {
-                    var w = ErrorBase.StrongestError(_bindingList);
+                    var w = ErrorBase.StrongestError(AllErrors);
 
                     if (w != null)
                         return w.ErrorType;
                     else
                         return MessageType.Information;
                 }
+            }
+        }
+
+        private List<ErrorBase> AllErrors
+        {
+            get
+            {
+                var all = new List<ErrorBase>();
+                foreach (var e in _rubErrors)
+                    all.AddRange(e.Value);
+                foreach (var e in _ssgrpErrors)
+                    all.AddRange(e.Value);
+                return all;
             }
         }
 
@@ -179,7 +192,8 @@ namespace N4DS.Database.Errors
             {
                 using (OptimizedLock.AcquireReaderLock())
                 {
-                    return ErrorCount + WarningCount + InformationCount;
+                    var all = AllErrors;
+                    return ErrorBase.ErrorCount(all) + ErrorBase.WarningCount(all) + ErrorBase.InformationCount(all);
                 }
             }
         }
@@ -297,7 +311,8 @@ namespace N4DS.Database.Errors
 
             if (tmpRebindSsgrp.Count > 0)
                 foreach (SousGroupe ssgrp in tmpRebindSsgrp.Keys)
-                    Rebind(ssgrp);
+                    using (OptimizedLock.AcquireWriterLock())
+                        Rebind(ssgrp);
 
             if (tmpRebindRub.Count > 0)
             {
@@ -314,7 +329,8 @@ namespace N4DS.Database.Errors
                         continue;
                     }
 
-                    Rebind(rub);
+                    using (OptimizedLock.AcquireWriterLock())
+                        Rebind(rub);
                 }
             }
 

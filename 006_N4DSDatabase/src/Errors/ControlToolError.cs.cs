@@ -73,7 +73,7 @@ namespace N4DS.Database.Errors
                         rubToErrs.Add(kvp.Key, kvp.Value);
                     else
                         if (niveau == 1)
-                            rubToErrs.Add(kvp.Key, kvp.Value);
+                            rubToErrs[kvp.Key].AddRange(kvp.Value);
                 }
                 foreach (KeyValuePair<Database.SousGroupe, List<ErrorSousGroupeControlTool>> kvp in errorsToAdd.grpToErrs)
                 {
@@ -81,7 +81,7 @@ namespace N4DS.Database.Errors
                         grpToErrs.Add(kvp.Key, kvp.Value);
                     else
                         if (niveau == 1)
-                            grpToErrs.Add(kvp.Key, kvp.Value);
+                            grpToErrs[kvp.Key].AddRange(kvp.Value);
                 }
             }
             catch

@@ -26,7 +26,7 @@ namespace N4DS.Database.Errors {
         /// Identification of the tool that raised the error (code of the sous-groupe)
         /// </summary>
         public override string SourceCode {
-            get { return parentSousGroupe.Code; }
+            get { return parentSousGroupe?.Code; }
         }
 
         /// <summary>

@@ -141,8 +141,8 @@ namespace N4DS.Database.Find
                 }
             }
 
-            /// Vérifie le contexte en cas de recherche circulaire
-            return context.FirstFound;
+            /// Vérifie le contexte en cas de recherche circulaire (dans tout le fichier seulement)
+            return InEntireFile ? context.FirstFound : null;
         }
 
 
