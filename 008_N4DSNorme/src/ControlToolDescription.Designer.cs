@@ -63,7 +63,11 @@ namespace N4DS.Norme {
                 URLs = URLs,
                 _Settings = _Settings.Clone(),
                 Path = Path,
-                Inactive = Inactive
+                Inactive = Inactive,
+                Niveau = Niveau,
+                NiveauSpecified = NiveauSpecified,
+                NeedFPOC = NeedFPOC,
+                NeedFPOCSpecified = NeedFPOCSpecified
             };
         }
         /// <remarks/>
@@ -128,7 +132,7 @@ namespace N4DS.Norme {
                 // Pas de chemin, mais URL Cloud: trouvé
                 if (string.IsNullOrWhiteSpace(this.ExeName))
                 {
-                    return !string.IsNullOrWhiteSpace(this.URLs.Cloud);                    
+                    return !string.IsNullOrWhiteSpace(this.URLs?.Cloud);                    
                 }
                 
                 return System.IO.File.Exists(this.Path);                
@@ -264,7 +268,7 @@ namespace N4DS.Norme {
         }
         public bool Equals(ControlToolDescription other)
         {
-            return this.Norme == other.Norme && this.ID.Equals(other.ID, System.StringComparison.InvariantCultureIgnoreCase);
+            return other != null && this.Norme == other.Norme && string.Equals(this.ID, other.ID, System.StringComparison.InvariantCultureIgnoreCase);
         }
         /// <remarks/>
         [System.Xml.Serialization.XmlArrayItemAttribute("DefaultPath", IsNullable=false)]

@@ -321,7 +321,7 @@ namespace N4DS.Norme {
         #region GENERATORS
 
         public Generator GetGenerator(GeneratorFormat g) {
-            foreach (Generator gen in this.Generators)
+            foreach (Generator gen in this.Generators ?? new Generator[0])
                 if (gen.Format == g)
                     return gen;
             return null;

@@ -526,7 +526,7 @@ namespace N4DS.Norme {
         private string ScriptUniqueID(ScriptType type, int id) {
             switch (type) {
                 case ScriptType.Calc:
-                    return String.Format("{0}_Calc", Code.Replace('.', '_'));
+                    return id < 0 ? String.Format("{0}_Calc", Code.Replace('.', '_')) : String.Format("{0}_Calc_{1}", Code.Replace('.', '_'), id);
                 case ScriptType.Constraint:
                     return String.Format("{0}_Constraint_{1}", Code.Replace('.', '_'), id);
                 default:
@@ -572,7 +572,7 @@ namespace N4DS.Norme {
         private Tools.Scripts.Script GetCalcScript(Value val, string pathname) {
             if (val != null && val.IsCalculated) {
                 Tools.Scripts.Script newScript = new Tools.Scripts.Script() {
-                        ID=ScriptUniqueID(ScriptType.Calc, 0),
+                        ID=ScriptUniqueID(ScriptType.Calc, FilterValues == null ? -1 : Array.IndexOf(FilterValues, val)),
                         Content=val.Script,
                         SourceFile=pathname
                 };

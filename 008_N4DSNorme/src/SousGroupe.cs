@@ -593,7 +593,7 @@ namespace N4DS.Norme
             if (SQL == null || Rubriques == null)
                 return null;
             IList<string> columns = new List<string>();
-            if (parent != null) {
+            if (parent != null && parent.SQL != null) {
                 columns.Add(String.Format(@"""{0}"" INTEGER", parent.SQLNameAsForeign));
             }
             columns.Add(@"""_Delayed"" INTEGER");
@@ -602,7 +602,7 @@ namespace N4DS.Norme
                 if (!String.IsNullOrEmpty(createStr))
                     columns.Add(createStr);
             }
-            if (parent != null) {
+            if (parent != null && parent.SQL != null) {
                 columns.Add(String.Format(
                     @"FOREIGN KEY(""{0}"") REFERENCES ""{1}""(ROWID)",
                     parent.SQLNameAsForeign, parent.SQL.Name));

@@ -458,7 +458,7 @@ namespace N4DS.ControlTool
                         case 'T': return LevelType.WarningFPOC;
                         case 'F': return LevelType.ErrorFPOC;
                         case 'V': return LevelType.WarningDSN;
-                        case 'M': return LevelType.WarningDSN;
+                        case 'M': return LevelType.ErrorDSN;
                     }
                     return LevelType.ErrorFPOC;
                 }

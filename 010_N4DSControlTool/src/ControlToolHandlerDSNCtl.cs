@@ -93,6 +93,7 @@ namespace N4DS.ControlTool
 									{
 										errors.Add( Description, grp, Convert( anomalie ) );
 										matched = true;
+										break;
 									}
 								}
 							}

@@ -65,6 +65,7 @@ namespace N4DS.ControlTool
                                     {
                                         errors.Add(Description, grp, Convert(anomalie));
                                         _new_errors_ = true;
+                                        break;
                                     }
                                 }
                             }

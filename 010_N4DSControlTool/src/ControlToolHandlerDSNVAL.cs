@@ -307,7 +307,11 @@ namespace N4DS.ControlTool
             process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { sortie += e.Data; };
             process.ErrorDataReceived += delegate(object sender, DataReceivedEventArgs e) { errors += e.Data; };
             if (process.Start())
+            {
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.WaitForExit();
+            }
 
             ResetPropertiesCaches();
         }
@@ -396,7 +400,12 @@ namespace N4DS.ControlTool
                             File.WriteAllText(filebilan, "Impossible de lancer DSN-val !");
                             return true;
                         }
-                        else if (exited == null)
+                        else if (exited != null)
+                        {
+                            process.BeginOutputReadLine();
+                            process.BeginErrorReadLine();
+                        }
+                        else
                         {
                             process.BeginOutputReadLine();
                             process.BeginErrorReadLine();

@@ -294,7 +294,7 @@ namespace ControlToolTests
       Assert.Equal(3, dsn.Lines.Count());
       File.WriteAllText(path, "Erreur d'exécution\r\nA;1;1;1;E1;3;S21;;;;;;;;\"T12 / x / y\"\r\nA;1;1;1;E1;3;S21;;;;;;;;\"F1 / x / y\"\r\nA;1;1;1;E1;3;S21;;;;;;;;\"M1 / x / y\"\r\nA;1;1;1;E1;3;S21;;;;;;;;\"V1 / x / y\"\r\nA;1;1;1;E1;3;S21;;;;;;;;\"X1 / x / y\"\r\n", Encoding.GetEncoding(1252));
       var fpoc = new CSVDSNFPOC(path);
-      Assert.Equal(new[] { CSVDSNFPOC.Anomalie.LevelType.WarningFPOC, CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC, CSVDSNFPOC.Anomalie.LevelType.WarningDSN, CSVDSNFPOC.Anomalie.LevelType.WarningDSN, CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC }, fpoc.Anomalies.Select(a => a.Level).ToArray());
+      Assert.Equal(new[] { CSVDSNFPOC.Anomalie.LevelType.WarningFPOC, CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC, CSVDSNFPOC.Anomalie.LevelType.ErrorDSN, CSVDSNFPOC.Anomalie.LevelType.WarningDSN, CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC }, fpoc.Anomalies.Select(a => a.Level).ToArray());
       Assert.Equal("Erreur d'exécution", fpoc.RunErrors.Single().Message);
       File.WriteAllText(path, "titre\r\nversion\r\ncolonnes\r\n1;x;S21.G00.30.001;NIR;1;C1;Bloquant;d;'185;du 01/02/2020 au 29/02/2020;m\r\n", Encoding.GetEncoding(1252));
       var aed = new CSVAED(path).Anomalies.Single();

@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
+using N4DS.Norme.ControlTools;
 using N4DS.Norme.File;
 using N4DS.Norme;
 using Xunit;
@@ -22,6 +26,9 @@ namespace NormeTests
       Assert.Equal(7, normes.ControlTools.Count());
       Assert.Equal("DSN (N4DS texte) (*.dsn)|*.dsn|DUCS (Coplat) (*.ducs)|*.ducs|Tous les types (*.*)|*.*", normes.GeneratedFileDialogFilter.Filter);
       Assert.Equal("Déclarations DSN (*.neodesebp)|*.neodesebp|Tous les types (*.*)|*.*", normes.DatabaseFileDialogFilter.Filter);
+      var database = normes.GetNormeFile("P20V01").DatabaseFileDialogFilter;
+      Assert.Equal(database.Filter, new Tools.FileFilter(database).Filter);
+      Assert.True(new Tools.FileFilter("DSN", "*.dsn;*.txt") { EveryFile = false }.IsAccepted("/tmp/dsn202002.txt"));
     }
 
     [Fact]
@@ -76,6 +83,37 @@ namespace NormeTests
       Assert.StartsWith("CREATE TABLE \"Envoi\"(\"_Delayed\" INTEGER, \"R001\" TEXT", norme.SQLCreateStrings);
       Assert.Equal("INSERT INTO \"Cotisation\"(\"_BaseAssujettieId\", \"_Delayed\", \"R001\", \"R002\", \"R003\", \"R004\") VALUES (@_BaseAssujettieId, @_Delayed, @R001, @R002, @R003, @R004)",
         cotisation.GetSQLInsertString(parent));
+    }
+
+    [Fact]
+    public void ANormeWithoutGeneratorsOrParentTableStillAnswersAndItsToolsSettingsAndModelsKeepTheirValues()
+    {
+      var path = Path.Combine(Sample.CopyNormes(), "P20V01.xml");
+      File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "<Generators>.*?</Generators>", "", RegexOptions.Singleline).Replace("<SQL Name=\"Versement\" />", ""));
+      var norme = Norme.Deserialize(path);
+      norme.Prepare(path);
+      Assert.Null(norme.GetGenerator(GeneratorFormat.N4DST));
+      Assert.Contains("CREATE TABLE \"Remuneration\"(\"_Delayed\" INTEGER", norme.SQLCreateStrings);
+
+      var clone = Sample.Norme.ControlTools.Single(t => t.ID == "DSNFPOCCLOUD").Clone();
+      Assert.True(clone.NeedFPOC && clone.NeedFPOCSpecified);
+
+      var settings = new SettingsHolder { Tools = new SettingsCollection(), After = "suite" };
+      settings.Tools.Tools.Add("DSNVAL", new Settings { Path = "/opt/dsnval.cmd" });
+      var serializer = new XmlSerializer(typeof(SettingsHolder));
+      var text = new StringWriter();
+      serializer.Serialize(text, settings);
+      var read = (SettingsHolder)serializer.Deserialize(new StringReader(text.ToString()));
+      Assert.Equal("/opt/dsnval.cmd", read.Tools.Tools["DSNVAL"].Path);
+      Assert.Equal("suite", read.After);
+
+      Assert.Single(new HashSet<N4DS.Norme.ModeleStimul.NodeStimul> { new N4DS.Norme.ModeleStimul.ModeleStimul("Etats\\A.mrt", "A.mrt"), new N4DS.Norme.ModeleStimul.ModeleStimul("etats\\a.mrt", "a.mrt") });
+    }
+
+    public class SettingsHolder
+    {
+      public SettingsCollection Tools;
+      public string After;
     }
 
     [Fact]

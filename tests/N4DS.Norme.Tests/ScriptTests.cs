@@ -59,6 +59,29 @@ namespace NormeTests
       Assert.Contains("Sett", File.ReadAllText(Path.Combine(ScriptsAssemblyGenerator.AssembliesDirectory, "errorsScript.txt")));
     }
 
+    [Fact]
+    public void EachCalculatedFilterValueOfARubriqueRunsItsOwnScript()
+    {
+      var dir = Sample.CopyNormes();
+      var path = Path.Combine(dir, "P20V01.xml");
+      var nom = "P20F" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+      File.WriteAllText(path, File.ReadAllText(path).Replace("<Nom>P20V01</Nom>", "<Nom>" + nom + "</Nom>").Replace("<Value Filter=\"nature=01\"><DefaultValue>01</DefaultValue></Value>",
+        "<Value Filter=\"nature=01\"><Script>Me.Set(\"S20.G00.05.010\", \"01\")\nReturn Nothing</Script></Value><Value Filter=\"nature=02\"><Script>Me.Set(\"S20.G00.05.010\", \"02\")\nReturn Nothing</Script></Value>"));
+      var normes = new N4DS.Norme.File.NormeFileCollection();
+      normes.DetectNormes(dir);
+      var normeFile = normes.GetNormeFile(nom);
+      normeFile.PrepareAssembly();
+
+      foreach (var nature in new[] { "01", "02" })
+      {
+        var context = new Context();
+        context.SetKey("nature", nature);
+        var values = new Values();
+        normeFile.Norme.GetRubrique("S20.G00.05.010").GetCalcProcessor(context, normeFile.Scripts, values).Apply();
+        Assert.Equal(nature, values.Headings["S20.G00.05.010"]);
+      }
+    }
+
     class DecimalProcessor : Processor
     {
       protected override string OnApply() => Get("S21.G00.78.004", enDataType.Decimal).GetType().Name;

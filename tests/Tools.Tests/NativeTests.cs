@@ -55,6 +55,13 @@ namespace ToolsTests
         Assert.Equal(25, mail.SendMailDirect());
         Assert.Equal("Destinataire incorrect", mail.GetLastError());
       }
+      using (var mail = new Mail())
+      {
+        mail.AddRecipientTo("paie@example.org");
+        for (int i = 0; i < 21; i++)
+          mail.AddAttachment(attachment);
+        Assert.Equal(9, mail.SendMailDirect());
+      }
       Assert.Single(Directory.GetFiles(outbox));
     }
 

@@ -53,6 +53,7 @@ namespace N4DS.Norme.ControlTools
                     reader.ReadEndElement(); 
                 }
             }
+            reader.Read();
         }
 
         public void WriteXml(XmlWriter writer)

@@ -23,7 +23,7 @@ namespace N4DS.Norme.Documentation
         #region Public properties
 
         public string Cahier { get { return Path.Combine(Path.GetDirectoryName(_csv.Path), _csv.Title.Cahier); } }
-        public Uri FillGuide { get { return new Uri(_csv.Title.FillGuide); } }
+        public Uri FillGuide { get { return String.IsNullOrEmpty(_csv.Title?.FillGuide) ? null : new Uri(_csv.Title.FillGuide); } }
 
         #endregion
 
@@ -39,7 +39,7 @@ namespace N4DS.Norme.Documentation
 
         public Uri FillGuideUri(string code) {
             DocumentationCSV.Line l;
-            if (_index.TryGetValue(code, out l) && !String.IsNullOrEmpty(l.FillGuide))
+            if (FillGuide != null && _index.TryGetValue(code, out l) && !String.IsNullOrEmpty(l.FillGuide))
                 return new Uri(FillGuide, l.FillGuide);
             else
                 return null;

@@ -95,7 +95,7 @@ namespace N4DS.Norme.ModeleStimul  {
         }
 
         public override int GetHashCode() {
-            return ID.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(ID);
         }
         #endregion
 

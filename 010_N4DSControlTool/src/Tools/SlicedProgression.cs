@@ -47,7 +47,7 @@ namespace Tools
 					this.Progress.CurrentValue = (int.MaxValue / this.SliceCount) * _CurrentSlice;
 				else if (_CurrentValue >= _SliceMaxValue)
 				{
-					if (_CurrentSlice < this.SliceCount)
+					if (_CurrentSlice >= this.SliceCount - 1)
 						this.Progress.CurrentValue = int.MaxValue;
 					else
 						this.Progress.CurrentValue = (int.MaxValue / this.SliceCount) * (_CurrentSlice + 1);

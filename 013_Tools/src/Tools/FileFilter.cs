@@ -39,6 +39,9 @@ namespace Tools
         /// </summary>
         public FileFilter (FileFilter other)
         {
+            this._everyFile = other._everyFile;
+            this._everyCompatible = other._everyCompatible;
+            this._showPatterns = other._showPatterns;
             this.Add (other);
         }
 
@@ -153,7 +156,7 @@ namespace Tools
             string name = System.IO.Path.GetFileName (pathname);
             foreach (KeyValuePair<string, string> pair in this._singleFilters)
             {
-                foreach (string sub in pair.Value.Split ('|'))
+                foreach (string sub in pair.Value.Split (';'))
                 {
                     string pat = sub.Replace (".", "\\.").Replace ("*", ".*").Replace ("?", ".");
                     System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex ("^" + pat + "$");

@@ -161,6 +161,9 @@ namespace PRIVIVAN.Framework.Common.Mail
 
 		private int SendMail(string strSubject, string strBody, int how)
 		{
+			if (attachments != null && attachments.Count > maxAttachments)
+				return LastError = (int)ReturnValue.MAPI_E_TOO_MANY_FILES;
+
 			// Permet des les recipients
 			List<MapiRecipDesc> recipients = new List<MapiRecipDesc>();
 
@@ -529,23 +532,23 @@ namespace PRIVIVAN.Framework.Common.Mail
 			/// <summary>
 			/// One or more unresolved or ambiguous recipient names were encountered while sending the message (MAPI_DIALOG was not set).
 			/// </summary>
-			MAPI_E_AMBIGUOUS_RECIPIENT = 0,
+			MAPI_E_AMBIGUOUS_RECIPIENT = 21,
 			/// <summary>
 			/// One or more file attachments in the originFiles array were not found.
 			/// </summary>
-			MAPI_E_ATTACHMENT_NOT_FOUND = 1,
+			MAPI_E_ATTACHMENT_NOT_FOUND = 11,
 			/// <summary>
 			/// One of the file attachments could not be opened (MAPI_DIALOG was not set). The bad file will be indicated by a nonnegative value in position. 
 			/// </summary>
-			MAPI_E_ATTACHMENT_OPEN_FAILURE = 2,
+			MAPI_E_ATTACHMENT_OPEN_FAILURE = 12,
 			/// <summary>
 			/// A recipient in recips has an invalid type in class.
 			/// </summary>
-			MAPI_E_BAD_RECIPTYPE = 3,
+			MAPI_E_BAD_RECIPTYPE = 15,
 			/// <summary>
 			/// Unspecified error occurred.
 			/// </summary>
-			MAPI_E_FAILURE = 4,
+			MAPI_E_FAILURE = 2,
 			/// <summary>
 			/// There was insufficient system memory to comply with the operation.
 			/// </summary>
@@ -553,12 +556,12 @@ namespace PRIVIVAN.Framework.Common.Mail
 			/// <summary>
 			/// One or more recipients were invalid (MAPI_DIALOG was not set).
 			/// </summary>
-			MAPI_E_INVALID_RECIPS = 6,
-			MAPI_E_LOGIN_FAILURE = 7,
+			MAPI_E_INVALID_RECIPS = 25,
+			MAPI_E_LOGIN_FAILURE = 3,
 			/// <summary>
 			/// The text of the message, note, exceeds the implementation's prescribed maximum text length.
 			/// </summary>
-			MAPI_E_TEXT_TOO_LARGE = 8,
+			MAPI_E_TEXT_TOO_LARGE = 18,
 			/// <summary>
 			/// More than the implementation-specified maximum limit of attachments were included in the message.
 			/// </summary>
@@ -570,12 +573,12 @@ namespace PRIVIVAN.Framework.Common.Mail
 			/// <summary>
 			/// Unable to resolve a recipient name (MAPI_DIALOG was not set). 
 			/// </summary>
-			MAPI_E_UNKNOWN_RECIPIENT = 11,
+			MAPI_E_UNKNOWN_RECIPIENT = 14,
 			/// <summary>
 			/// The user canceled one of the dialog boxes (the MAPI_DIALOG bit was set in the flags argument) before the message could be sent.
 			/// </summary>
-			MAPI_E_USER_ABORT = 12,
-			SUCCESS_SUCCESS = 13,
+			MAPI_E_USER_ABORT = 1,
+			SUCCESS_SUCCESS = 0,
 		}
 
 		private enum HowTo
