@@ -135,10 +135,11 @@ public class FileFormatDB : FileFormatBase
 
 		try
 		{
-			StreamWriter streamWriter = new StreamWriter( filePath, false, System.Text.Encoding.UTF8 );
-			XmlSerializer xmlSerializer = new XmlSerializer( typeof(Fichier) );
-			xmlSerializer.Serialize( streamWriter, this.Database );
-			streamWriter.Close();
+			using( StreamWriter streamWriter = new StreamWriter( filePath, false, System.Text.Encoding.UTF8 ) )
+			{
+				XmlSerializer xmlSerializer = new XmlSerializer( typeof(Fichier) );
+				xmlSerializer.Serialize( streamWriter, this.Database );
+			}
 		}
 		catch( FileNotFoundException ex )
 		{

@@ -122,7 +122,7 @@ namespace N4DS.File
                         currentGrp.Rubriques = new System.Collections.Generic.List<N4DS.Database.Rubrique>();
                     currentGrp.Rubriques.Add(previousRub);
 
-                    string sValue = values[1].Trim(new char[] { '\'' });
+                    string sValue = values.Length > 1 ? values[1].Trim(new char[] { '\'' }) : string.Empty;
                     previousRub.RuledValue = sValue;
                     switch (rub.Nature.Value)
                     {

@@ -123,6 +123,8 @@ namespace Tools.Form.TreeViewAspect
 
 		public bool IsMatchingRegex(string value)
 		{
+			if (this.MatchingRegex == null)
+				return false;
 			Match match = this.MatchingRegex.Match(value);
 			return match.Success;
 		}
@@ -177,17 +179,19 @@ namespace Tools.Form.TreeViewAspect
 			this.configContent = new Configuration();
 			try
 			{
-				StreamReader reader = new StreamReader(this.configFilePath);
-				XmlTextReader xmlReader = new XmlTextReader(reader);
-				xmlReader.XmlResolver = null;
-				XmlSerializer serializer = new XmlSerializer(typeof(Configuration));
-				if (serializer.CanDeserialize(xmlReader))
+				using (StreamReader reader = new StreamReader(this.configFilePath))
+				using (XmlTextReader xmlReader = new XmlTextReader(reader))
 				{
-					this.configContent = (Configuration)serializer.Deserialize(xmlReader);
-				}
-				else
-				{
-					return;
+					xmlReader.XmlResolver = null;
+					XmlSerializer serializer = new XmlSerializer(typeof(Configuration));
+					if (serializer.CanDeserialize(xmlReader))
+					{
+						this.configContent = (Configuration)serializer.Deserialize(xmlReader);
+					}
+					else
+					{
+						return;
+					}
 				}
 			}
 			catch(IOException)

@@ -18,12 +18,14 @@ namespace N4DS.File.SourceAnalyzer
 		{
             try
             {
-                StreamReader sr = new StreamReader(filePath);
-                XmlReader reader = new XmlTextReader(sr) { XmlResolver = null };
-                if (reader.ReadToDescendant("Norme", "http://tempuri.org/N4DSDatabase.xsd") == false)
-                    return null;
-                string norme = reader.ReadString();
-                return Normes.GetNormeFile(norme);
+                using (StreamReader sr = new StreamReader(filePath))
+                using (XmlReader reader = new XmlTextReader(sr) { XmlResolver = null })
+                {
+                    if (reader.ReadToDescendant("Norme", "http://tempuri.org/N4DSDatabase.xsd") == false)
+                        return null;
+                    string norme = reader.ReadString();
+                    return Normes.GetNormeFile(norme);
+                }
             }
             catch (IOException)
             {

@@ -23,26 +23,28 @@ namespace N4DS.File.SourceAnalyzer
 
             try
             {
-                StreamReader sr = new StreamReader(filePath, System.Text.Encoding.GetEncoding("ISO-8859-1"));
-                int i = 0;
-                while (i < 1000 && normeFind == false && (line = sr.ReadLine()) != null)
+                using (StreamReader sr = new StreamReader(filePath, System.Text.Encoding.GetEncoding("ISO-8859-1")))
                 {
-                    string[] split = line.Split(',');
-                    if (split.Length >= 2)
+                    int i = 0;
+                    while (i < 1000 && normeFind == false && (line = sr.ReadLine()) != null)
                     {
-                        string rub = split[0].Trim();
-                        string norme = split[1].Trim().Trim('\'');
-                        if (NormeRubs.IndexOf(rub) != -1)
+                        string[] split = line.Split(',');
+                        if (split.Length >= 2)
                         {
-                            NormeFile file = Normes.GetNormeFile(norme);
-                            if (file != null)
+                            string rub = split[0].Trim();
+                            string norme = split[1].Trim().Trim('\'');
+                            if (NormeRubs.IndexOf(rub) != -1)
                             {
-                                normeFind = true;
-                                normeFile = file;
+                                NormeFile file = Normes.GetNormeFile(norme);
+                                if (file != null)
+                                {
+                                    normeFind = true;
+                                    normeFile = file;
+                                }
                             }
                         }
+                        i++;
                     }
-                    i++;
                 }
             }
             catch (Exception)

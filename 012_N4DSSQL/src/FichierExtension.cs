@@ -132,6 +132,8 @@ namespace N4DS.SQL
                         catch (SQLiteException)
                         {
                             sqlTransaction.Rollback();
+                            declaration.NotifyPopulateSQLEnd(null);
+                            return false;
                         }
                     }
                 }

@@ -24,7 +24,15 @@ namespace N4DS.SQL
         {
             if (File.Exists(dbPath))
             {
-                File.Delete(dbPath);
+                try
+                {
+                    File.Delete(dbPath);
+                }
+                catch (IOException)
+                {
+                    // File may be occupied by another thread or process
+                    return false;
+                }
             }
 
             try

@@ -328,9 +328,10 @@ namespace b
                 d.ProxyAddress = new global::System.Uri(new global::System.String(*((sbyte**)(((sbyte*) proxyDefault) + 4))));
                 d.BypassProxyOnLocal = *((bool*)(((sbyte*) proxyDefault) + 24));
 
+                bool https = global::System.String.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase);
                 if (*((bool*)(((sbyte*) proxyDefault) + 12)))
                 {
-                    d.Security.Mode = BasicHttpSecurityMode.Transport;
+                    d.Security.Mode = https ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.TransportCredentialOnly;
                     d.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
                     d.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
                     d.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
@@ -338,7 +339,7 @@ namespace b
                 }
                 else
                 {
-                  d.Security.Mode = BasicHttpSecurityMode.Transport;
+                  d.Security.Mode = https ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None;
                   d.Security.Message.ClientCredentialType = BasicHttpMessageCredentialType.UserName;
                   d.Security.Message.AlgorithmSuite = System.ServiceModel.Security.SecurityAlgorithmSuite.Default;
                   d.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
@@ -407,7 +408,7 @@ namespace b
         { delete(*((void**)(((sbyte*) d) + 0))); delete(*((void**)(((sbyte*) d) + 4))); delete(*((void**)(((sbyte*) d) + 12))); }
 
         internal static unsafe EFolderContract* ConstructFolderContract(EFolderContract* d, EFolderContract* other)
-        { CopyFolderContract(d, other); return d; }
+        { ConstructFolderContract(d); CopyFolderContract(d, other); return d; }
 
         internal static unsafe void SetFolderName(EFolderContract* d, sbyte* kszValue)
         { CopyString(((sbyte**)d), kszValue); }
@@ -446,7 +447,7 @@ namespace b
         {}
 
         internal static unsafe ETokenContract* ConstructTokenContract(ETokenContract* d)
-        { return d; }
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
 
         internal static unsafe void DestroyTokenContract(ETokenContract* d)
         {}

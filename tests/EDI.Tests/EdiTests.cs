@@ -95,22 +95,31 @@ namespace EdiTests
       Assert.False(other.DemandeAccuse("100001", DeclarationEDI.TypePiece.Ads));
       Assert.Equal("Ce numéro n'appartient pas au compte.", other.LastErrorMessage);
       Assert.Equal("Accusé de dépôt", QEncode.Decode("=?UTF-8?Q?Accus=C3=A9_de_d=C3=A9p=C3=B4t?="));
+      Assert.Equal("Accusé de dépôt", QEncode.Decode("=?utf-8?q?Accus=C3=A9_de_d=C3=A9p=C3=B4t?="));
+      Assert.Equal("dsn_202002.dsn", QEncode.Decode("=?ISO-8859-15?B?" + Convert.ToBase64String(Encoding.ASCII.GetBytes("dsn_202002.dsn")) + "?="));
+      Assert.Equal("=?UTF-8?B?pas de la base 64?=", QEncode.Decode("=?UTF-8?B?pas de la base 64?="));
+      Assert.Equal("=?UTF-8?Q?sans_fin", QEncode.Decode("=?UTF-8?Q?sans_fin"));
     }
 
     [Fact]
     public void AHandMadeAnswerWithRefusedDeclarationsReadsAsAFault()
     {
       string B64(string s) => Convert.ToBase64String(Encoding.UTF8.GetBytes(s));
-      var mime = string.Join("\r\n", "Date: Mon, 02 Mar 2020 10:15:00 +0100 (CET)", "Subject: Avis", "MIME-Version: 1.0", "Content-Type: multipart/mixed; boundary=\"OUT\"", "",
-        "--OUT", "Content-Type: multipart/mixed; boundary=\"IN\"", "", "--IN", "Content-Type: text/plain; charset=\"UTF-8\"", "Content-Transfer-Encoding: quoted-printable", "", "Refus",
-        "--IN", "Content-Type: application/edifact; name=a.edi", "Content-Transfer-Encoding: base64", "Content-Disposition: attachment; filename=a.edi", "", B64("NAD+DT+X'RFF+ACD:INCONN'"),
+      string Mime(string bodyEncoding, string body, string ediHeader, string link) => string.Join("\r\n", "Date: Mon, 02 Mar 2020 10:15:00 +0100 (CET)", "Subject: Avis", "MIME-Version: 1.0", "Content-Type: multipart/mixed; boundary=\"OUT\"", "",
+        "--OUT", "Content-Type: multipart/mixed; boundary=\"IN\"", "", "--IN", "Content-Type: text/plain; charset=\"UTF-8\"", "Content-Transfer-Encoding: " + bodyEncoding, "", body,
+        "--IN", "Content-Type: application/edifact; name=a.edi", "Content-Transfer-Encoding: base64", "Content-Disposition: attachment; filename=a.edi" + ediHeader, "", B64("NAD+DT+X'RFF+ACD:INCONN'"),
         "--IN", "Content-Type: text/xml; name=avis.xml", "Content-Transfer-Encoding: base64", "Content-Disposition: attachment; filename=avis.xml", "",
-        B64("<avisConformiteSigne><nbDecl>2</nbDecl><nbDeclOk>0</nbDeclOk><nbDeclKo>2</nbDeclKo></avisConformiteSigne>"), "--IN--", "--OUT--", "");
-      var response = new ResponseUtils(mime);
+        B64("<avisConformiteSigne>" + link + "<nbDecl>2</nbDecl><nbDeclOk>0</nbDeclOk><nbDeclKo>2</nbDeclKo></avisConformiteSigne>"), "--IN--", "--OUT--", "");
+      var response = new ResponseUtils(Mime("quoted-printable", "Refus", "", ""));
       Assert.Equal(ResponseUtils.eReturns.Fault, response.FaultStatus);
       Assert.Equal("INCONN", response.RofNumber);
       Assert.False(response.IsRofValid);
       Assert.Equal(new DateTime(2020, 3, 2), response.Date.Date);
+
+      var other = new ResponseUtils(Mime("base64", B64("Refusée"), "\r\nContent-ID: <a>", "<lienProfond>https://x/suivi?a=1&amp;b=2</lienProfond>"));
+      Assert.Equal("Refusée", other.MessageBody.TrimEnd());
+      Assert.StartsWith("Content-ID: <a>", other.EdiFile);
+      Assert.Equal("https://x/suivi?a=1&b=2", other.DeepLink);
     }
 
     [Fact]

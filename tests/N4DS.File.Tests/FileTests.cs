@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -44,6 +45,10 @@ namespace FileTests
       Assert.Equal("P20V01", text.Norme.Nom);
       var old = Path.Combine(Sample.Root, "Dossiers", "Ancien Dossier", "Paye.2020", "Bases NEODeS", "DSN Mensuelle", "dsn202002.neodesebp");
       Assert.Null(new StandardDetector(Sample.Normes, old).Analyze());
+      var ls = Process.Start(new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd") { UseShellExecute = false, RedirectStandardOutput = true });
+      var open = ls.StandardOutput.ReadToEnd();
+      Assert.DoesNotContain(Path.GetFileName(Sample.Garage("01")), open);
+      Assert.DoesNotContain(Path.GetFileName(Sample.GarageText), open);
     }
 
     [Fact]
@@ -69,6 +74,7 @@ namespace FileTests
       var path = Path.Combine(dir, "dsn.dsn");
       var lines = File.ReadAllLines(Sample.GarageText, Latin1).ToList();
       lines.Insert(12, "S10.G00.01.099,'inconnue'");
+      lines.Insert(13, "S10.G00.01.005");
       File.WriteAllLines(path, lines, Latin1);
 
       var format = Import(path);
@@ -171,7 +177,10 @@ namespace FileTests
         Assert.Equal("2161", Scalar("SELECT R008 FROM Contrat WHERE R009 = '00001'"));
         Assert.Equal("08:30", Scalar("SELECT R098 FROM Contrat WHERE R009 = '00001'"));
         Assert.Equal("Cotisation Assurance Maladie", Scalar("SELECT Description FROM ListeCodecot WHERE Code = '075'"));
+        new SQLiteCommand("ALTER TABLE Contrat RENAME TO Ancien", connection).ExecuteNonQuery();
       }
+      Assert.False(db.PopulateSQLiteDBData(Path.Combine(Sample.TempDir(), "echec.db3"), path));
+      Assert.Null(notified);
     }
   }
 }

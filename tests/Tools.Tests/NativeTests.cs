@@ -133,6 +133,15 @@ namespace ToolsTests
       }
       Assert.Equal(new[] { "Images : 4", "S10.G00.00 : image 0", "S21.G00.30 : image 1", "S21.G00.81 : image 2", "S20.G00.05 : image 3" },
         output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+
+      var dir = TempDir();
+      var images = Path.Combine(Repo, "stubs", "Paie", "EditeurDeclarations", "Images");
+      foreach (var file in Directory.GetFiles(images))
+        File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+      var config = Path.Combine(dir, "ImagesConfig.xml");
+      File.WriteAllText(config, File.ReadAllText(config).Replace("<ImageLinks>", "<ImageLinks><ImageLink><SubgroupMask></SubgroupMask><ImageFilePath>envoi.png</ImageFilePath></ImageLink>"));
+      var withoutMask = new Tools.Form.TreeViewAspect.TreeViewImages(config);
+      Assert.NotEqual(withoutMask.GetImageKey("S99.G00.00"), withoutMask.GetImageKey("S21.G00.30"));
     }
   }
 }

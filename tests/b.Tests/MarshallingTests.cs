@@ -74,6 +74,9 @@ public unsafe class MarshallingTests
             Assert.Equal(new Uri("http://proxy.local:3128/"), proxied.ProxyAddress);
             Assert.True(proxied.BypassProxyOnLocal);
             Assert.False(proxied.UseDefaultWebProxy);
+            Assert.Equal(BasicHttpSecurityMode.None, ((BasicHttpBinding)Module1.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
+            proxy[12] = 1;
+            Assert.Equal(BasicHttpSecurityMode.TransportCredentialOnly, ((BasicHttpBinding)Module1.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
         }
     }
 

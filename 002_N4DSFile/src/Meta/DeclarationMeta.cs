@@ -148,10 +148,11 @@ public class DeclarationMeta
 	{
 		try
 		{
-			StreamWriter streamWriter = new StreamWriter( filePath, false, System.Text.Encoding.UTF8 );
-			XmlSerializer xmlSerializer = new XmlSerializer( typeof(DeclarationMeta) );
-			xmlSerializer.Serialize( streamWriter, this );
-			streamWriter.Close();
+			using( StreamWriter streamWriter = new StreamWriter( filePath, false, System.Text.Encoding.UTF8 ) )
+			{
+				XmlSerializer xmlSerializer = new XmlSerializer( typeof(DeclarationMeta) );
+				xmlSerializer.Serialize( streamWriter, this );
+			}
 		}
 		catch( FileNotFoundException )
 		{

@@ -387,11 +387,10 @@ namespace PRIVIVAN.EDI.WebService
                             this.Attachements [1].Substring ( this.Attachements [1].IndexOf ( "\r\n\r\n" ) + Eol.Length * 2 ),
                             cte );
 
-                        // The check is case-sensitive, so a charset of utf-8 skips it. The decoded
-                        // text is turned back into bytes with the system default code page and
-                        // those bytes are read as UTF-8, which rebuilds characters whose UTF-8
-                        // bytes were each held as one character.
-                        if ( this.charset != null && this.charset.Contains ( "UTF-8" ) )
+                        // Quoted-printable text holds each UTF-8 byte as one character: it is turned
+                        // back into bytes with code page 1252 and those bytes are read as UTF-8.
+                        // Base64 text is already read as UTF-8 by Decode.
+                        if ( this.charset != null && this.charset.ToUpperInvariant ().Contains ( "UTF-8" ) && cte != "base64" )
                         {
                             return Encoding.UTF8.GetString (
                                 Encoding.GetEncoding ( 1252 ).GetBytes ( content )
@@ -489,10 +488,8 @@ namespace PRIVIVAN.EDI.WebService
                 {
                     XmlNode root = AvisReader.SelectSingleNode ( "/*" );
 
-                    // InnerXml returns text as written in the XML, so an & inside the link comes
-                    // back escaped as &amp;.
                     if ( root != null && root ["lienProfond"] != null )
-                        return root ["lienProfond"].InnerXml;
+                        return root ["lienProfond"].InnerText;
                     else
                         return string.Empty;
                 }
@@ -877,6 +874,10 @@ namespace PRIVIVAN.EDI.WebService
                     return Encoding.GetEncoding ( "utf-8" ).GetString ( Convert.FromBase64String ( content ) );
                 }
                 catch ( ArgumentException )
+                {
+                    return content;
+                }
+                catch ( FormatException )
                 {
                     return content;
                 }

@@ -266,6 +266,7 @@ namespace PRIVIVAN.EDI.WebService
             }
             catch (ArgumentException e)
             {
+                LastError = string.Empty;
                 NetError = e.Message;
                 return false;
             }

@@ -7,6 +7,7 @@
  * up every time.
  */
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text;
 
@@ -23,8 +24,8 @@ namespace PRIVIVAN.CapitalAsset.Module.Common.Helpers
         /// Caches are keyed by value only, so once filled they keep the string of the UI culture
         /// current at first lookup and ignore later culture changes and Enums.Culture.
         /// </summary>
-        private static readonly Dictionary<Enum, string> enumStringValues = new Dictionary<Enum, string>();
-        private static readonly Dictionary<Enum, string> enumLabelValues = new Dictionary<Enum, string>();
+        private static readonly ConcurrentDictionary<Enum, string> enumStringValues = new ConcurrentDictionary<Enum, string>();
+        private static readonly ConcurrentDictionary<Enum, string> enumLabelValues = new ConcurrentDictionary<Enum, string>();
 
         public static string GetEnumStringValue( Enum value )
         {
@@ -54,7 +55,7 @@ namespace PRIVIVAN.CapitalAsset.Module.Common.Helpers
                     stringValue = value.ToString();
                 }
 
-                enumStringValues.Add( value, stringValue );
+                enumStringValues.TryAdd( value, stringValue );
             }
 
             return stringValue;
@@ -167,7 +168,7 @@ namespace PRIVIVAN.CapitalAsset.Module.Common.Helpers
                     labelValue = value.ToString();
                 }
 
-                enumLabelValues.Add( value, labelValue );
+                enumLabelValues.TryAdd( value, labelValue );
             }
 
             return labelValue;
