@@ -120,10 +120,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
 
         internal static unsafe EUserContractCollection* ConstructUserContractCollection(EUserContractCollection* d, EUserContractCollection* other)
-        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; ck(d, other); return d; }
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyUserContracts(d, other); return d; }
 
         internal static unsafe void DestroyUserContractCollection(EUserContractCollection* d)
-        { EUserContract* g = *((EUserContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cm(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EUserContract* g = *((EUserContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteUserContracts(g, ((uint)(3))); else m = ((void*)(0)); }
 
         internal static unsafe EUserContract* GetUserContract(EUserContractCollection* d, uint pos)
         { EUserContract* g = ((EUserContract*)(((sbyte*)(*((EUserContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(20))))))); return g; }
@@ -132,10 +132,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
 
         internal static unsafe EFileContractCollection* ConstructFileContractCollection(EFileContractCollection* d, EFileContractCollection* other)
-        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; cq(d, other); return d; }
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyFileContracts(d, other); return d; }
 
         internal static unsafe void DestroyFileContractCollection(EFileContractCollection* d)
-        { EFileContract* g = *((EFileContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cs(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EFileContract* g = *((EFileContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteFileContracts(g, ((uint)(3))); else m = ((void*)(0)); }
 
         internal static unsafe EFileContract* GetFileContract(EFileContractCollection* d, uint pos)
         { EFileContract* g = ((EFileContract*)(((sbyte*)(*((EFileContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(8))))))); return g; }
@@ -144,10 +144,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
 
         internal static unsafe EDocumentContractCollection* ConstructDocumentContractCollection(EDocumentContractCollection* d, EDocumentContractCollection* other)
-        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; cw(d, other); return d; }
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyDocumentContracts(d, other); return d; }
 
         internal static unsafe void DestroyDocumentContractCollection(EDocumentContractCollection* d)
-        { EDocumentContract* g = *((EDocumentContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = cy(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EDocumentContract* g = *((EDocumentContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteDocumentContracts(g, ((uint)(3))); else m = ((void*)(0)); }
 
         internal static unsafe EDocumentContract* GetDocumentContract(EDocumentContractCollection* d, uint pos)
         { EDocumentContract* g = ((EDocumentContract*)(((sbyte*)(*((EDocumentContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(44))))))); return g; }
@@ -156,7 +156,7 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
 
         internal static unsafe EStringCollection* ConstructStringCollection(EStringCollection* d, EStringCollection* other)
-        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; dc(d, other); return d; }
+        { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyStrings(d, other); return d; }
 
         internal static unsafe EApplicationInfo* ConstructApplicationInfo(EApplicationInfo* d)
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; *((int*)(((sbyte*) d) + 20)) = 0; *((int*)(((sbyte*) d) + 24)) = 0; *((int*)(((sbyte*) d) + 28)) = 0; return d; }
@@ -204,22 +204,22 @@ namespace b
         internal static unsafe void SetExceptionMessage(SyveNorException* d, sbyte* kszMessage)
         { delete(*((void**)(((sbyte*) d) + 4))); if ((kszMessage != null)) { int g = (((int)(strlen(kszMessage))) + 1); sbyte* m = ((sbyte*)(@new(((uint)(g))))); *((sbyte**)(((sbyte*) d) + 4)) = m; strcpy_s(*((sbyte**)(((sbyte*) d) + 4)), ((uint)(g)), kszMessage); } else *((int*)(((sbyte*) d) + 4)) = 0; }
 
-        internal static unsafe void* DeletePublishingServiceHolder(c* d, uint g)
+        internal static unsafe void* DeletePublishingServiceHolder(PublishingServiceHolder* d, uint g)
         { DestroyPublishingServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
 
         internal static unsafe void* DeleteAuthenticationContract(EAuthenticationContract* d, uint g)
         { DestroyAuthenticationContract(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
 
-        internal static unsafe c* ConstructPublishingServiceHolder(c* d, global::WSPublishing.IPublishingService t)
+        internal static unsafe PublishingServiceHolder* ConstructPublishingServiceHolder(PublishingServiceHolder* d, global::WSPublishing.IPublishingService t)
         { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
 
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.Security.SecurityCritical]
-        internal static unsafe void DestroyPublishingServiceHolder(c* d)
+        internal static unsafe void DestroyPublishingServiceHolder(PublishingServiceHolder* d)
         { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
 
         [global::System.Security.SecuritySafeCritical]
-        internal static unsafe global::WSPublishing.IPublishingService GetPublishingService(c* d)
+        internal static unsafe global::WSPublishing.IPublishingService GetPublishingService(PublishingServiceHolder* d)
         { global::WSPublishing.IPublishingService g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSPublishing.IPublishingService)(t.Target)); return g; }
 
         internal static unsafe EAuthenticationContract* ConstructAuthenticationContract(EAuthenticationContract* d)
@@ -461,19 +461,19 @@ namespace b
         internal static unsafe void SetUploadDocumentName(EUploadFileContract* d, sbyte* kszMessage)
         { CopyString(((sbyte**)d), kszMessage); }
 
-        internal static unsafe void* DeleteUploadServiceHolder(j* d, uint g)
+        internal static unsafe void* DeleteUploadServiceHolder(UploadServiceHolder* d, uint g)
         { DestroyUploadServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
 
-        internal static unsafe j* ConstructUploadServiceHolder(j* d, global::WSUpload.UploadServiceClient t)
+        internal static unsafe UploadServiceHolder* ConstructUploadServiceHolder(UploadServiceHolder* d, global::WSUpload.UploadServiceClient t)
         { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
 
         [global::System.Diagnostics.DebuggerStepThroughAttribute()]
         [global::System.Security.SecurityCritical]
-        internal static unsafe void DestroyUploadServiceHolder(j* d)
+        internal static unsafe void DestroyUploadServiceHolder(UploadServiceHolder* d)
         { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
 
         [global::System.Security.SecuritySafeCritical]
-        internal static unsafe global::WSUpload.UploadServiceClient GetUploadService(j* d)
+        internal static unsafe global::WSUpload.UploadServiceClient GetUploadService(UploadServiceHolder* d)
         { global::WSUpload.UploadServiceClient g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSUpload.UploadServiceClient)(t.Target)); return g; }
 
         internal static unsafe EUserContract* ConstructUserContract(EUserContract* d)

@@ -22,9 +22,9 @@ namespace b
     [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct _s__ThrowInfo { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct LanguageSupport { }
     /// <summary>Holds a GCHandle (4 bytes on the native side).</summary>
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct o { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct c { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct j { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct MessageHolder { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct PublishingServiceHolder { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct UploadServiceHolder { }
 
     [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct SyveNorDateTime { }
     [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct EApplicationInfo { }
@@ -80,47 +80,46 @@ namespace b
         internal static uint __native_dllmain_reason = uint.MaxValue;
         internal static uint __native_vcclrit_reason = uint.MaxValue;
         internal static __enative_startup_state __native_startup_state;
-        // Module initialized (bh), default domain flag (bi), process initialized (bj), CRT started (bs),
-        // domains using the module (bk), exit list size (bw), exit list bounds (bx, bz).
-        internal static bool bh, bi, bj, bs;
-        internal static int bk;
-        internal static uint bw;
-        internal static unsafe delegate*<void>* bx;
-        internal static unsafe delegate*<void>* bz;
+        // The process-wide state: flags, the number of domains using the module and the process exit list.
+        internal static bool moduleInitialized, defaultDomainInitialized, processInitialized, crtStarted;
+        internal static int domainCount;
+        internal static uint __exit_list_size;
+        internal static unsafe delegate*<void>* __onexitbegin_m;
+        internal static unsafe delegate*<void>* __onexitend_m;
 
         /// <summary>Whether the module runs in the process's default application domain.</summary>
-        internal static bool hn() => AppDomain.CurrentDomain.IsDefaultAppDomain();
+        internal static bool IsDefaultDomain() => AppDomain.CurrentDomain.IsDefaultAppDomain();
 
         /// <summary>Whether the module is initialized per application domain (in a non-default domain).</summary>
-        internal static bool ho() => !AppDomain.CurrentDomain.IsDefaultAppDomain();
+        internal static bool InitializesPerDomain() => !AppDomain.CurrentDomain.IsDefaultAppDomain();
 
         /// <summary>Marks the default domain as initialized.</summary>
-        internal static void hr() => bi = true;
+        internal static void MarkDefaultDomainInitialized() => defaultDomainInitialized = true;
 
-        internal static unsafe void ig(LanguageSupport* d) => bh = true;
+        internal static unsafe void MarkModuleInitialized(LanguageSupport* d) => moduleInitialized = true;
 
         /// <summary>Last domain gone: the process-wide state is reset.</summary>
-        internal static void ij()
+        internal static void ResetProcessState()
         {
-            bj = false;
+            processInitialized = false;
             __native_startup_state = __enative_startup_state.__uninitialized;
         }
 
-        internal static void _app_exit_callback() => bw = 0;
+        internal static void _app_exit_callback() => __exit_list_size = 0;
 
-        internal static void _exit_callback() => bw = 0;
+        internal static void _exit_callback() => __exit_list_size = 0;
 
         static GCHandle lockObject;
 
-        internal static void iy(object value)
+        internal static void AllocateLockObject(object value)
         {
-            ja();
+            FreeLockObject();
             lockObject = GCHandle.Alloc(value);
         }
 
-        internal static object iz() => lockObject.IsAllocated ? lockObject.Target : null;
+        internal static object GetLockObject() => lockObject.IsAllocated ? lockObject.Target : null;
 
-        internal static void ja()
+        internal static void FreeLockObject()
         {
             if (lockObject.IsAllocated)
                 lockObject.Free();
@@ -143,13 +142,13 @@ namespace b
         }
 
         // Vector copies of the collections and vector deletes of their items.
-        internal static unsafe void ck(EUserContractCollection* d, EUserContractCollection* other) => CopyCollection<EUserContract>((byte*)d, (byte*)other);
-        internal static unsafe void* cm(EUserContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void cq(EFileContractCollection* d, EFileContractCollection* other) => CopyCollection<EFileContract>((byte*)d, (byte*)other);
-        internal static unsafe void* cs(EFileContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void cw(EDocumentContractCollection* d, EDocumentContractCollection* other) => CopyCollection<EDocumentContract>((byte*)d, (byte*)other);
-        internal static unsafe void* cy(EDocumentContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void dc(EStringCollection* d, EStringCollection* other) => CopyCollection<IntPtr>((byte*)d, (byte*)other);
+        internal static unsafe void CopyUserContracts(EUserContractCollection* d, EUserContractCollection* other) => CopyCollection<EUserContract>((byte*)d, (byte*)other);
+        internal static unsafe void* DeleteUserContracts(EUserContract* g, uint flags) => DeleteVector(g, flags);
+        internal static unsafe void CopyFileContracts(EFileContractCollection* d, EFileContractCollection* other) => CopyCollection<EFileContract>((byte*)d, (byte*)other);
+        internal static unsafe void* DeleteFileContracts(EFileContract* g, uint flags) => DeleteVector(g, flags);
+        internal static unsafe void CopyDocumentContracts(EDocumentContractCollection* d, EDocumentContractCollection* other) => CopyCollection<EDocumentContract>((byte*)d, (byte*)other);
+        internal static unsafe void* DeleteDocumentContracts(EDocumentContract* g, uint flags) => DeleteVector(g, flags);
+        internal static unsafe void CopyStrings(EStringCollection* d, EStringCollection* other) => CopyCollection<IntPtr>((byte*)d, (byte*)other);
     }
 }
 

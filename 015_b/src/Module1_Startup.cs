@@ -70,11 +70,11 @@ namespace b
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool NeedsInitialization()
-        { int num; if ((hn() && !bh)) num = 1; else if ((ho() && (!bj && ((int) __native_startup_state == 0)))) num = 1; else num = 0; return Convert.ToBoolean(num); }
+        { int num; if ((IsDefaultDomain() && !moduleInitialized)) num = 1; else if ((InitializesPerDomain() && (!processInitialized && ((int) __native_startup_state == 0)))) num = 1; else num = 0; return Convert.ToBoolean(num); }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool GetModuleFlag()
-        { return bi; }
+        { return defaultDomainInitialized; }
 
         internal static void ResetInitialized()
         { initialized = 0; }
@@ -99,12 +99,12 @@ namespace b
 
         [SecurityCritical]
         internal static unsafe void InitializeDefaultDomain(LanguageSupport* d)
-        { SetHolderMessage(((o*)d), "The C++ module failed to load while attempting to initialize the default appdomain.\n"); hr(); }
+        { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load while attempting to initialize the default appdomain.\n"); MarkDefaultDomainInitialized(); }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe void InitializeUnloadEvents(LanguageSupport* d)
-        { SetHolderMessage(((o*)d), "The C++ module failed to load during registration for the unload events.\n"); RegisterUnloadHandler(new EventHandler(OnDomainUnload)); }
+        { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load during registration for the unload events.\n"); RegisterUnloadHandler(new EventHandler(OnDomainUnload)); }
 
         [SecurityCritical]
         internal static void CallAppExitCallback()
@@ -112,30 +112,30 @@ namespace b
 
         [SecurityCritical]
         internal static unsafe int ExitCallback(void* cookie)
-        { _exit_callback(); bh = false; if (bs) { _cexit(); __native_startup_state = ((__enative_startup_state) 0); bs = false; } bj = false; return 0; }
+        { _exit_callback(); moduleInitialized = false; if (crtStarted) { _cexit(); __native_startup_state = ((__enative_startup_state) 0); crtStarted = false; } processInitialized = false; return 0; }
 
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [PrePrepareMethod]
         [SecurityCritical]
         internal static void OnDomainUnload(object source, EventArgs arguments)
-        { if (((initialized != 0) && (Interlocked.Exchange(ref uninitialized, 1) == 0))) { bool num = Interlocked.Decrement(ref bk) == 0; CallAppExitCallback(); if (num) ij(); } }
+        { if (((initialized != 0) && (Interlocked.Exchange(ref uninitialized, 1) == 0))) { bool num = Interlocked.Decrement(ref domainCount) == 0; CallAppExitCallback(); if (num) ResetProcessState(); } }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         internal static unsafe void CleanupAfterFailure(LanguageSupport* d, Exception innerException)
-        { try { bool num = (System.Threading.Interlocked.Decrement(ref bk) == 0); CallAppExitCallback(); if (num) ij(); }
+        { try { bool num = (System.Threading.Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (num) ResetProcessState(); }
         catch (Exception exception)
         { ThrowNestedLoadException(innerException, exception); } catch
         { ThrowNestedLoadException(innerException, null); } }
 
         [SecurityCritical]
         internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* d)
-        { ConstructMessageHolder(((o*)d)); return d; }
+        { ConstructMessageHolder(((MessageHolder*)d)); return d; }
 
         [SecurityCritical]
         internal static unsafe void DestroyLanguageSupport(LanguageSupport* d)
-        { DestroyMessageHolder(((o*)d)); }
+        { DestroyMessageHolder(((MessageHolder*)d)); }
 
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -145,38 +145,38 @@ namespace b
             bool flag = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
-            { SetHolderMessage(((o*)d), "The C++ module failed to load.\n");
+            { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load.\n");
                 RuntimeHelpers.PrepareConstrainedRegions();
                 try
                 { }
                 finally
-                { System.Threading.Interlocked.Increment(ref bk); flag = true; }
-                    ig(d);
+                { System.Threading.Interlocked.Increment(ref domainCount); flag = true; }
+                    MarkModuleInitialized(d);
             }
             catch (Exception exception)
-            { if (flag) CleanupAfterFailure(d, exception); ThrowLoadException(GetHolderMessage(((o*)d)), exception); }
+            { if (flag) CleanupAfterFailure(d, exception); ThrowLoadException(GetHolderMessage(((MessageHolder*)d)), exception); }
 
             catch
-            { if (flag) CleanupAfterFailure(d, null); ThrowLoadException(GetHolderMessage(((o*)d)), null); }
+            { if (flag) CleanupAfterFailure(d, null); ThrowLoadException(GetHolderMessage(((MessageHolder*)d)), null); }
         }
 
         [SecuritySafeCritical]
         [DebuggerStepThrough]
-        internal static unsafe o* ConstructMessageHolder(o* d)
+        internal static unsafe MessageHolder* ConstructMessageHolder(MessageHolder* d)
         { global::System.IntPtr g = ((global::System.IntPtr)(GCHandle.Alloc(null))); *((void**)d) = ((void*)(g)); return d; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal static unsafe void DestroyMessageHolder(o* d)
+        internal static unsafe void DestroyMessageHolder(MessageHolder* d)
         { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static unsafe o* SetHolderMessage(o* d, string t)
+        internal static unsafe MessageHolder* SetHolderMessage(MessageHolder* d, string t)
         { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Target = t; return d; }
 
         [SecuritySafeCritical]
-        internal static unsafe string GetHolderMessage(o* d)
+        internal static unsafe string GetHolderMessage(MessageHolder* d)
         { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); return ((string)(m.Target)); }
 
         [SecurityCritical]
@@ -189,13 +189,13 @@ namespace b
         [SecurityCritical]
         [DebuggerStepThrough]
         internal static unsafe void SetLockObject(object value)
-        { lockHandle = null; iy(value); }
+        { lockHandle = null; AllocateLockObject(value); }
 
         [DebuggerStepThrough]
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsLockAvailable()
-        { int num; if ((iz() == null)) num = 0; else num = 1; return Convert.ToBoolean(num); }
+        { int num; if ((GetLockObject() == null)) num = 0; else num = 1; return Convert.ToBoolean(num); }
 
         [SecurityCritical]
         [DebuggerStepThrough]
@@ -205,17 +205,17 @@ namespace b
         [SecurityCritical]
         [DebuggerStepThrough]
         internal static void RemoveLockReference()
-        { lockCount = (lockCount - 1); if ((lockCount == 0)) ja(); }
+        { lockCount = (lockCount - 1); if ((lockCount == 0)) FreeLockObject(); }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static void EnterLock()
-        { System.Threading.Monitor.Enter(iz()); }
+        { System.Threading.Monitor.Enter(GetLockObject()); }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static void ExitLock()
-        { System.Threading.Monitor.Exit(iz()); }
+        { System.Threading.Monitor.Exit(GetLockObject()); }
 
         [SecurityCritical]
         [DebuggerStepThrough]
@@ -295,7 +295,7 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_m()
-        { bool kl = true; int num = 0; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); bx = ((delegate*<void>*)(EncodePointer(((void*)(g))))); bz = bx; bw = ((uint)(32)); num = 1; } return num; }
+        { bool kl = true; int num = 0; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); __onexitbegin_m = ((delegate*<void>*)(EncodePointer(((void*)(g))))); __onexitend_m = __onexitbegin_m; __exit_list_size = ((uint)(32)); num = 1; } return num; }
 
         [DebuggerStepThrough]
         [SecurityCritical]

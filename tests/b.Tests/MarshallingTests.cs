@@ -84,7 +84,7 @@ public unsafe class MarshallingTests
     public void MessageHolderKeepsTheMessageUntilDestroyed()
     {
         long holder = 0;
-        var o = (o*)&holder;
+        var o = (MessageHolder*)&holder;
         Module1.ConstructMessageHolder(o);
         Assert.Null(Module1.GetHolderMessage(o));
         Module1.SetHolderMessage(o, "The C++ module failed to load.\n");
