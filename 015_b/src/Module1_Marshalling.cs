@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Net;
+using System.Runtime.CompilerServices;
 using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 
@@ -26,80 +27,80 @@ namespace b
         [SecurityCritical]
         public static unsafe extern void* EncodePointer(void* Ptr);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strcpy_s", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="strcpy_s", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strlen", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="strlen", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern uint strlen(sbyte* p0);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="??3@YAXPAX@Z", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="??3@YAXPAX@Z", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void delete(void* p0);
         
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="??2@YAPAXI@Z", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="??2@YAPAXI@Z", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void* @new(uint p0);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_CxxThrowException", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="_CxxThrowException", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="memset", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="memset", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void* memset(void* p0, int p1, uint p2);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="memcpy", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="memcpy", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void* memcpy(void* p0, void* p1, uint p2);
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="strcmp", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="strcmp", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern int strcmp(sbyte* p0, sbyte* p1);
 
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static unsafe extern void* _getFiberPtrId();
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_amsg_exit", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="_amsg_exit", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void _amsg_exit(int p0);
 
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged|global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
         internal static unsafe extern void __security_init_cookie();
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("KERNEL32.dll", EntryPoint="Sleep", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.StdCall, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("KERNEL32.dll", EntryPoint="Sleep", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void Sleep(uint p0);
 
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="_cexit", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="_cexit", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void _cexit();
 
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="terminate", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="terminate", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern void terminate();
 
-        [global::System.Runtime.InteropServices.DllImportAttribute("MSVCR100.dll", EntryPoint="__FrameUnwindFilter", CallingConvention=global::System.Runtime.InteropServices.CallingConvention.Cdecl, SetLastError=true)]
-        [global::System.Security.SuppressUnmanagedCodeSecurityAttribute()]
-        [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+        [DllImport("MSVCR100.dll", EntryPoint="__FrameUnwindFilter", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+        [SuppressUnmanagedCodeSecurity]
+        [MethodImpl(MethodImplOptions.Unmanaged)]
         internal static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
         
         internal static unsafe SyveNorDateTime* ConstructDateTime(SyveNorDateTime* d)
@@ -123,10 +124,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyUserContracts(d, other); return d; }
 
         internal static unsafe void DestroyUserContractCollection(EUserContractCollection* d)
-        { EUserContract* g = *((EUserContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteUserContracts(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EUserContract* g = *((EUserContract**)(((sbyte*) d) + 4)); if (g != null) DeleteUserContracts(g, 3); }
 
         internal static unsafe EUserContract* GetUserContract(EUserContractCollection* d, uint pos)
-        { EUserContract* g = ((EUserContract*)(((sbyte*)(*((EUserContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(20))))))); return g; }
+        { return ((EUserContract*)(((sbyte*)(*((EUserContract**)(((sbyte*) d) + 4)))) + (int)(pos * 20))); }
 
         internal static unsafe EFileContractCollection* ConstructFileContractCollection(EFileContractCollection* d)
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
@@ -135,10 +136,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyFileContracts(d, other); return d; }
 
         internal static unsafe void DestroyFileContractCollection(EFileContractCollection* d)
-        { EFileContract* g = *((EFileContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteFileContracts(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EFileContract* g = *((EFileContract**)(((sbyte*) d) + 4)); if (g != null) DeleteFileContracts(g, 3); }
 
         internal static unsafe EFileContract* GetFileContract(EFileContractCollection* d, uint pos)
-        { EFileContract* g = ((EFileContract*)(((sbyte*)(*((EFileContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(8))))))); return g; }
+        { return ((EFileContract*)(((sbyte*)(*((EFileContract**)(((sbyte*) d) + 4)))) + (int)(pos * 8))); }
 
         internal static unsafe EDocumentContractCollection* ConstructDocumentContractCollection(EDocumentContractCollection* d)
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
@@ -147,10 +148,10 @@ namespace b
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; CopyDocumentContracts(d, other); return d; }
 
         internal static unsafe void DestroyDocumentContractCollection(EDocumentContractCollection* d)
-        { EDocumentContract* g = *((EDocumentContract**)(((sbyte*) d) + 4)); void* m; if ((g != null)) m = DeleteDocumentContracts(g, ((uint)(3))); else m = ((void*)(0)); }
+        { EDocumentContract* g = *((EDocumentContract**)(((sbyte*) d) + 4)); if (g != null) DeleteDocumentContracts(g, 3); }
 
         internal static unsafe EDocumentContract* GetDocumentContract(EDocumentContractCollection* d, uint pos)
-        { EDocumentContract* g = ((EDocumentContract*)(((sbyte*)(*((EDocumentContract**)(((sbyte*) d) + 4)))) + ((int)((pos * ((uint)(44))))))); return g; }
+        { return ((EDocumentContract*)(((sbyte*)(*((EDocumentContract**)(((sbyte*) d) + 4)))) + (int)(pos * 44))); }
 
         internal static unsafe EStringCollection* ConstructStringCollection(EStringCollection* d)
         { *((int*)d) = 0; *((int*)(((sbyte*) d) + 4)) = 0; return d; }
@@ -191,36 +192,36 @@ namespace b
         internal static unsafe void SetLanguageId(EApplicationInfo* d, sbyte* kszLanguageId)
         { CopyString(((sbyte**)(((sbyte*) d) + 20)), kszLanguageId); }
 
-        [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)]
+        [return: MarshalAs(UnmanagedType.U1)]
         internal static unsafe bool GetServiceFlag(EAuthenticatedPublishingService* d)
-        { bool g = (*((byte*)(((sbyte*) d) + 36)) != 0); return g; }
+        { return (*((byte*)(((sbyte*) d) + 36)) != 0); }
 
         internal static unsafe sbyte* GetServiceText(EAuthenticatedPublishingService* d)
-        { sbyte* g = *((sbyte**)(((sbyte*) d) + 40)); return g; }
+        { return *((sbyte**)(((sbyte*) d) + 40)); }
 
         internal static unsafe EAuthenticationContract* GetServiceAuthentication(EAuthenticatedPublishingService* d)
-        { EAuthenticationContract* g = *((EAuthenticationContract**)(((sbyte*) d) + 32)); return g; }
+        { return *((EAuthenticationContract**)(((sbyte*) d) + 32)); }
 
         internal static unsafe void SetExceptionMessage(SyveNorException* d, sbyte* kszMessage)
-        { delete(*((void**)(((sbyte*) d) + 4))); if ((kszMessage != null)) { int g = (((int)(strlen(kszMessage))) + 1); sbyte* m = ((sbyte*)(@new(((uint)(g))))); *((sbyte**)(((sbyte*) d) + 4)) = m; strcpy_s(*((sbyte**)(((sbyte*) d) + 4)), ((uint)(g)), kszMessage); } else *((int*)(((sbyte*) d) + 4)) = 0; }
+        { delete(*((void**)(((sbyte*) d) + 4))); if ((kszMessage != null)) { int g = (((int)(strlen(kszMessage))) + 1); sbyte* m = ((sbyte*)(@new((uint)g))); *((sbyte**)(((sbyte*) d) + 4)) = m; strcpy_s(*((sbyte**)(((sbyte*) d) + 4)), (uint)g, kszMessage); } else *((int*)(((sbyte*) d) + 4)) = 0; }
 
         internal static unsafe void* DeletePublishingServiceHolder(PublishingServiceHolder* d, uint g)
-        { DestroyPublishingServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+        { DestroyPublishingServiceHolder(d); if ((g & 1) != 0) delete(d); return d; }
 
         internal static unsafe void* DeleteAuthenticationContract(EAuthenticationContract* d, uint g)
-        { DestroyAuthenticationContract(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+        { DestroyAuthenticationContract(d); if ((g & 1) != 0) delete(d); return d; }
 
-        internal static unsafe PublishingServiceHolder* ConstructPublishingServiceHolder(PublishingServiceHolder* d, global::WSPublishing.IPublishingService t)
-        { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
+        internal static unsafe PublishingServiceHolder* ConstructPublishingServiceHolder(PublishingServiceHolder* d, WSPublishing.IPublishingService t)
+        { *((void**)d) = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(t)); return d; }
 
-        [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-        [global::System.Security.SecurityCritical]
+        [DebuggerStepThrough]
+        [SecurityCritical]
         internal static unsafe void DestroyPublishingServiceHolder(PublishingServiceHolder* d)
-        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+        { GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Free(); *((int*)d) = 0; }
 
-        [global::System.Security.SecuritySafeCritical]
-        internal static unsafe global::WSPublishing.IPublishingService GetPublishingService(PublishingServiceHolder* d)
-        { global::WSPublishing.IPublishingService g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSPublishing.IPublishingService)(t.Target)); return g; }
+        [SecuritySafeCritical]
+        internal static unsafe WSPublishing.IPublishingService GetPublishingService(PublishingServiceHolder* d)
+        { return (WSPublishing.IPublishingService)GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Target; }
 
         internal static unsafe EAuthenticationContract* ConstructAuthenticationContract(EAuthenticationContract* d)
         { *((int*)d) = 0; return d; }
@@ -260,75 +261,72 @@ namespace b
         internal static unsafe void SetProxyText2(SyveNorDataDefaultProxy* d, sbyte* kszMessage)
         { CopyString(((sbyte**)(((sbyte*) d) + 20)), kszMessage); }
 
-        internal static unsafe global::WSPublishing.ApplicationInfo ToPublishingContract(EApplicationInfo* application)
-        { global::WSPublishing.ApplicationInfo d = default(global::WSPublishing.ApplicationInfo); d = new global::WSPublishing.ApplicationInfo(); d.ShortName = new global::System.String(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new global::System.String(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new global::System.String(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new global::System.String(*((sbyte**)(((sbyte*) application) + 28))); global::WSPublishing.ApplicationInfo g = default(global::WSPublishing.ApplicationInfo); g = d; return g; }
+        internal static unsafe WSPublishing.ApplicationInfo ToPublishingContract(EApplicationInfo* application)
+        { WSPublishing.ApplicationInfo d = new WSPublishing.ApplicationInfo(); d.ShortName = new string(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new string(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new string(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new string(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new string(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new string(*((sbyte**)(((sbyte*) application) + 28))); return d; }
 
-        internal static unsafe global::WSPublishing.AuthenticationContract ToPublishingContract(EAuthenticationContract* authentication)
-        { global::WSPublishing.AuthenticationContract d = default(global::WSPublishing.AuthenticationContract); d = new global::WSPublishing.AuthenticationContract(); d.Token = new global::System.String(*((sbyte**)(((sbyte*) authentication) + 0))); global::WSPublishing.AuthenticationContract g = default(global::WSPublishing.AuthenticationContract); g = d; return g; }
+        internal static unsafe WSPublishing.AuthenticationContract ToPublishingContract(EAuthenticationContract* authentication)
+        { WSPublishing.AuthenticationContract d = new WSPublishing.AuthenticationContract(); d.Token = new string(*((sbyte**)(((sbyte*) authentication) + 0))); return d; }
 
-        internal static unsafe global::WSPublishing.UserContract ToPublishingContract(EUserContract* userContract)
-        { global::WSPublishing.UserContract d = default(global::WSPublishing.UserContract); d = new global::WSPublishing.UserContract(); d.FirstName = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 0))); d.IsAdmin = *((bool*)(((sbyte*) userContract) + 4)); d.LastName = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 8))); if ((*((sbyte**)(((sbyte*) userContract) + 12)) == ((void*)(0)))) d.Password = null; else d.Password = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 12))); d.Username = new global::System.String(*((sbyte**)(((sbyte*) userContract) + 16))); global::WSPublishing.UserContract g = default(global::WSPublishing.UserContract); g = d; return g; }
+        internal static unsafe WSPublishing.UserContract ToPublishingContract(EUserContract* userContract)
+        { WSPublishing.UserContract d = new WSPublishing.UserContract(); d.FirstName = new string(*((sbyte**)(((sbyte*) userContract) + 0))); d.IsAdmin = *((bool*)(((sbyte*) userContract) + 4)); d.LastName = new string(*((sbyte**)(((sbyte*) userContract) + 8))); if ((*((sbyte**)(((sbyte*) userContract) + 12)) == null)) d.Password = null; else d.Password = new string(*((sbyte**)(((sbyte*) userContract) + 12))); d.Username = new string(*((sbyte**)(((sbyte*) userContract) + 16))); return d; }
 
-        internal static unsafe global::WSPublishing.FileContract ToPublishingContract(EFileContract* fileContract)
-        { global::WSPublishing.FileContract d = default(global::WSPublishing.FileContract); d = new global::WSPublishing.FileContract(); d.FileName = new global::System.String(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); global::WSPublishing.FileContract g = default(global::WSPublishing.FileContract); g = d; return g; }
+        internal static unsafe WSPublishing.FileContract ToPublishingContract(EFileContract* fileContract)
+        { WSPublishing.FileContract d = new WSPublishing.FileContract(); d.FileName = new string(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); return d; }
 
-        internal static unsafe global::WSPublishing.FolderContract ToPublishingContract(EFolderContract* folderContract)
-        { global::WSPublishing.FolderContract d = default(global::WSPublishing.FolderContract); d = new global::WSPublishing.FolderContract(); if ((*((sbyte**)(((sbyte*) folderContract) + 0)) != ((void*)(0)))) d.Name = new global::System.String(*((sbyte**)(((sbyte*) folderContract) + 0))); global::WSPublishing.FolderContract g = default(global::WSPublishing.FolderContract); if ((((*((sbyte**)(((sbyte*) folderContract) + 4)) != ((void*)(0))) && (*((int*)(((sbyte*) folderContract) + 8)) != 0)))) { d.Picture = new byte[*((int*)(((sbyte*) folderContract) + 8))]; global::System.IntPtr m = new global::System.IntPtr(*((sbyte**)(((sbyte*) folderContract) + 4))); global::System.Runtime.InteropServices.Marshal.Copy(m, d.Picture, 0, *((int*)(((sbyte*) folderContract) + 8))); } else d.Picture = null; if (((*((int*)(((sbyte*) folderContract) + 12)) != 0))) d.PictureType = new global::System.String(*((sbyte**)(((sbyte*) folderContract) + 12))); g = d; return g; }
+        internal static unsafe WSPublishing.FolderContract ToPublishingContract(EFolderContract* folderContract)
+        { WSPublishing.FolderContract d = new WSPublishing.FolderContract(); if ((*((sbyte**)(((sbyte*) folderContract) + 0)) != null)) d.Name = new string(*((sbyte**)(((sbyte*) folderContract) + 0))); WSPublishing.FolderContract g = default(WSPublishing.FolderContract); if ((((*((sbyte**)(((sbyte*) folderContract) + 4)) != null) && (*((int*)(((sbyte*) folderContract) + 8)) != 0)))) { d.Picture = new byte[*((int*)(((sbyte*) folderContract) + 8))]; IntPtr m = new IntPtr(*((sbyte**)(((sbyte*) folderContract) + 4))); Marshal.Copy(m, d.Picture, 0, *((int*)(((sbyte*) folderContract) + 8))); } else d.Picture = null; if (((*((int*)(((sbyte*) folderContract) + 12)) != 0))) d.PictureType = new string(*((sbyte**)(((sbyte*) folderContract) + 12))); g = d; return g; }
 
-        internal static unsafe global::System.Guid ToGuid(_GUID* d)
-        { global::System.Guid g = default(global::System.Guid); global::System.Guid m = new global::System.Guid(*((uint*)(((sbyte*) d) + 0)), *((ushort*)(((sbyte*) d) + 4)), *((ushort*)(((sbyte*) d) + 6)), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 8)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 9)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 10)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 11)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 12)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 13)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 14)))), ((global::System.Byte)(*((byte*)(((sbyte*) d) + 15))))); g = m; return g; }
+        internal static unsafe Guid ToGuid(_GUID* d)
+        { return new Guid(*((uint*)(((sbyte*) d) + 0)), *((ushort*)(((sbyte*) d) + 4)), *((ushort*)(((sbyte*) d) + 6)), *((byte*)(((sbyte*) d) + 8)), *((byte*)(((sbyte*) d) + 9)), *((byte*)(((sbyte*) d) + 10)), *((byte*)(((sbyte*) d) + 11)), *((byte*)(((sbyte*) d) + 12)), *((byte*)(((sbyte*) d) + 13)), *((byte*)(((sbyte*) d) + 14)), *((byte*)(((sbyte*) d) + 15))); }
 
-        internal static unsafe global::WSPublishing.PublicationIdentifierContract ToPublishingContract(EPublicationIdentifierContract* publication)
-        { global::WSPublishing.PublicationIdentifierContract d = default(global::WSPublishing.PublicationIdentifierContract); d = new global::WSPublishing.PublicationIdentifierContract(); global::System.Guid g = ToGuid(((_GUID*)publication)); d.DatabaseId = g; global::System.Guid m = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); d.PublicationId = m; global::WSPublishing.PublicationIdentifierContract t = default(global::WSPublishing.PublicationIdentifierContract); t = d; return t; }
+        internal static unsafe WSPublishing.PublicationIdentifierContract ToPublishingContract(EPublicationIdentifierContract* publication)
+        { WSPublishing.PublicationIdentifierContract d = new WSPublishing.PublicationIdentifierContract(); d.DatabaseId = ToGuid(((_GUID*)publication)); d.PublicationId = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); return d; }
 
-        internal static unsafe global::System.DateTime ToDateTime(SyveNorDateTime* date)
+        internal static unsafe DateTime ToDateTime(SyveNorDateTime* date)
         {
-            global::System.DateTime d = default(global::System.DateTime);
-            global::System.DateTime g = new global::System.DateTime(((System.Int32)(*((ushort*)(((sbyte*) date) + 2)))), ((System.Int32)(*((byte*)(((sbyte*) date) + 4)))), ((System.Int32)(*((byte*)(((sbyte*) date) + 5)))), *((int*)(((sbyte*) date) + 8)), *((int*)(((sbyte*) date) + 12)), *((int*)(((sbyte*) date) + 16)), global::System.DateTimeKind.Utc);
-            d = g;
-            return d;
+            return new DateTime(*((ushort*)(((sbyte*) date) + 2)), *((byte*)(((sbyte*) date) + 4)), *((byte*)(((sbyte*) date) + 5)), *((int*)(((sbyte*) date) + 8)), *((int*)(((sbyte*) date) + 12)), *((int*)(((sbyte*) date) + 16)), DateTimeKind.Utc);
         }
 
         internal static unsafe byte[] ToByteArray(byte* data, uint len)
-        { byte[] d = null; byte[] g = default(byte[]); if (((data != ((void*)(0))) && (len != ((uint)(0))))) { d = new byte[((int)(len))]; global::System.IntPtr m = new global::System.IntPtr(((void*)(data))); global::System.Runtime.InteropServices.Marshal.Copy(m, d, ((int)(0)), ((int)(len))); g = d; } else g = null; return g; }
+        { if (data != null && len != 0) { byte[] d = new byte[(int)len]; Marshal.Copy(new IntPtr(data), d, 0, (int)len); return d; } return null; }
 
-        internal static unsafe global::WSUpload.ApplicationInfo ToUploadContract(EApplicationInfo* application)
-        { global::WSUpload.ApplicationInfo d = default(global::WSUpload.ApplicationInfo); d = new global::WSUpload.ApplicationInfo(); d.ShortName = new global::System.String(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new global::System.String(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new global::System.String(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new global::System.String(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new global::System.String(*((sbyte**)(((sbyte*) application) + 28))); global::WSUpload.ApplicationInfo g = default(global::WSUpload.ApplicationInfo); g = d; return g; }
+        internal static unsafe WSUpload.ApplicationInfo ToUploadContract(EApplicationInfo* application)
+        { WSUpload.ApplicationInfo d = new WSUpload.ApplicationInfo(); d.ShortName = new string(*((sbyte**)(((sbyte*) application) + 0))); d.License = *((int*)(((sbyte*) application) + 4)); d.WebKey = new string(*((sbyte**)(((sbyte*) application) + 8))); d.Version = new string(*((sbyte**)(((sbyte*) application) + 12))); d.CountryId = new string(*((sbyte**)(((sbyte*) application) + 16))); d.MachineKey = new string(*((sbyte**)(((sbyte*) application) + 24))); d.ActivationCode = new string(*((sbyte**)(((sbyte*) application) + 28))); return d; }
 
-        internal static unsafe global::WSUpload.AuthenticationContract ToUploadContract(EAuthenticationContract* authentication)
-        { global::WSUpload.AuthenticationContract d = default(global::WSUpload.AuthenticationContract); d = new global::WSUpload.AuthenticationContract(); d.Token = new global::System.String(*((sbyte**)(((sbyte*) authentication) + 0))); global::WSUpload.AuthenticationContract g = default(global::WSUpload.AuthenticationContract); g = d; return g; }
+        internal static unsafe WSUpload.AuthenticationContract ToUploadContract(EAuthenticationContract* authentication)
+        { WSUpload.AuthenticationContract d = new WSUpload.AuthenticationContract(); d.Token = new string(*((sbyte**)(((sbyte*) authentication) + 0))); return d; }
 
-        internal static unsafe global::WSUpload.UploadFileContract ToUploadContract(EUploadFileContract* request)
-        { global::WSUpload.UploadFileContract d = default(global::WSUpload.UploadFileContract); d = new global::WSUpload.UploadFileContract(); d.DocumentName = new global::System.String(*((sbyte**)(((sbyte*) request) + 0))); d.File = ToUploadContract(((EFileContract*)(((sbyte*) request) + 4))); d.Publication = ToUploadContract(((EPublicationIdentifierContract*)(((sbyte*) request) + 12))); global::System.Guid g = ToGuid(((_GUID*)(((sbyte*) request) + 44))); d.UploadId = g; global::WSUpload.UploadFileContract m = default(global::WSUpload.UploadFileContract); m = d; return m; }
+        internal static unsafe WSUpload.UploadFileContract ToUploadContract(EUploadFileContract* request)
+        { WSUpload.UploadFileContract d = new WSUpload.UploadFileContract(); d.DocumentName = new string(*((sbyte**)(((sbyte*) request) + 0))); d.File = ToUploadContract(((EFileContract*)(((sbyte*) request) + 4))); d.Publication = ToUploadContract(((EPublicationIdentifierContract*)(((sbyte*) request) + 12))); d.UploadId = ToGuid(((_GUID*)(((sbyte*) request) + 44))); return d; }
 
-        internal static unsafe global::WSUpload.FileContract ToUploadContract(EFileContract* fileContract)
-        { global::WSUpload.FileContract d = default(global::WSUpload.FileContract); d = new global::WSUpload.FileContract(); d.FileName = new global::System.String(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); global::WSUpload.FileContract g = default(global::WSUpload.FileContract); g = d; return g; }
+        internal static unsafe WSUpload.FileContract ToUploadContract(EFileContract* fileContract)
+        { WSUpload.FileContract d = new WSUpload.FileContract(); d.FileName = new string(*((sbyte**)(((sbyte*) fileContract) + 0))); d.FileSize = *((int*)(((sbyte*) fileContract) + 4)); return d; }
 
-        internal static unsafe global::WSUpload.PublicationIdentifierContract ToUploadContract(EPublicationIdentifierContract* publication)
-        { global::WSUpload.PublicationIdentifierContract d = default(global::WSUpload.PublicationIdentifierContract); d = new global::WSUpload.PublicationIdentifierContract(); global::System.Guid g = ToGuid(((_GUID*)publication)); d.DatabaseId = g; global::System.Guid m = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); d.PublicationId = m; global::WSUpload.PublicationIdentifierContract t = default(global::WSUpload.PublicationIdentifierContract); t = d; return t; }
+        internal static unsafe WSUpload.PublicationIdentifierContract ToUploadContract(EPublicationIdentifierContract* publication)
+        { WSUpload.PublicationIdentifierContract d = new WSUpload.PublicationIdentifierContract(); d.DatabaseId = ToGuid(((_GUID*)publication)); d.PublicationId = ToGuid(((_GUID*)(((sbyte*) publication) + 16))); return d; }
 
-        internal static unsafe global::System.ServiceModel.Channels.Binding CreateBinding(global::System.Uri uri, SyveNorDataDefaultProxy* proxyDefault)
+        internal static unsafe Binding CreateBinding(Uri uri, SyveNorDataDefaultProxy* proxyDefault)
         {
-            global::System.ServiceModel.BasicHttpBinding d = default(global::System.ServiceModel.BasicHttpBinding);
-            if (global::System.String.Equals(uri.Scheme, "HTTP", StringComparison.InvariantCultureIgnoreCase))
+            BasicHttpBinding d;
+            if (string.Equals(uri.Scheme, "HTTP", StringComparison.InvariantCultureIgnoreCase))
             {
-                d = new global::System.ServiceModel.BasicHttpBinding(System.ServiceModel.BasicHttpSecurityMode.None);
+                d = new BasicHttpBinding(BasicHttpSecurityMode.None);
             }
-            else if (global::System.String.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase))
+            else if (string.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase))
             {
-                d = new global::System.ServiceModel.BasicHttpBinding(BasicHttpSecurityMode.Transport);
+                d = new BasicHttpBinding(BasicHttpSecurityMode.Transport);
             }
             else
             {
-                throw new global::System.ArgumentException("Uri scheme not supported", "uri");
+                throw new ArgumentException("Uri scheme not supported", "uri");
             }
 
             if (*((bool*)(((sbyte*) proxyDefault) + 0)))
             {
-                d.ProxyAddress = new global::System.Uri(new global::System.String(*((sbyte**)(((sbyte*) proxyDefault) + 4))));
+                d.ProxyAddress = new Uri(new string(*((sbyte**)(((sbyte*) proxyDefault) + 4))));
                 d.BypassProxyOnLocal = *((bool*)(((sbyte*) proxyDefault) + 24));
 
-                bool https = global::System.String.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase);
+                bool https = string.Equals(uri.Scheme, "HTTPS", StringComparison.InvariantCultureIgnoreCase);
                 if (*((bool*)(((sbyte*) proxyDefault) + 12)))
                 {
                     d.Security.Mode = https ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.TransportCredentialOnly;
@@ -357,22 +355,20 @@ namespace b
             d.MaxBufferSize = 65536;
             d.MaxBufferPoolSize = 524288;
             d.MaxReceivedMessageSize = 65536;
-            d.MessageEncoding = global::System.ServiceModel.WSMessageEncoding.Text;
-            d.TextEncoding = global::System.Text.Encoding.UTF8;
-            d.TransferMode = global::System.ServiceModel.TransferMode.Buffered;
+            d.MessageEncoding = WSMessageEncoding.Text;
+            d.TextEncoding = System.Text.Encoding.UTF8;
+            d.TransferMode = TransferMode.Buffered;
             d.ReaderQuotas.MaxDepth = 32;
             d.ReaderQuotas.MaxStringContentLength = 8192;
             d.ReaderQuotas.MaxArrayLength = 16384;
             d.ReaderQuotas.MaxBytesPerRead = 4096;
             d.ReaderQuotas.MaxNameTableCharCount = 16384;
 
-            global::System.ServiceModel.Channels.Binding g = default(global::System.ServiceModel.Channels.Binding);
-            g = d;
-            return g;
+            return d;
         }
         
         internal static unsafe void CopyString(sbyte** szDest, sbyte* kszValue)
-        { delete(*((void**)(((sbyte*) szDest) + 0))); if ((kszValue != ((void*)(0)))) { int d = (((int)(strlen(kszValue))) + 1); sbyte* g = ((sbyte*)(@new(((uint)(d))))); *((sbyte**)(((sbyte*) szDest) + 0)) = g; strcpy_s(*((sbyte**)(((sbyte*) szDest) + 0)), ((uint)(d)), kszValue); } else *((int*)(((sbyte*) szDest) + 0)) = 0; }
+        { delete(*((void**)(((sbyte*) szDest) + 0))); if ((kszValue != null)) { int d = (((int)(strlen(kszValue))) + 1); sbyte* g = ((sbyte*)(@new((uint)d))); *((sbyte**)(((sbyte*) szDest) + 0)) = g; strcpy_s(*((sbyte**)(((sbyte*) szDest) + 0)), (uint)d, kszValue); } else *((int*)(((sbyte*) szDest) + 0)) = 0; }
 
         internal static unsafe void SetDocumentText1(EDocumentContract* d, sbyte* kszValue)
         { CopyString(((sbyte**)d), kszValue); }
@@ -414,7 +410,7 @@ namespace b
         { CopyString(((sbyte**)d), kszValue); }
 
         internal static unsafe void SetFolderPicture(EFolderContract* d, sbyte* kszValue, int size)
-        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new(((uint)(size))))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), ((void*)(kszValue)), ((uint)(size))); }
+        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new((uint)size))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), (void*)kszValue, (uint)size); }
 
         internal static unsafe void SetFolderPictureType(EFolderContract* d, sbyte* kszValue)
         { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszValue); }
@@ -426,7 +422,7 @@ namespace b
         { CopyString(((sbyte**)d), kszValue); }
 
         internal static unsafe void SetPublicationPicture(EPublicationContract* d, sbyte* kszValue, int size)
-        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new(((uint)(size))))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), ((void*)(kszValue)), ((uint)(size))); }
+        { delete(*((void**)(((sbyte*) d) + 4))); *((int*)(((sbyte*) d) + 8)) = size; sbyte* g = ((sbyte*)(@new((uint)size))); *((sbyte**)(((sbyte*) d) + 4)) = g; memcpy(*((sbyte**)(((sbyte*) d) + 4)), (void*)kszValue, (uint)size); }
 
         internal static unsafe void SetPublicationText1(EPublicationContract* d, sbyte* kszValue)
         { CopyString(((sbyte**)(((sbyte*) d) + 12)), kszValue); }
@@ -462,19 +458,19 @@ namespace b
         { CopyString(((sbyte**)d), kszMessage); }
 
         internal static unsafe void* DeleteUploadServiceHolder(UploadServiceHolder* d, uint g)
-        { DestroyUploadServiceHolder(d); if ((g & 1) != 0) delete(d); void* m = d; return m; }
+        { DestroyUploadServiceHolder(d); if ((g & 1) != 0) delete(d); return d; }
 
-        internal static unsafe UploadServiceHolder* ConstructUploadServiceHolder(UploadServiceHolder* d, global::WSUpload.UploadServiceClient t)
-        { global::System.IntPtr g = ((global::System.IntPtr)(global::System.Runtime.InteropServices.GCHandle.Alloc(t))); *((void**)d) = ((void*)(g)); return d; }
+        internal static unsafe UploadServiceHolder* ConstructUploadServiceHolder(UploadServiceHolder* d, WSUpload.UploadServiceClient t)
+        { *((void**)d) = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(t)); return d; }
 
-        [global::System.Diagnostics.DebuggerStepThroughAttribute()]
-        [global::System.Security.SecurityCritical]
+        [DebuggerStepThrough]
+        [SecurityCritical]
         internal static unsafe void DestroyUploadServiceHolder(UploadServiceHolder* d)
-        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+        { GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Free(); *((int*)d) = 0; }
 
-        [global::System.Security.SecuritySafeCritical]
-        internal static unsafe global::WSUpload.UploadServiceClient GetUploadService(UploadServiceHolder* d)
-        { global::WSUpload.UploadServiceClient g; global::System.IntPtr m = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle t = ((global::System.Runtime.InteropServices.GCHandle)(m)); g = ((global::WSUpload.UploadServiceClient)(t.Target)); return g; }
+        [SecuritySafeCritical]
+        internal static unsafe WSUpload.UploadServiceClient GetUploadService(UploadServiceHolder* d)
+        { return (WSUpload.UploadServiceClient)GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Target; }
 
         internal static unsafe EUserContract* ConstructUserContract(EUserContract* d)
         { *((int*)d) = 0; *((sbyte*)(((sbyte*) d) + 4)) = 0; *((int*)(((sbyte*) d) + 8)) = 0; *((int*)(((sbyte*) d) + 12)) = 0; *((int*)(((sbyte*) d) + 16)) = 0; return d; }
@@ -486,21 +482,21 @@ namespace b
         { delete(*((void**)(((sbyte*) d) + 0))); delete(*((void**)(((sbyte*) d) + 8))); delete(*((void**)(((sbyte*) d) + 12))); delete(*((void**)(((sbyte*) d) + 16))); }
 
         internal static unsafe void AssignUserContract(EUserContract* d, EUserContract* g)
-        { if ((*((sbyte**)(((sbyte*) g) + 0)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 0)) == ((void*)(0)))) { SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 0)), *((sbyte**)(((sbyte*) g) + 0))) != 0)) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); }
+        { if ((*((sbyte**)(((sbyte*) g) + 0)) == null)) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 0)) == null)) { SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 0)), *((sbyte**)(((sbyte*) g) + 0))) != 0)) { delete(*((void**)(((sbyte*) d) + 0))); *((int*)(((sbyte*) d) + 0)) = 0; SetFirstName(d, *((sbyte**)(((sbyte*) g) + 0))); }
         if ((*((sbyte*)(((sbyte*) d) + 4)) != (*((sbyte*)(((sbyte*) g) + 4)))))
             { SetIsAdmin(d, *((byte*)(((sbyte*) g) + 4)) != 0); }
 
-        if ((*((sbyte**)(((sbyte*) g) + 8)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 8)) == ((void*)(0)))) { SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 8)), *((sbyte**)(((sbyte*) g) + 8))) != 0)) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); }
+        if ((*((sbyte**)(((sbyte*) g) + 8)) == null)) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 8)) == null)) { SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 8)), *((sbyte**)(((sbyte*) g) + 8))) != 0)) { delete(*((void**)(((sbyte*) d) + 8))); *((int*)(((sbyte*) d) + 8)) = 0; SetLastName(d, *((sbyte**)(((sbyte*) g) + 8))); }
 
-        if ((*((sbyte**)(((sbyte*) g) + 12)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 12)) == ((void*)(0)))) { SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 12)), *((sbyte**)(((sbyte*) g) + 12))) != 0)) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); }
+        if ((*((sbyte**)(((sbyte*) g) + 12)) == null)) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 12)) == null)) { SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 12)), *((sbyte**)(((sbyte*) g) + 12))) != 0)) { delete(*((void**)(((sbyte*) d) + 12))); *((int*)(((sbyte*) d) + 12)) = 0; SetPassword(d, *((sbyte**)(((sbyte*) g) + 12))); }
 
-        if ((*((sbyte**)(((sbyte*) g) + 16)) == ((void*)(0)))) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 16)) == ((void*)(0)))) { SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 16)), *((sbyte**)(((sbyte*) g) + 16))) != 0)) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); }
+        if ((*((sbyte**)(((sbyte*) g) + 16)) == null)) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; } else if ((*((sbyte**)(((sbyte*) d) + 16)) == null)) { SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); } else if ((strcmp(*((sbyte**)(((sbyte*) d) + 16)), *((sbyte**)(((sbyte*) g) + 16))) != 0)) { delete(*((void**)(((sbyte*) d) + 16))); *((int*)(((sbyte*) d) + 16)) = 0; SetUsername(d, *((sbyte**)(((sbyte*) g) + 16))); }
         }
 
         internal static unsafe void SetFirstName(EUserContract* d, sbyte* kszValue)
         { CopyString(((sbyte**)d), kszValue); }
 
-        internal static unsafe void SetIsAdmin(EUserContract* d, [global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool bValue)
+        internal static unsafe void SetIsAdmin(EUserContract* d, [MarshalAs(UnmanagedType.U1)] bool bValue)
         { *((bool*)(((sbyte*) d) + 4)) = bValue; }
 
         internal static unsafe void SetLastName(EUserContract* d, sbyte* kszValue)

@@ -1,10 +1,10 @@
 using System;
 using System.Threading;
-using global::System.Diagnostics;
-using global::System.Runtime.CompilerServices;
-using global::System.Runtime.ConstrainedExecution;
-using global::System.Reflection;
-using global::System.Runtime.InteropServices;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Security;
 
 namespace b
@@ -13,7 +13,7 @@ namespace b
     {
         // Fields
         [FixedAddressValueType]
-        internal static b.Progress.State firstProgressState; [FixedAddressValueType]
+        internal static Progress.State firstProgressState; [FixedAddressValueType]
         internal static int initialized; [FixedAddressValueType]
         internal static int uninitialized; [FixedAddressValueType]
         internal static bool domainFlag; [FixedAddressValueType]
@@ -29,26 +29,26 @@ namespace b
         // Methods
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool HasDllMainReason()
-        { int g; if ((__native_dllmain_reason == uint.MaxValue)) g = 0; else g = 1; return Convert.ToBoolean(g); }
+        { return __native_dllmain_reason != uint.MaxValue; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDllMainAttach()
-        { return Convert.ToBoolean((__native_dllmain_reason == 1)); }
+        { return __native_dllmain_reason == 1; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDllMainDetach()
-        { return Convert.ToBoolean((__native_dllmain_reason == 0)); }
+        { return __native_dllmain_reason == 0; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool HasVcclritReason()
-        { int g; if ((__native_vcclrit_reason == uint.MaxValue)) g = 0; else g = 1; return Convert.ToBoolean(g); }
+        { return __native_vcclrit_reason != uint.MaxValue; }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsManagedInitAllowed()
-        { int g; int m; int d; if ((__native_dllmain_reason == uint.MaxValue)) g = 0; else g = 1; if (Convert.ToBoolean(g) == false) return true; if ((__native_vcclrit_reason == uint.MaxValue)) m = 0; else m = 1; if (Convert.ToBoolean(m)) return true; if ((!Convert.ToBoolean((__native_dllmain_reason == 1)) && !Convert.ToBoolean((__native_dllmain_reason == 0)))) d = 1; else d = 0; return Convert.ToBoolean(d); }
+        { if (__native_dllmain_reason == uint.MaxValue) return true; if (__native_vcclrit_reason != uint.MaxValue) return true; return __native_dllmain_reason != 1 && __native_dllmain_reason != 0; }
 
         internal static void ThrowNestedLoadException(Exception innerException, Exception nestedException)
-        { throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException); }
+        { throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException); }
 
         internal static void ThrowLoadException(string errorMessage)
         { throw new ModuleLoadException(errorMessage); }
@@ -61,7 +61,7 @@ namespace b
 
         [SecuritySafeCritical]
         internal static unsafe Guid ToManagedGuid(_GUID* guid)
-        { Guid d = default(Guid); d = new Guid(*((uint*)(((sbyte*) guid) + 0)), *((ushort*)(((sbyte*) guid) + 4)), *((ushort*)(((sbyte*) guid) + 6)), *((byte*)(((sbyte*) guid) + 8)), *((byte*)(((sbyte*) guid) + 9)), *((byte*)(((sbyte*) guid) + 10)), *((byte*)(((sbyte*) guid) + 11)), *((byte*)(((sbyte*) guid) + 12)), *((byte*)(((sbyte*) guid) + 13)), *((byte*)(((sbyte*) guid) + 14)), *((byte*)(((sbyte*) guid) + 15))); return d; }
+        { return new Guid(*((uint*)(((sbyte*) guid) + 0)), *((ushort*)(((sbyte*) guid) + 4)), *((ushort*)(((sbyte*) guid) + 6)), *((byte*)(((sbyte*) guid) + 8)), *((byte*)(((sbyte*) guid) + 9)), *((byte*)(((sbyte*) guid) + 10)), *((byte*)(((sbyte*) guid) + 11)), *((byte*)(((sbyte*) guid) + 12)), *((byte*)(((sbyte*) guid) + 13)), *((byte*)(((sbyte*) guid) + 14)), *((byte*)(((sbyte*) guid) + 15))); }
 
         [SecuritySafeCritical]
         internal static unsafe int KeepAliveCallback(void* cookie)
@@ -70,7 +70,7 @@ namespace b
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool NeedsInitialization()
-        { int num; if ((IsDefaultDomain() && !moduleInitialized)) num = 1; else if ((InitializesPerDomain() && (!processInitialized && ((int) __native_startup_state == 0)))) num = 1; else num = 0; return Convert.ToBoolean(num); }
+        { return (IsDefaultDomain() && !moduleInitialized) || (InitializesPerDomain() && !processInitialized && __native_startup_state == __enative_startup_state.__uninitialized); }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool GetModuleFlag()
@@ -86,16 +86,16 @@ namespace b
         { domainFlag = false; }
 
         internal static void ResetThirdProgressState()
-        { thirdProgressState = ((Progress.State)(0)); }
+        { thirdProgressState = Progress.State.Uninitialized; }
 
         internal static void ResetSecondProgressState()
-        { secondProgressState = ((Progress.State)(0)); }
+        { secondProgressState = Progress.State.Uninitialized; }
 
         internal static void ResetFourthProgressState()
-        { fourthProgressState = ((Progress.State)(0)); }
+        { fourthProgressState = Progress.State.Uninitialized; }
 
         internal static void ResetFirstProgressState()
-        { firstProgressState = ((Progress.State)(0)); }
+        { firstProgressState = Progress.State.Uninitialized; }
 
         [SecurityCritical]
         internal static unsafe void InitializeDefaultDomain(LanguageSupport* d)
@@ -112,7 +112,7 @@ namespace b
 
         [SecurityCritical]
         internal static unsafe int ExitCallback(void* cookie)
-        { _exit_callback(); moduleInitialized = false; if (crtStarted) { _cexit(); __native_startup_state = ((__enative_startup_state) 0); crtStarted = false; } processInitialized = false; return 0; }
+        { _exit_callback(); moduleInitialized = false; if (crtStarted) { _cexit(); __native_startup_state = __enative_startup_state.__uninitialized; crtStarted = false; } processInitialized = false; return 0; }
 
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [PrePrepareMethod]
@@ -124,7 +124,7 @@ namespace b
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         internal static unsafe void CleanupAfterFailure(LanguageSupport* d, Exception innerException)
-        { try { bool num = (System.Threading.Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (num) ResetProcessState(); }
+        { try { bool num = (Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (num) ResetProcessState(); }
         catch (Exception exception)
         { ThrowNestedLoadException(innerException, exception); } catch
         { ThrowNestedLoadException(innerException, null); } }
@@ -150,7 +150,7 @@ namespace b
                 try
                 { }
                 finally
-                { System.Threading.Interlocked.Increment(ref domainCount); flag = true; }
+                { Interlocked.Increment(ref domainCount); flag = true; }
                     MarkModuleInitialized(d);
             }
             catch (Exception exception)
@@ -163,27 +163,27 @@ namespace b
         [SecuritySafeCritical]
         [DebuggerStepThrough]
         internal static unsafe MessageHolder* ConstructMessageHolder(MessageHolder* d)
-        { global::System.IntPtr g = ((global::System.IntPtr)(GCHandle.Alloc(null))); *((void**)d) = ((void*)(g)); return d; }
+        { *((void**)d) = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(null)); return d; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
         internal static unsafe void DestroyMessageHolder(MessageHolder* d)
-        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Free(); *((int*)d) = 0; }
+        { GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Free(); *((int*)d) = 0; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe MessageHolder* SetHolderMessage(MessageHolder* d, string t)
-        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); m.Target = t; return d; }
+        { GCHandle m = GCHandle.FromIntPtr(new IntPtr(*((void**)d))); m.Target = t; return d; }
 
         [SecuritySafeCritical]
         internal static unsafe string GetHolderMessage(MessageHolder* d)
-        { global::System.IntPtr g = new global::System.IntPtr(*((void**)d)); global::System.Runtime.InteropServices.GCHandle m = ((global::System.Runtime.InteropServices.GCHandle)(g)); return ((string)(m.Target)); }
+        { return (string)GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Target; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
         internal static unsafe System.ValueType GetLockHandle()
         {
-            if ((lockHandle != ((void*)(0)))) return ((global::System.ValueType)(global::System.Runtime.InteropServices.GCHandle.FromIntPtr(new global::System.IntPtr(lockHandle)))); return null;
+            if (lockHandle != null) return GCHandle.FromIntPtr(new IntPtr(lockHandle)); return null;
         }
 
         [SecurityCritical]
@@ -195,7 +195,7 @@ namespace b
         [SecuritySafeCritical]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsLockAvailable()
-        { int num; if ((GetLockObject() == null)) num = 0; else num = 1; return Convert.ToBoolean(num); }
+        { return GetLockObject() != null; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
@@ -210,12 +210,12 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static void EnterLock()
-        { System.Threading.Monitor.Enter(GetLockObject()); }
+        { Monitor.Enter(GetLockObject()); }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static void ExitLock()
-        { System.Threading.Monitor.Exit(GetLockObject()); }
+        { Monitor.Exit(GetLockObject()); }
 
         [SecurityCritical]
         [DebuggerStepThrough]
@@ -243,10 +243,9 @@ namespace b
         [SecurityCritical]
         internal static unsafe int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e)
         {
-            bool kl = true;
             delegate*<void> added = null;
             if (func == null) return -1;
-            if (TryEnterLock() == kl)
+            if (TryEnterLock())
             {
                 try
                 {
@@ -295,20 +294,20 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_m()
-        { bool kl = true; int num = 0; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); __onexitbegin_m = ((delegate*<void>*)(EncodePointer(((void*)(g))))); __onexitend_m = __onexitbegin_m; __exit_list_size = ((uint)(32)); num = 1; } return num; }
+        { int num = 0; if (InitializeLock()) { IntPtr g = Marshal.AllocHGlobal(128); __onexitbegin_m = ((delegate*<void>*)(EncodePointer((void*)g))); __onexitend_m = __onexitbegin_m; __exit_list_size = 32; num = 1; } return num; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_app_domain()
-        { bool kl = true; if ((InitializeLock() == kl)) { global::System.IntPtr g = Marshal.AllocHGlobal(((int)(128))); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer(((void*)(g))))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = ((uint)(32)); } return 1; }
+        { if (InitializeLock()) { IntPtr g = Marshal.AllocHGlobal(128); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer((void*)g))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = 32; } return 1; }
 
         [DebuggerStepThrough]
-        internal static global::System.ModuleHandle GetThisModuleHandle()
+        internal static ModuleHandle GetThisModuleHandle()
         { return typeof(ThisModule).Module.ModuleHandle; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
-        { global::System.RuntimeMethodHandle g; global::System.IntPtr d; global::System.ModuleHandle m = GetThisModuleHandle(); g = m.ResolveMethodHandle((int)(nint)methodToken); d = g.GetFunctionPointer(); return ((delegate*<void*>)(d.ToPointer())); }
+        { RuntimeMethodHandle g; IntPtr d; ModuleHandle m = GetThisModuleHandle(); g = m.ResolveMethodHandle((int)(nint)methodToken); d = g.GetFunctionPointer(); return ((delegate*<void*>)(d.ToPointer())); }
     }
 }
