@@ -3,10 +3,10 @@
 set -e
 here="$(cd "$(dirname "$0")/.." && pwd)"
 data="${FIXDSN_DATA:-/tmp/fixdsn-demo}"
-dotnet build "$here/001_FixDSNMaladiedoublee/FixDSN_Maladie_doublee.csproj" -nologo -v q
+dotnet build "$here/FixDSN_Maladie_doublee/FixDSN_Maladie_doublee.csproj" -nologo -v q
 dotnet build "$here/examples/EditeurN4DS/EditeurN4DS.csproj" -nologo -v q
 bash "$here/scripts/sample-env.sh" "$data"
 export PATH="$here/stubs/bin:$PATH"
-exe="$here/001_FixDSNMaladiedoublee/bin/Debug/FixDSN_Maladie_doublee.exe"
+exe="$here/FixDSN_Maladie_doublee/bin/Debug/FixDSN_Maladie_doublee.exe"
 export LANG=fr_FR.UTF-8
 if [ -n "$DISPLAY" ]; then exec mono "$exe"; else exec xvfb-run -a mono "$exe"; fi
