@@ -53,16 +53,16 @@ namespace FixDSN_Maladie_doublee.XSchema
     {
       get
       {
-        var v4 = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.001\"]/n:Value");
-        var v5 = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.002\"]/n:Value");
+        var siren = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.001\"]/n:Value");
+        var nic = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.002\"]/n:Value");
 
-        var v4d = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code =\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S20.G00.05\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.06\"]/n:Rubriques/n:Rubrique[@Code=\"S21.G00.06.001\"]/n:Value");
-        var v5d = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code =\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S20.G00.05\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.06\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.11\"]/n:Rubriques/n:Rubrique[@Code=\"S21.G00.11.001\"]/n:Value");
+        var sirenEntreprise = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code =\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S20.G00.05\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.06\"]/n:Rubriques/n:Rubrique[@Code=\"S21.G00.06.001\"]/n:Value");
+        var nicEtablissement = Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code =\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S20.G00.05\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.06\"]/n:SousGroupes/n:SousGroupe[@Code=\"S21.G00.11\"]/n:Rubriques/n:Rubrique[@Code=\"S21.G00.11.001\"]/n:Value");
 
         // Gives the S10.G00.01.003 value only when both S10.G00.01 values equal their S21.G00.06
         // and S21.G00.11 counterparts, and null otherwise. Two missing values compare equal as
         // nulls, so absent pairs still pass.
-        return v4 == v4d && v5 == v5d ? Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.003\"]/n:Value") : null;
+        return siren == sirenEntreprise && nic == nicEtablissement ? Value("n:Fichier/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.00\"]/n:SousGroupes/n:SousGroupe[@Code=\"S10.G00.01\"]/n:Rubriques/n:Rubrique[@Code=\"S10.G00.01.003\"]/n:Value") : null;
       }
     }
 
