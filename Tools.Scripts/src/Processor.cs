@@ -93,7 +93,7 @@ namespace Tools.Scripts
 			if (string.IsNullOrEmpty(mask))
 				return 0;
             string regexPattern = mask.Replace(".", "\\.").Replace("*",".*").Replace("?", ".");
-			regexPattern = string.Format("^{0}$", regexPattern);//on sautoadquates la premiere et derniere occurence car on doit matcher en entier le headingCode
+			regexPattern = string.Format("^{0}$", regexPattern);//on encadre le masque par ^ et $ car on doit matcher en entier le headingCode
 			Regex regex = new Regex(regexPattern);
 			int result=this.file.GetHeadingCount(regex, countEmptyValue, false);
 			return result;
@@ -103,7 +103,7 @@ namespace Tools.Scripts
 			if (string.IsNullOrEmpty(mask))
 				return 0;
 			string regexPattern = mask.Replace(".", "\\.").Replace("*", ".*").Replace("?", ".");
-			regexPattern = string.Format("^{0}$", regexPattern);//on sautoadquates la premiere et derniere occurence car on doit matcher en entier le headingCode
+			regexPattern = string.Format("^{0}$", regexPattern);//on encadre le masque par ^ et $ car on doit matcher en entier le headingCode
 			Regex regex = new Regex(regexPattern);
 			int result = this.file.GetGroupCount(regex);
 			return result;

@@ -39,23 +39,23 @@ namespace Tools.Scripts
                 }
             }
         }
-        public Processor GetProcessor(string guid, IObject target)
+        public Processor GetProcessor(string scriptID, IObject target)
         {
-            if (!scripts.ContainsKey(guid))
+            if (!scripts.ContainsKey(scriptID))
                 return null;
-            Processor processor = (Processor)Activator.CreateInstance(scripts[guid]);
+            Processor processor = (Processor)Activator.CreateInstance(scripts[scriptID]);
             processor.File = target;
             return processor;
         }
-        public IEnumerable<Processor> GetProcessors(IEnumerable<string> guids, IObject target)
+        public IEnumerable<Processor> GetProcessors(IEnumerable<string> scriptIDs, IObject target)
         {
-            if (guids == null)
+            if (scriptIDs == null)
                 return null;
             List<Processor> processors = new List<Processor>();
             Processor processor;
-            foreach (string guid in guids)
+            foreach (string scriptID in scriptIDs)
             {
-                processor = GetProcessor(guid, target);
+                processor = GetProcessor(scriptID, target);
                 if (processor != null)
                     processors.Add(processor);
             }

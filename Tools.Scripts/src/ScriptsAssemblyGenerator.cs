@@ -31,8 +31,7 @@ namespace Tools.Scripts
 
         public static Assembly GenerateAssembly(List<Script> listScripts, string name)
         {
-            List<string> errors = null;
-            errors = CreateAssembly(listScripts, name);
+            List<string> errors = CreateAssembly(listScripts, name);
             if (errors != null && errors.Count > 0)
             {
                 string fileName = Path.Combine(AssembliesDirectory, "errorsScript.txt");
@@ -66,8 +65,8 @@ namespace Tools.Scripts
                 string FileAssembly = Assembly.GetExecutingAssembly().Location;
                 ccu.ReferencedAssemblies.Add(FileAssembly);
 
-                CodeNamespace DocParsing = new CodeNamespace("ScriptProcessing");
-                ccu.Namespaces.Add(DocParsing);
+                CodeNamespace scriptNamespace = new CodeNamespace("ScriptProcessing");
+                ccu.Namespaces.Add(scriptNamespace);
 
                 foreach (Script script in listScripts)
                 {
@@ -76,14 +75,14 @@ namespace Tools.Scripts
                         CodeTypeDeclaration proc = new CodeTypeDeclaration(script.ClassName);
                         proc.BaseTypes.Add(new CodeTypeReference(typeof(Processor)));
                         proc.Attributes = MemberAttributes.Public | MemberAttributes.Overloaded;
-                        DocParsing.Types.Add(proc);
+                        scriptNamespace.Types.Add(proc);
 
-                        CodeConstructor codeOW = new CodeConstructor();
-                        codeOW.Attributes = MemberAttributes.Public;
-                        codeOW.Parameters.Add(new CodeParameterDeclarationExpression(typeof(IObject), "fich"));
-                        codeOW.Parameters.Add(new CodeParameterDeclarationExpression(typeof(string), "script"));
-                        codeOW.BaseConstructorArgs.Add(new CodeVariableReferenceExpression("fich"));
-                        codeOW.BaseConstructorArgs.Add(new CodeVariableReferenceExpression("script"));
+                        CodeConstructor constructor = new CodeConstructor();
+                        constructor.Attributes = MemberAttributes.Public;
+                        constructor.Parameters.Add(new CodeParameterDeclarationExpression(typeof(IObject), "fich"));
+                        constructor.Parameters.Add(new CodeParameterDeclarationExpression(typeof(string), "script"));
+                        constructor.BaseConstructorArgs.Add(new CodeVariableReferenceExpression("fich"));
+                        constructor.BaseConstructorArgs.Add(new CodeVariableReferenceExpression("script"));
 
                         CodeMemberMethod matchMethod = new CodeMemberMethod();
                         matchMethod.Name = "OnApply";
