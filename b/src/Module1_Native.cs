@@ -96,7 +96,7 @@ namespace b
         /// <summary>Marks the default domain as initialized.</summary>
         internal static void MarkDefaultDomainInitialized() => defaultDomainInitialized = true;
 
-        internal static unsafe void MarkModuleInitialized(LanguageSupport* d) => moduleInitialized = true;
+        internal static unsafe void MarkModuleInitialized(LanguageSupport* self) => moduleInitialized = true;
 
         /// <summary>Last domain gone: the process-wide state is reset.</summary>
         internal static void ResetProcessState()
@@ -125,13 +125,13 @@ namespace b
                 lockObject.Free();
         }
 
-        static unsafe void CopyCollection<T>(byte* d, byte* other) where T : unmanaged
+        static unsafe void CopyCollection<T>(byte* self, byte* other) where T : unmanaged
         {
             int count = *(int*)other;
-            *(int*)d = count;
+            *(int*)self = count;
             var items = (T*)Marshal.AllocHGlobal(count * sizeof(T));
             Buffer.MemoryCopy(*(T**)(other + 4), items, count * sizeof(T), count * sizeof(T));
-            *(T**)(d + 4) = items;
+            *(T**)(self + 4) = items;
         }
 
         static unsafe void* DeleteVector(void* items, uint flags)
@@ -142,13 +142,13 @@ namespace b
         }
 
         // Vector copies of the collections and vector deletes of their items.
-        internal static unsafe void CopyUserContracts(EUserContractCollection* d, EUserContractCollection* other) => CopyCollection<EUserContract>((byte*)d, (byte*)other);
-        internal static unsafe void* DeleteUserContracts(EUserContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void CopyFileContracts(EFileContractCollection* d, EFileContractCollection* other) => CopyCollection<EFileContract>((byte*)d, (byte*)other);
-        internal static unsafe void* DeleteFileContracts(EFileContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void CopyDocumentContracts(EDocumentContractCollection* d, EDocumentContractCollection* other) => CopyCollection<EDocumentContract>((byte*)d, (byte*)other);
-        internal static unsafe void* DeleteDocumentContracts(EDocumentContract* g, uint flags) => DeleteVector(g, flags);
-        internal static unsafe void CopyStrings(EStringCollection* d, EStringCollection* other) => CopyCollection<IntPtr>((byte*)d, (byte*)other);
+        internal static unsafe void CopyUserContracts(EUserContractCollection* self, EUserContractCollection* other) => CopyCollection<EUserContract>((byte*)self, (byte*)other);
+        internal static unsafe void* DeleteUserContracts(EUserContract* items, uint flags) => DeleteVector(items, flags);
+        internal static unsafe void CopyFileContracts(EFileContractCollection* self, EFileContractCollection* other) => CopyCollection<EFileContract>((byte*)self, (byte*)other);
+        internal static unsafe void* DeleteFileContracts(EFileContract* items, uint flags) => DeleteVector(items, flags);
+        internal static unsafe void CopyDocumentContracts(EDocumentContractCollection* self, EDocumentContractCollection* other) => CopyCollection<EDocumentContract>((byte*)self, (byte*)other);
+        internal static unsafe void* DeleteDocumentContracts(EDocumentContract* items, uint flags) => DeleteVector(items, flags);
+        internal static unsafe void CopyStrings(EStringCollection* self, EStringCollection* other) => CopyCollection<IntPtr>((byte*)self, (byte*)other);
     }
 }
 

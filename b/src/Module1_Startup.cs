@@ -98,13 +98,13 @@ namespace b
         { firstProgressState = Progress.State.Uninitialized; }
 
         [SecurityCritical]
-        internal static unsafe void InitializeDefaultDomain(LanguageSupport* d)
-        { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load while attempting to initialize the default appdomain.\n"); MarkDefaultDomainInitialized(); }
+        internal static unsafe void InitializeDefaultDomain(LanguageSupport* self)
+        { SetHolderMessage(((MessageHolder*)self), "The C++ module failed to load while attempting to initialize the default appdomain.\n"); MarkDefaultDomainInitialized(); }
 
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static unsafe void InitializeUnloadEvents(LanguageSupport* d)
-        { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load during registration for the unload events.\n"); RegisterUnloadHandler(new EventHandler(OnDomainUnload)); }
+        internal static unsafe void InitializeUnloadEvents(LanguageSupport* self)
+        { SetHolderMessage(((MessageHolder*)self), "The C++ module failed to load during registration for the unload events.\n"); RegisterUnloadHandler(new EventHandler(OnDomainUnload)); }
 
         [SecurityCritical]
         internal static void CallAppExitCallback()
@@ -123,61 +123,61 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-        internal static unsafe void CleanupAfterFailure(LanguageSupport* d, Exception innerException)
+        internal static unsafe void CleanupAfterFailure(LanguageSupport* self, Exception innerException)
         { try { bool num = (Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (num) ResetProcessState(); }
         catch (Exception exception)
         { ThrowNestedLoadException(innerException, exception); } catch
         { ThrowNestedLoadException(innerException, null); } }
 
         [SecurityCritical]
-        internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* d)
-        { ConstructMessageHolder(((MessageHolder*)d)); return d; }
+        internal static unsafe LanguageSupport* ConstructLanguageSupport(LanguageSupport* self)
+        { ConstructMessageHolder(((MessageHolder*)self)); return self; }
 
         [SecurityCritical]
-        internal static unsafe void DestroyLanguageSupport(LanguageSupport* d)
-        { DestroyMessageHolder(((MessageHolder*)d)); }
+        internal static unsafe void DestroyLanguageSupport(LanguageSupport* self)
+        { DestroyMessageHolder(((MessageHolder*)self)); }
 
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         [DebuggerStepThrough]
-        internal static unsafe void InitializeLanguageSupport(LanguageSupport* d)
+        internal static unsafe void InitializeLanguageSupport(LanguageSupport* self)
         {
             bool flag = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
-            { SetHolderMessage(((MessageHolder*)d), "The C++ module failed to load.\n");
+            { SetHolderMessage(((MessageHolder*)self), "The C++ module failed to load.\n");
                 RuntimeHelpers.PrepareConstrainedRegions();
                 try
                 { }
                 finally
                 { Interlocked.Increment(ref domainCount); flag = true; }
-                    MarkModuleInitialized(d);
+                    MarkModuleInitialized(self);
             }
             catch (Exception exception)
-            { if (flag) CleanupAfterFailure(d, exception); ThrowLoadException(GetHolderMessage(((MessageHolder*)d)), exception); }
+            { if (flag) CleanupAfterFailure(self, exception); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), exception); }
 
             catch
-            { if (flag) CleanupAfterFailure(d, null); ThrowLoadException(GetHolderMessage(((MessageHolder*)d)), null); }
+            { if (flag) CleanupAfterFailure(self, null); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), null); }
         }
 
         [SecuritySafeCritical]
         [DebuggerStepThrough]
-        internal static unsafe MessageHolder* ConstructMessageHolder(MessageHolder* d)
-        { *((void**)d) = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(null)); return d; }
+        internal static unsafe MessageHolder* ConstructMessageHolder(MessageHolder* self)
+        { *((void**)self) = (void*)GCHandle.ToIntPtr(GCHandle.Alloc(null)); return self; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
-        internal static unsafe void DestroyMessageHolder(MessageHolder* d)
-        { GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Free(); *((int*)d) = 0; }
+        internal static unsafe void DestroyMessageHolder(MessageHolder* self)
+        { GCHandle.FromIntPtr(new IntPtr(*((void**)self))).Free(); *((int*)self) = 0; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
-        internal static unsafe MessageHolder* SetHolderMessage(MessageHolder* d, string t)
-        { GCHandle m = GCHandle.FromIntPtr(new IntPtr(*((void**)d))); m.Target = t; return d; }
+        internal static unsafe MessageHolder* SetHolderMessage(MessageHolder* self, string service)
+        { GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*((void**)self))); handle.Target = service; return self; }
 
         [SecuritySafeCritical]
-        internal static unsafe string GetHolderMessage(MessageHolder* d)
-        { return (string)GCHandle.FromIntPtr(new IntPtr(*((void**)d))).Target; }
+        internal static unsafe string GetHolderMessage(MessageHolder* self)
+        { return (string)GCHandle.FromIntPtr(new IntPtr(*((void**)self))).Target; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
@@ -294,12 +294,12 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_m()
-        { int num = 0; if (InitializeLock()) { IntPtr g = Marshal.AllocHGlobal(128); __onexitbegin_m = ((delegate*<void>*)(EncodePointer((void*)g))); __onexitend_m = __onexitbegin_m; __exit_list_size = 32; num = 1; } return num; }
+        { int num = 0; if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_m = ((delegate*<void>*)(EncodePointer((void*)block))); __onexitend_m = __onexitbegin_m; __exit_list_size = 32; num = 1; } return num; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_app_domain()
-        { if (InitializeLock()) { IntPtr g = Marshal.AllocHGlobal(128); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer((void*)g))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = 32; } return 1; }
+        { if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer((void*)block))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = 32; } return 1; }
 
         [DebuggerStepThrough]
         internal static ModuleHandle GetThisModuleHandle()
@@ -308,6 +308,6 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
-        { RuntimeMethodHandle g; IntPtr d; ModuleHandle m = GetThisModuleHandle(); g = m.ResolveMethodHandle((int)(nint)methodToken); d = g.GetFunctionPointer(); return ((delegate*<void*>)(d.ToPointer())); }
+        { RuntimeMethodHandle method; IntPtr pointer; ModuleHandle module = GetThisModuleHandle(); method = module.ResolveMethodHandle((int)(nint)methodToken); pointer = method.GetFunctionPointer(); return ((delegate*<void*>)(pointer.ToPointer())); }
     }
 }
