@@ -11,15 +11,15 @@ public unsafe class MarshallingTests
     {
         byte* native = stackalloc byte[20];
         var date = (SyveNorDateTime*)native;
-        Module1.ConstructDateTime(date, 0, 0, 0);
+        ManagedModule.ConstructDateTime(date, 0, 0, 0);
         Assert.Equal(1, native[0]);
-        Module1.ConstructDateTime(date, 2020, 2, 15);
+        ManagedModule.ConstructDateTime(date, 2020, 2, 15);
         Assert.Equal(0, native[0]);
         *(int*)(native + 8) = 13; *(int*)(native + 12) = 45; *(int*)(native + 16) = 30;
 
         byte* copy = stackalloc byte[20];
-        Module1.ConstructDateTime((SyveNorDateTime*)copy, date);
-        var result = Module1.ToDateTime((SyveNorDateTime*)copy);
+        ManagedModule.ConstructDateTime((SyveNorDateTime*)copy, date);
+        var result = ManagedModule.ToDateTime((SyveNorDateTime*)copy);
         Assert.Equal(new DateTime(2020, 2, 15, 13, 45, 30, DateTimeKind.Utc), result);
         Assert.Equal(DateTimeKind.Utc, result.Kind);
     }
@@ -30,13 +30,13 @@ public unsafe class MarshallingTests
         Guid database = Guid.NewGuid(), publication = Guid.NewGuid();
         byte* native = stackalloc byte[32];
         Copy(database.ToByteArray(), native); Copy(publication.ToByteArray(), native + 16);
-        Assert.Equal(database, Module1.ToGuid((_GUID*)native));
-        Assert.Equal(publication, Module1.ToManagedGuid((_GUID*)(native + 16)));
+        Assert.Equal(database, ManagedModule.ToGuid((_GUID*)native));
+        Assert.Equal(publication, ManagedModule.ToManagedGuid((_GUID*)(native + 16)));
 
-        var published = Module1.ToPublishingContract((EPublicationIdentifierContract*)native);
+        var published = ManagedModule.ToPublishingContract((EPublicationIdentifierContract*)native);
         Assert.Equal(database, published.DatabaseId);
         Assert.Equal(publication, published.PublicationId);
-        var uploaded = Module1.ToUploadContract((EPublicationIdentifierContract*)native);
+        var uploaded = ManagedModule.ToUploadContract((EPublicationIdentifierContract*)native);
         Assert.Equal(database, uploaded.DatabaseId);
         Assert.Equal(publication, uploaded.PublicationId);
     }
@@ -47,10 +47,10 @@ public unsafe class MarshallingTests
         byte[] data = { 1, 2, 3, 250 };
         fixed (byte* p = data)
         {
-            Assert.Equal(data, Module1.ToByteArray(p, (uint)data.Length));
-            Assert.Null(Module1.ToByteArray(p, 0));
+            Assert.Equal(data, ManagedModule.ToByteArray(p, (uint)data.Length));
+            Assert.Null(ManagedModule.ToByteArray(p, 0));
         }
-        Assert.Null(Module1.ToByteArray(null, 4));
+        Assert.Null(ManagedModule.ToByteArray(null, 4));
     }
 
     [Fact]
@@ -58,25 +58,25 @@ public unsafe class MarshallingTests
     {
         byte* proxy = stackalloc byte[32];
         for (int i = 0; i < 32; i++) proxy[i] = 0;
-        var http = (BasicHttpBinding)Module1.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy);
+        var http = (BasicHttpBinding)ManagedModule.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy);
         Assert.Equal(BasicHttpSecurityMode.None, http.Security.Mode);
         Assert.True(http.UseDefaultWebProxy);
         Assert.Equal(65536, http.MaxReceivedMessageSize);
-        var https = (BasicHttpBinding)Module1.CreateBinding(new Uri("https://localhost/Upload.svc"), (SyveNorDataDefaultProxy*)proxy);
+        var https = (BasicHttpBinding)ManagedModule.CreateBinding(new Uri("https://localhost/Upload.svc"), (SyveNorDataDefaultProxy*)proxy);
         Assert.Equal(BasicHttpSecurityMode.Transport, https.Security.Mode);
-        Assert.Throws<ArgumentException>(() => Module1.CreateBinding(new Uri("ftp://localhost/x"), (SyveNorDataDefaultProxy*)proxy));
+        Assert.Throws<ArgumentException>(() => ManagedModule.CreateBinding(new Uri("ftp://localhost/x"), (SyveNorDataDefaultProxy*)proxy));
 
         byte[] address = Encoding.ASCII.GetBytes("http://proxy.local:3128/\0");
         fixed (byte* a = address)
         {
             proxy[0] = 1; *(byte**)(proxy + 4) = a; proxy[24] = 1;
-            var proxied = (BasicHttpBinding)Module1.CreateBinding(new Uri("https://localhost/Upload.svc"), (SyveNorDataDefaultProxy*)proxy);
+            var proxied = (BasicHttpBinding)ManagedModule.CreateBinding(new Uri("https://localhost/Upload.svc"), (SyveNorDataDefaultProxy*)proxy);
             Assert.Equal(new Uri("http://proxy.local:3128/"), proxied.ProxyAddress);
             Assert.True(proxied.BypassProxyOnLocal);
             Assert.False(proxied.UseDefaultWebProxy);
-            Assert.Equal(BasicHttpSecurityMode.None, ((BasicHttpBinding)Module1.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
+            Assert.Equal(BasicHttpSecurityMode.None, ((BasicHttpBinding)ManagedModule.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
             proxy[12] = 1;
-            Assert.Equal(BasicHttpSecurityMode.TransportCredentialOnly, ((BasicHttpBinding)Module1.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
+            Assert.Equal(BasicHttpSecurityMode.TransportCredentialOnly, ((BasicHttpBinding)ManagedModule.CreateBinding(new Uri("http://localhost/Publishing.svc"), (SyveNorDataDefaultProxy*)proxy)).Security.Mode);
         }
     }
 
@@ -85,11 +85,11 @@ public unsafe class MarshallingTests
     {
         long holder = 0;
         var o = (MessageHolder*)&holder;
-        Module1.ConstructMessageHolder(o);
-        Assert.Null(Module1.GetHolderMessage(o));
-        Module1.SetHolderMessage(o, "The C++ module failed to load.\n");
-        Assert.Equal("The C++ module failed to load.\n", Module1.GetHolderMessage(o));
-        Module1.DestroyMessageHolder(o);
+        ManagedModule.ConstructMessageHolder(o);
+        Assert.Null(ManagedModule.GetHolderMessage(o));
+        ManagedModule.SetHolderMessage(o, "The C++ module failed to load.\n");
+        Assert.Equal("The C++ module failed to load.\n", ManagedModule.GetHolderMessage(o));
+        ManagedModule.DestroyMessageHolder(o);
         Assert.Equal(0, (int)holder);
     }
 

@@ -74,7 +74,7 @@ namespace b
 
     internal class ThisModule { }
 
-    internal partial class Module1
+    internal partial class ManagedModule
     {
         // The native start-up state: DllMain and vcclrit reasons (uint.MaxValue when there is none).
         internal static uint __native_dllmain_reason = uint.MaxValue;

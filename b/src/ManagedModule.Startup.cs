@@ -9,7 +9,7 @@ using System.Security;
 
 namespace b
 {
-    internal partial class Module1
+    internal partial class ManagedModule
     {
         // Fields
         [FixedAddressValueType]

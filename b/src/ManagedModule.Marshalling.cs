@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 
 namespace b
 {
-    internal partial class Module1 
+    internal partial class ManagedModule 
     {
         [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = true)]
         [SuppressUnmanagedCodeSecurity, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
