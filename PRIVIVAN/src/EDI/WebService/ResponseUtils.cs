@@ -286,19 +286,19 @@ namespace PRIVIVAN.EDI.WebService
             {
                 // Only direct children are counted, by element name; the Precedement names count
                 // the same as their plain forms and other children are ignored.
-                foreach ( XmlNode root2 in root.ChildNodes )
+                foreach ( XmlNode child in root.ChildNodes )
                 {
-                    if ( root2.Name == "declarationsAcceptees"
-                        || root2.Name == "declarationsAccepteesPrecedement" )
+                    if ( child.Name == "declarationsAcceptees"
+                        || child.Name == "declarationsAccepteesPrecedement" )
                     {
                         nbOk ++;
                     }
-                    else if ( root2.Name == "declarationsRefusees"
-                             || root2.Name == "declarationsRefuseesPrecedement" )
+                    else if ( child.Name == "declarationsRefusees"
+                             || child.Name == "declarationsRefuseesPrecedement" )
                     {
                         nbKo ++;
                     }
-                    else if ( root2.Name == "declarationsSansRetour" )
+                    else if ( child.Name == "declarationsSansRetour" )
                     {
                         nbNoReturn ++;
                     }
