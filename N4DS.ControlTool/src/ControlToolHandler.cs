@@ -376,8 +376,8 @@ namespace N4DS.ControlTool
                         if (lineToRub.ContainsKey(line - 1))
                         {
                             // Nous tentons avec la rubrique avant...
-                            var rub2 = lineToRub[line - 1];
-                            if (ProcessGroupe(errors, rub2.Parent, code, Convert(anomalie), forceGroupe))
+                            var previousRub = lineToRub[line - 1];
+                            if (ProcessGroupe(errors, previousRub.Parent, code, Convert(anomalie), forceGroupe))
                             {
                                 found = true;
                                 break;
@@ -389,24 +389,24 @@ namespace N4DS.ControlTool
                             {
                                 if (anomalie.Matricule == rub.Matricule)
                                     grp = rub.Employe;
-                                else if (anomalie.Matricule == rub2.Matricule)
-                                    grp = rub2.Employe;
+                                else if (anomalie.Matricule == previousRub.Matricule)
+                                    grp = previousRub.Employe;
                             }
                             else if (!string.IsNullOrEmpty(anomalie.NIR))
                             {
                                 if (anomalie.NIR == rub.NIR)
                                     grp = rub.Employe;
-                                else if (anomalie.NIR == rub2.NIR)
-                                    grp = rub2.Employe;
+                                else if (anomalie.NIR == previousRub.NIR)
+                                    grp = previousRub.Employe;
                             }
                             if (grp == null)
                                 grp = rub.Employe;
                             if (grp == null)
-                                grp = rub2.Employe;
+                                grp = previousRub.Employe;
                             if (grp == null)
                                 grp = rub.Entreprise;
                             if (grp == null)
-                                grp = rub2.Entreprise;
+                                grp = previousRub.Entreprise;
                             if (grp == null)
                                 grp = rub.Fichier.SousGroupes[0];
                             if (grp != null)
@@ -427,23 +427,23 @@ namespace N4DS.ControlTool
 
         ControlToolError Convert(CSVDADSUCTL.Anomalie anomalie)
         {
-            var er = new ControlToolError();
+            var error = new ControlToolError();
             switch (anomalie.Level)
             {
                 case CSVDADSUCTL.Anomalie.LevelType.Error:
-                    er.Severity = MessageType.Error;
+                    error.Severity = MessageType.Error;
                     break;
                 case CSVDADSUCTL.Anomalie.LevelType.Warning:
-                    er.Severity = MessageType.Warning;
+                    error.Severity = MessageType.Warning;
                     break;
                 case CSVDADSUCTL.Anomalie.LevelType.Information:
-                    er.Severity = MessageType.Information;
+                    error.Severity = MessageType.Information;
                     break;
                 default:
                     throw new NotImplementedException();
             }
-            er.Message = anomalie.Message;
-            return er;
+            error.Message = anomalie.Message;
+            return error;
         }
         bool ProcessGroupe(ControlToolsErrors errors, SousGroupe grp, string code, ControlToolError anomalie, bool forceGroupe)
         {
@@ -710,8 +710,8 @@ namespace N4DS.ControlTool
                         if (lineToRub.ContainsKey(line - 1))
                         {
                             // Nous tentons avec la rubrique avant...
-                            var rub2 = lineToRub[line - 1];
-                            if (ProcessGroupe(errors, rub2.Parent, code, Convert(anomalie), forceGroupe))
+                            var previousRub = lineToRub[line - 1];
+                            if (ProcessGroupe(errors, previousRub.Parent, code, Convert(anomalie), forceGroupe))
                             {
                                 found = true;
                                 break;
@@ -723,24 +723,24 @@ namespace N4DS.ControlTool
                             {
                                 if (anomalie.Matricule == rub.Matricule)
                                     grp = rub.Employe;
-                                else if (anomalie.Matricule == rub2.Matricule)
-                                    grp = rub2.Employe;
+                                else if (anomalie.Matricule == previousRub.Matricule)
+                                    grp = previousRub.Employe;
                             }
                             else if (!string.IsNullOrEmpty(anomalie.NIR))
                             {
                                 if (anomalie.NIR == rub.NIR)
                                     grp = rub.Employe;
-                                else if (anomalie.NIR == rub2.NIR)
-                                    grp = rub2.Employe;
+                                else if (anomalie.NIR == previousRub.NIR)
+                                    grp = previousRub.Employe;
                             }
                             if (grp == null)
                                 grp = rub.Employe;
                             if (grp == null)
-                                grp = rub2.Employe;
+                                grp = previousRub.Employe;
                             if (grp == null)
                                 grp = rub.Entreprise;
                             if (grp == null)
-                                grp = rub2.Entreprise;
+                                grp = previousRub.Entreprise;
                             if (grp == null)
                                 grp = rub.Fichier.SousGroupes[0];
                             if (grp != null)
@@ -793,26 +793,26 @@ namespace N4DS.ControlTool
 
         ControlToolError Convert(CSVDSNFPOC.Anomalie anomalie)
         {
-            var er = new ControlToolError();
+            var error = new ControlToolError();
             switch (anomalie.Level)
             {
                 case CSVDSNFPOC.Anomalie.LevelType.ErrorFPOC:
-                    er.Severity = MessageType.ErrorFPOC;
+                    error.Severity = MessageType.ErrorFPOC;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.WarningFPOC:
-                    er.Severity = MessageType.WarningFPOC;
+                    error.Severity = MessageType.WarningFPOC;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.ErrorDSN:
-                    er.Severity = MessageType.Error;
+                    error.Severity = MessageType.Error;
                     break;
                 case CSVDSNFPOC.Anomalie.LevelType.WarningDSN:
-                    er.Severity = MessageType.Warning;
+                    error.Severity = MessageType.Warning;
                     break;
                 default:
                     throw new NotImplementedException();
             }
-            er.Message = anomalie.Message;
-            return er;
+            error.Message = anomalie.Message;
+            return error;
         }
         
         bool ProcessGroupe(ControlToolsErrors errors, SousGroupe grp, string code, ControlToolError anomalie, bool forceGroupe)

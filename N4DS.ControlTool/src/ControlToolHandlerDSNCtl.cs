@@ -17,8 +17,8 @@ namespace N4DS.ControlTool
 
 		public override ControlToolsErrors Analyze( string filebilan, Dictionary< int, Rubrique > lineToRub )
 		{
-			CSVDSNCTL cvs = new CSVDSNCTL( filebilan );
-			IEnumerable< CSVDSNCTL.Anomalie > anomalies = cvs.Anomalies;
+			CSVDSNCTL csv = new CSVDSNCTL( filebilan );
+			IEnumerable< CSVDSNCTL.Anomalie > anomalies = csv.Anomalies;
 			ControlToolsErrors errors = null;
 
 			if ( anomalies != null )
@@ -53,9 +53,9 @@ namespace N4DS.ControlTool
 								//2017-04-26 :  Nous sommes parfois en décalage (test de la veille)
 								if ( lineToRub.ContainsKey( nLine - 1 ) )
 								{
-									Rubrique rub2 = lineToRub[ nLine - 1 ];
+									Rubrique previousRub = lineToRub[ nLine - 1 ];
 
-									if ( ProcessGroupe( errors, rub2.Parent, code, Convert( anomalie ), ( anomalie.HeadingCodes.Length > 1 ) ) )
+									if ( ProcessGroupe( errors, previousRub.Parent, code, Convert( anomalie ), ( anomalie.HeadingCodes.Length > 1 ) ) )
 									{
 										matched = true;
 										break;
@@ -67,25 +67,25 @@ namespace N4DS.ControlTool
 									{
 										if ( anomalie.Matricule == rub.Matricule )
 											grp = rub.Employe;
-										else if ( anomalie.Matricule == rub2.Matricule )
-											grp = rub2.Employe;
+										else if ( anomalie.Matricule == previousRub.Matricule )
+											grp = previousRub.Employe;
 									}
 									else if ( !String.IsNullOrEmpty( anomalie.NIR ) )
 									{
 										if ( anomalie.NIR == rub.NIR )
 											grp = rub.Employe;
-										else if ( anomalie.NIR == rub2.NIR )
-											grp = rub2.Employe;
+										else if ( anomalie.NIR == previousRub.NIR )
+											grp = previousRub.Employe;
 									}
 
 									if ( grp == null )
 										grp = rub.Employe;
 									if ( grp == null )
-										grp = rub2.Employe;
+										grp = previousRub.Employe;
 									if ( grp == null )
 										grp = rub.Entreprise;
 									if ( grp == null )
-										grp = rub2.Entreprise;
+										grp = previousRub.Entreprise;
 									if ( grp == null )
 										grp = rub.Fichier.SousGroupes[0];
 
