@@ -95,10 +95,10 @@ namespace N4DS.Database.Errors
             {
                 using (OptimizedLock.AcquireReaderLock())
                 {
-                    var w = ErrorBase.StrongestError(_bindingList);
+                    var worst = ErrorBase.StrongestError(_bindingList);
 
-                    if (w != null)
-                        return w.ErrorType;
+                    if (worst != null)
+                        return worst.ErrorType;
                     else
                         return MessageType.Information;
                 }
@@ -114,10 +114,10 @@ namespace N4DS.Database.Errors
             {
                 using (OptimizedLock.AcquireReaderLock())
                 {
-                    var w = ErrorBase.StrongestError(AllErrors);
+                    var worst = ErrorBase.StrongestError(AllErrors);
 
-                    if (w != null)
-                        return w.ErrorType;
+                    if (worst != null)
+                        return worst.ErrorType;
                     else
                         return MessageType.Information;
                 }
