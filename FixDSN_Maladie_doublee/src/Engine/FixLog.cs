@@ -38,11 +38,9 @@ namespace FixDSN_Maladie_doublee.Engine
         {
             var now = String.Format("Fix{0:yyyyMMdd+HHmmss}", DateTime.Now);
 
-            var pathStore = TargetPathName;
-            
             File.Copy(TargetPathName, Path.ChangeExtension(TargetPathName, "neodesebp_backup_" + now), true);
             
-            if (Target.Save(pathStore))
+            if (Target.Save(TargetPathName))
             {
                 var pathNameLog = Path.Combine(Path.GetDirectoryName(TargetPathName), Path.GetFileNameWithoutExtension(TargetPathName) + "_" + now + ".csv");
 
