@@ -1,6 +1,6 @@
 // Stand-in for the company's cloud client library: the payroll API client that sends a declaration
 // (and the FPOC files) to the control service at apiUrl over HTTP and returns its report. Only the
-// members the control tools (010) call. The request is an XML document:
+// members the control tools (N4DS.ControlTool) call. The request is an XML document:
 //   <validation fileName= nature= type= norme=><dsn>base64</dsn><fpoc>base64</fpoc>...</validation>
 // posted to <apiUrl>/dsn or <apiUrl>/fpoc, the credentials in X-Licence, X-WebKey, X-Version,
 // X-Folder and X-Software headers. 200 gives the report, 503 ServiceOff, any other status Failed; no
