@@ -11,22 +11,22 @@ namespace FixDSN_Maladie_doublee.Utilities
     /// <summary>
     /// For example, 17 March adds -16 days and gives 1 March.
     /// </summary>
-    public static DateTime First(this DateTime current) => current.AddDays((double)(1 - current.Day));
+    public static DateTime First(this DateTime current) => current.AddDays(1 - current.Day);
 
     public static DateTime First(this DateTime current, DayOfWeek dayOfWeek)
     {
-      var lastDayOfMonth = current.First();
+      var firstDayOfMonth = current.First();
       // For example, if the 1st is a Wednesday and Monday is asked for, Next moves to Monday the
       // 6th.
-      if (lastDayOfMonth.DayOfWeek != dayOfWeek)
-        lastDayOfMonth = lastDayOfMonth.Next(dayOfWeek);
-      return lastDayOfMonth;
+      if (firstDayOfMonth.DayOfWeek != dayOfWeek)
+        firstDayOfMonth = firstDayOfMonth.Next(dayOfWeek);
+      return firstDayOfMonth;
     }
 
     public static DateTime Last(this DateTime current)
     {
       int daysInThisMonth = DateTime.DaysInMonth(current.Year, current.Month);
-      return current.First().AddDays((double)(daysInThisMonth - 1));
+      return current.First().AddDays(daysInThisMonth - 1);
     }
 
     public static DateTime Last(this DateTime current, DayOfWeek dayOfWeek)
@@ -34,7 +34,7 @@ namespace FixDSN_Maladie_doublee.Utilities
       var lastDayOfMonth = current.Last();
       // For example, if the last day is a Saturday (6) and Friday (5) is wanted, (6-5+7)%7 gives
       // 1, so it steps one day back.
-      lastDayOfMonth = lastDayOfMonth.AddDays((double)((((int)lastDayOfMonth.DayOfWeek - (int)dayOfWeek + 7) % 7) * -1));
+      lastDayOfMonth = lastDayOfMonth.AddDays((((int)lastDayOfMonth.DayOfWeek - (int)dayOfWeek + 7) % 7) * -1);
 
       return lastDayOfMonth;
     }
