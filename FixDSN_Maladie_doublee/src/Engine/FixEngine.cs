@@ -75,9 +75,9 @@ namespace FixDSN_Maladie_doublee.Engine
 
 		public void Run( Declaration targetDeclaration, FixLog log )
 		{
-			foreach ( var be3 in RegulBulletins )
+			foreach ( var regulBulletin in RegulBulletins )
 			{
-				foreach ( var c075 in be3
+				foreach ( var c075 in regulBulletin
 					.GetCotisations( "075" )
 					.Where( s => ( s.Assiette ?? 0m ) != 0m && ( s.Montant ?? 0m ) == 0m && string.IsNullOrWhiteSpace( s.IdOPS ) )
 					)
@@ -93,8 +93,7 @@ namespace FixDSN_Maladie_doublee.Engine
 						salarie = targetDeclaration.AddCompatibleSalarie( targetSalarie );
 						_mapSalarie.Add( targetSalarie, salarie );
 
-						var log1 = new FixLogActionRepeatSalarie( be3, targetSalarie );
-						log.Add( log1 );
+						log.Add( new FixLogActionRepeatSalarie( regulBulletin, targetSalarie ) );
 					}
 
 					salarie.AddCompatibleAnciennetes( targetSalarie.Anciennetes, targetContrat );
@@ -107,20 +106,18 @@ namespace FixDSN_Maladie_doublee.Engine
 					if ( targetBulletin == null )
 					{
 						var dateReference = salarie.LastBulletin( targetContrat )?.Versement ?? targetDeclaration?.MPD?.Last();
-						targetBulletin = salarie.AddCompatibleBulletin( be3, dateReference );
+						targetBulletin = salarie.AddCompatibleBulletin( regulBulletin, dateReference );
 						salarie.EnsureUniqueNumerosBulletin();
 						if ( targetBulletin != null )
 							_mapBulletin.Add( new Tuple<Salarie, string>( salarie, targetContrat ), targetBulletin );
 
-						var log2 = new FixLogActionRepeatBulletin( be3 );
-						log.Add( log2 );
+						log.Add( new FixLogActionRepeatBulletin( regulBulletin ) );
 					}
 
 					if ( targetBulletin == null )
 					{
 						// log it
-						var logitem = new FixLogActionNotSetCotisation( be3, diffAssiette, true );
-						log.Add( logitem );
+						log.Add( new FixLogActionNotSetCotisation( regulBulletin, diffAssiette, true ) );
 						continue;
 					}
 
@@ -132,8 +129,7 @@ namespace FixDSN_Maladie_doublee.Engine
 						targetBase = targetBulletin.AddCompatibleBaseAssujettie( sourceBase, -( sourceBase.Montant ?? 0.0m ) );
 						_mapBaseAssujettie.Add( sourceBase, targetBase );
 
-						var log3 = new FixLogActionRepeatBase( be3, sourceBase );
-						log.Add( log3 );
+						log.Add( new FixLogActionRepeatBase( regulBulletin, sourceBase ) );
 					}
 
 					// GET COTISATION ( MULTIPLE IN SENSE )
@@ -143,14 +139,12 @@ namespace FixDSN_Maladie_doublee.Engine
 					{
 						matchingCotisation = targetBase.AddCotisation( c075.Code, c075.IdOPS, diffAssiette, 0.0m );
 
-						var log5 = new FixLogActionSetCotisation( be3, matchingCotisation, diffAssiette );
-						log.Add( log5 );
+						log.Add( new FixLogActionSetCotisation( regulBulletin, matchingCotisation, diffAssiette ) );
 					}
 					else
 					{
 						// log it !!!
-						var logitem = new FixLogActionNotSetCotisation( be3, diffAssiette, false );
-						log.Add( logitem );
+						log.Add( new FixLogActionNotSetCotisation( regulBulletin, diffAssiette, false ) );
 					}
 
 					// add missing base (if any)
@@ -158,15 +152,14 @@ namespace FixDSN_Maladie_doublee.Engine
 					{
 						targetBulletin.AddBaseAssujettie( sourceBase.TargetContrat, "02", sourceBase.DebutRattachement, sourceBase.FinRattachement, 0.0m );
 
-						var log4 = new FixLogActionRepeatBase( be3, sourceBase );
-						log.Add( log4 );
+						log.Add( new FixLogActionRepeatBase( regulBulletin, sourceBase ) );
 					}
 				}
 			}
 
-			foreach ( var ttarget in _mapBulletin.Values )
+			foreach ( var targetBulletin in _mapBulletin.Values )
 			{
-				ttarget.RemoveUselessContratsInBasesAssujetties();
+				targetBulletin.RemoveUselessContratsInBasesAssujetties();
 			}
 		}
 
