@@ -217,8 +217,7 @@ namespace FixDSN_Maladie_doublee.Entities
 			_anciennetes = null;
 			var xanciennete = _dsnMonthxmls.First().AddAnciennete();
 			xanciennete.CopyRubricsFrom( sourceAnciennete.LastDSNXml );
-			var result = new Anciennete( this, xanciennete );
-			return result;
+			return new Anciennete( this, xanciennete );
 		}
 
 		public bool HasAnciennetesFor( string contrat )
