@@ -405,8 +405,7 @@ namespace N4DS.File
                                 }
                             }
 
-                            string str = string.Format("{0:" + new string('0', length) + "}", val);
-                            return str;
+                            return string.Format("{0:" + new string('0', length) + "}", val);
                         }
 
                         return new string('0', length);
@@ -435,8 +434,7 @@ namespace N4DS.File
                                 }
                             }
 
-                            string str = string.Format("{0:" + new string('0', length) + "}", val);
-                            return str;
+                            return string.Format("{0:" + new string('0', length) + "}", val);
                         }
 
                         return new string('0', length);
