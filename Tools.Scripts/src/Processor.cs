@@ -95,8 +95,7 @@ namespace Tools.Scripts
             string regexPattern = mask.Replace(".", "\\.").Replace("*",".*").Replace("?", ".");
 			regexPattern = string.Format("^{0}$", regexPattern);//on encadre le masque par ^ et $ car on doit matcher en entier le headingCode
 			Regex regex = new Regex(regexPattern);
-			int result=this.file.GetHeadingCount(regex, countEmptyValue, false);
-			return result;
+			return this.file.GetHeadingCount(regex, countEmptyValue, false);
 		}
 		protected int GCount(string mask)
 		{
@@ -105,8 +104,7 @@ namespace Tools.Scripts
 			string regexPattern = mask.Replace(".", "\\.").Replace("*", ".*").Replace("?", ".");
 			regexPattern = string.Format("^{0}$", regexPattern);//on encadre le masque par ^ et $ car on doit matcher en entier le headingCode
 			Regex regex = new Regex(regexPattern);
-			int result = this.file.GetGroupCount(regex);
-			return result;
+			return this.file.GetGroupCount(regex);
 		}
 		protected static bool IsSirenValid(string siren)
          {
