@@ -49,8 +49,7 @@ namespace N4DS.ControlTool
             {
                 if (fichier.SousGroupes != null)
                 {
-                    ControlToolSession session = new ControlToolSession(fichier, norme, appVersion, licence, webKey, salesRange, folderGuid);
-                    return session;
+                    return new ControlToolSession(fichier, norme, appVersion, licence, webKey, salesRange, folderGuid);
                 }
                 else return null;
             }
