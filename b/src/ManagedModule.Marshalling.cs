@@ -252,14 +252,14 @@ namespace b
         internal static unsafe SyveNorDataDefaultProxy* ConstructDefaultProxy(SyveNorDataDefaultProxy* self, SyveNorDataDefaultProxy* other)
         { *((sbyte*)self) = 0; *((int*)(((sbyte*) self) + 4)) = 0; *((int*)(((sbyte*) self) + 8)) = 0; *((sbyte*)(((sbyte*) self) + 12)) = 0; *((int*)(((sbyte*) self) + 16)) = 0; *((int*)(((sbyte*) self) + 20)) = 0; *((sbyte*)(((sbyte*) self) + 24)) = 0; SetProxyAddress(self, *((sbyte**)(((sbyte*) other) + 4))); *((int*)(((sbyte*) self) + 8)) = *((int*)(((sbyte*) other) + 8)); *((bool*)(((sbyte*) self) + 12)) = *((bool*)(((sbyte*) other) + 12)); SetProxyText1(self, *((sbyte**)(((sbyte*) other) + 16))); SetProxyText2(self, *((sbyte**)(((sbyte*) other) + 20))); *((bool*)(((sbyte*) self) + 24)) = *((bool*)(((sbyte*) other) + 24)); *((bool*)(((sbyte*) self))) = *((bool*)(((sbyte*) other) + 0)); return self; }
 
-        internal static unsafe void SetProxyAddress(SyveNorDataDefaultProxy* self, sbyte* kszMessage)
-        { CopyString(((sbyte**)(((sbyte*) self) + 4)), kszMessage); }
+        internal static unsafe void SetProxyAddress(SyveNorDataDefaultProxy* self, sbyte* kszAddress)
+        { CopyString(((sbyte**)(((sbyte*) self) + 4)), kszAddress); }
 
-        internal static unsafe void SetProxyText1(SyveNorDataDefaultProxy* self, sbyte* kszMessage)
-        { CopyString(((sbyte**)(((sbyte*) self) + 16)), kszMessage); }
+        internal static unsafe void SetProxyText1(SyveNorDataDefaultProxy* self, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) self) + 16)), kszValue); }
 
-        internal static unsafe void SetProxyText2(SyveNorDataDefaultProxy* self, sbyte* kszMessage)
-        { CopyString(((sbyte**)(((sbyte*) self) + 20)), kszMessage); }
+        internal static unsafe void SetProxyText2(SyveNorDataDefaultProxy* self, sbyte* kszValue)
+        { CopyString(((sbyte**)(((sbyte*) self) + 20)), kszValue); }
 
         internal static unsafe WSPublishing.ApplicationInfo ToPublishingContract(EApplicationInfo* application)
         { WSPublishing.ApplicationInfo contract = new WSPublishing.ApplicationInfo(); contract.ShortName = new string(*((sbyte**)(((sbyte*) application) + 0))); contract.License = *((int*)(((sbyte*) application) + 4)); contract.WebKey = new string(*((sbyte**)(((sbyte*) application) + 8))); contract.Version = new string(*((sbyte**)(((sbyte*) application) + 12))); contract.CountryId = new string(*((sbyte**)(((sbyte*) application) + 16))); contract.MachineKey = new string(*((sbyte**)(((sbyte*) application) + 24))); contract.ActivationCode = new string(*((sbyte**)(((sbyte*) application) + 28))); return contract; }
@@ -454,8 +454,8 @@ namespace b
         internal static unsafe void SetTokenText2(ETokenContract* self, sbyte* kszValue)
         { CopyString(((sbyte**)(((sbyte*) self) + 4)), kszValue); }
 
-        internal static unsafe void SetUploadDocumentName(EUploadFileContract* self, sbyte* kszMessage)
-        { CopyString(((sbyte**)self), kszMessage); }
+        internal static unsafe void SetUploadDocumentName(EUploadFileContract* self, sbyte* kszName)
+        { CopyString(((sbyte**)self), kszName); }
 
         internal static unsafe void* DeleteUploadServiceHolder(UploadServiceHolder* self, uint flags)
         { DestroyUploadServiceHolder(self); if ((flags & 1) != 0) delete(self); return self; }
