@@ -203,7 +203,7 @@ namespace b
         { return *((EAuthenticationContract**)(((sbyte*) self) + 32)); }
 
         internal static unsafe void SetExceptionMessage(SyveNorException* self, sbyte* kszMessage)
-        { delete(*((void**)(((sbyte*) self) + 4))); if ((kszMessage != null)) { int length = (((int)(strlen(kszMessage))) + 1); sbyte* copy = ((sbyte*)(@new((uint)length))); *((sbyte**)(((sbyte*) self) + 4)) = copy; strcpy_s(*((sbyte**)(((sbyte*) self) + 4)), (uint)length, kszMessage); } else *((int*)(((sbyte*) self) + 4)) = 0; }
+        { delete(*((void**)(((sbyte*) self) + 4))); if (kszMessage != null) { int length = (int)strlen(kszMessage) + 1; sbyte* copy = (sbyte*)@new((uint)length); *((sbyte**)(((sbyte*) self) + 4)) = copy; strcpy_s(*((sbyte**)(((sbyte*) self) + 4)), (uint)length, kszMessage); } else *((int*)(((sbyte*) self) + 4)) = 0; }
 
         internal static unsafe void* DeletePublishingServiceHolder(PublishingServiceHolder* self, uint flags)
         { DestroyPublishingServiceHolder(self); if ((flags & 1) != 0) delete(self); return self; }
@@ -368,7 +368,7 @@ namespace b
         }
         
         internal static unsafe void CopyString(sbyte** szDest, sbyte* kszValue)
-        { delete(*((void**)(((sbyte*) szDest) + 0))); if ((kszValue != null)) { int length = (((int)(strlen(kszValue))) + 1); sbyte* copy = ((sbyte*)(@new((uint)length))); *((sbyte**)(((sbyte*) szDest) + 0)) = copy; strcpy_s(*((sbyte**)(((sbyte*) szDest) + 0)), (uint)length, kszValue); } else *((int*)(((sbyte*) szDest) + 0)) = 0; }
+        { delete(*((void**)(((sbyte*) szDest) + 0))); if (kszValue != null) { int length = (int)strlen(kszValue) + 1; sbyte* copy = (sbyte*)@new((uint)length); *((sbyte**)(((sbyte*) szDest) + 0)) = copy; strcpy_s(*((sbyte**)(((sbyte*) szDest) + 0)), (uint)length, kszValue); } else *((int*)(((sbyte*) szDest) + 0)) = 0; }
 
         internal static unsafe void SetDocumentText1(EDocumentContract* self, sbyte* kszValue)
         { CopyString(((sbyte**)self), kszValue); }
@@ -410,7 +410,7 @@ namespace b
         { CopyString(((sbyte**)self), kszValue); }
 
         internal static unsafe void SetFolderPicture(EFolderContract* self, sbyte* kszValue, int size)
-        { delete(*((void**)(((sbyte*) self) + 4))); *((int*)(((sbyte*) self) + 8)) = size; sbyte* copy = ((sbyte*)(@new((uint)size))); *((sbyte**)(((sbyte*) self) + 4)) = copy; memcpy(*((sbyte**)(((sbyte*) self) + 4)), (void*)kszValue, (uint)size); }
+        { delete(*((void**)(((sbyte*) self) + 4))); *((int*)(((sbyte*) self) + 8)) = size; sbyte* copy = (sbyte*)@new((uint)size); *((sbyte**)(((sbyte*) self) + 4)) = copy; memcpy(*((sbyte**)(((sbyte*) self) + 4)), (void*)kszValue, (uint)size); }
 
         internal static unsafe void SetFolderPictureType(EFolderContract* self, sbyte* kszValue)
         { CopyString(((sbyte**)(((sbyte*) self) + 12)), kszValue); }
@@ -422,7 +422,7 @@ namespace b
         { CopyString(((sbyte**)self), kszValue); }
 
         internal static unsafe void SetPublicationPicture(EPublicationContract* self, sbyte* kszValue, int size)
-        { delete(*((void**)(((sbyte*) self) + 4))); *((int*)(((sbyte*) self) + 8)) = size; sbyte* copy = ((sbyte*)(@new((uint)size))); *((sbyte**)(((sbyte*) self) + 4)) = copy; memcpy(*((sbyte**)(((sbyte*) self) + 4)), (void*)kszValue, (uint)size); }
+        { delete(*((void**)(((sbyte*) self) + 4))); *((int*)(((sbyte*) self) + 8)) = size; sbyte* copy = (sbyte*)@new((uint)size); *((sbyte**)(((sbyte*) self) + 4)) = copy; memcpy(*((sbyte**)(((sbyte*) self) + 4)), (void*)kszValue, (uint)size); }
 
         internal static unsafe void SetPublicationText1(EPublicationContract* self, sbyte* kszValue)
         { CopyString(((sbyte**)(((sbyte*) self) + 12)), kszValue); }

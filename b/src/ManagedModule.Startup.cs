@@ -294,12 +294,12 @@ namespace b
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_m()
-        { int num = 0; if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_m = ((delegate*<void>*)(EncodePointer((void*)block))); __onexitend_m = __onexitbegin_m; __exit_list_size = 32; num = 1; } return num; }
+        { int num = 0; if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_m = (delegate*<void>*)EncodePointer((void*)block); __onexitend_m = __onexitbegin_m; __exit_list_size = 32; num = 1; } return num; }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         internal static unsafe int _initatexit_app_domain()
-        { if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_app_domain = ((delegate*<void>*)(EncodePointer((void*)block))); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = 32; } return 1; }
+        { if (InitializeLock()) { IntPtr block = Marshal.AllocHGlobal(128); __onexitbegin_app_domain = (delegate*<void>*)EncodePointer((void*)block); __onexitend_app_domain = __onexitbegin_app_domain; __exit_list_size_app_domain = 32; } return 1; }
 
         [DebuggerStepThrough]
         internal static ModuleHandle GetThisModuleHandle()
