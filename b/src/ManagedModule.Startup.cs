@@ -118,13 +118,13 @@ namespace b
         [PrePrepareMethod]
         [SecurityCritical]
         internal static void OnDomainUnload(object source, EventArgs arguments)
-        { if (((initialized != 0) && (Interlocked.Exchange(ref uninitialized, 1) == 0))) { bool num = Interlocked.Decrement(ref domainCount) == 0; CallAppExitCallback(); if (num) ResetProcessState(); } }
+        { if (((initialized != 0) && (Interlocked.Exchange(ref uninitialized, 1) == 0))) { bool lastDomain = Interlocked.Decrement(ref domainCount) == 0; CallAppExitCallback(); if (lastDomain) ResetProcessState(); } }
 
         [DebuggerStepThrough]
         [SecurityCritical]
         [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
         internal static unsafe void CleanupAfterFailure(LanguageSupport* self, Exception innerException)
-        { try { bool num = (Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (num) ResetProcessState(); }
+        { try { bool lastDomain = (Interlocked.Decrement(ref domainCount) == 0); CallAppExitCallback(); if (lastDomain) ResetProcessState(); }
         catch (Exception exception)
         { ThrowNestedLoadException(innerException, exception); } catch
         { ThrowNestedLoadException(innerException, null); } }
@@ -142,7 +142,7 @@ namespace b
         [DebuggerStepThrough]
         internal static unsafe void InitializeLanguageSupport(LanguageSupport* self)
         {
-            bool flag = false;
+            bool domainCounted = false;
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             { SetHolderMessage(((MessageHolder*)self), "The C++ module failed to load.\n");
@@ -150,14 +150,14 @@ namespace b
                 try
                 { }
                 finally
-                { Interlocked.Increment(ref domainCount); flag = true; }
+                { Interlocked.Increment(ref domainCount); domainCounted = true; }
                     MarkModuleInitialized(self);
             }
             catch (Exception exception)
-            { if (flag) CleanupAfterFailure(self, exception); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), exception); }
+            { if (domainCounted) CleanupAfterFailure(self, exception); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), exception); }
 
             catch
-            { if (flag) CleanupAfterFailure(self, null); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), null); }
+            { if (domainCounted) CleanupAfterFailure(self, null); ThrowLoadException(GetHolderMessage(((MessageHolder*)self)), null); }
         }
 
         [SecuritySafeCritical]
@@ -221,13 +221,13 @@ namespace b
         [DebuggerStepThrough]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool TryEnterLock()
-        { bool flag = false; if (IsLockAvailable()) { EnterLock(); flag = true; } return flag; }
+        { bool entered = false; if (IsLockAvailable()) { EnterLock(); entered = true; } return entered; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool TryExitLock()
-        { bool flag = false; if (IsLockAvailable()) { ExitLock(); flag = true; } return flag; }
+        { bool exited = false; if (IsLockAvailable()) { ExitLock(); exited = true; } return exited; }
 
         [SecurityCritical]
         [DebuggerStepThrough]
